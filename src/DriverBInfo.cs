@@ -1,0 +1,13 @@
+namespace LorvaTia
+{
+    struct DriverBInfo
+    {
+        /// <summary>
+        /// Flag together with status and note text for one driver reply.
+        /// </summary>
+        public int DriverBFlag;
+        public string RStatus;
+        public string DriverBNote;
+        public string ErrorInfo;
+    }
+}
