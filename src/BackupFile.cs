@@ -403,17 +403,17 @@ namespace LorvaTia
         /// </summary>
         public void Read_Resource()
         {
-            this.label1.Text = this.mylanguage.GetString("ABCbackuppath1");
-            this.label2.Text = this.mylanguage.GetString("ABCbackuppath2");
-            this.label3.Text = this.mylanguage.GetString("Reprintbackuppath");
-            this.label4.Text = this.mylanguage.GetString("The problem  invoice backup path");
-            this.SaveButton.Text = this.mylanguage.GetString("Save");
-            this.ExitButton.Text = this.mylanguage.GetString("Exit");
-            this.ModifyButton0.Text = this.mylanguage.GetString("Modify");
-            this.ModifyButton1.Text = this.mylanguage.GetString("Modify");
-            this.ModifyButton2.Text = this.mylanguage.GetString("Modify");
-            this.ModifyButton3.Text = this.mylanguage.GetString("Modify");
-            this.Text = this.mylanguage.GetString("BackupFile");
+            this.label1.Text = mylanguage.GetString("ABCbackuppath1");
+            this.label2.Text = mylanguage.GetString("ABCbackuppath2");
+            this.label3.Text = mylanguage.GetString("Reprintbackuppath");
+            this.label4.Text = mylanguage.GetString("The problem  invoice backup path");
+            this.SaveButton.Text = mylanguage.GetString("Save");
+            this.ExitButton.Text = mylanguage.GetString("Exit");
+            this.ModifyButton0.Text = mylanguage.GetString("Modify");
+            this.ModifyButton1.Text = mylanguage.GetString("Modify");
+            this.ModifyButton2.Text = mylanguage.GetString("Modify");
+            this.ModifyButton3.Text = mylanguage.GetString("Modify");
+            this.Text = mylanguage.GetString("BackupFile");
         }
 
         /// <summary>
@@ -426,12 +426,12 @@ namespace LorvaTia
         {
             if (SysFun.IsNullOrEmpty(this.Text0.Text))
             {
-                MessageBox.Show(this.mylanguage.GetString("Invoicefoldercan'tbenull."));
+                MessageBox.Show(mylanguage.GetString("Invoicefoldercan'tbenull."));
                 this.Text0.Focus();
             }
             else if (!SysFun.DirectoryExsit(this.Text0.Text))
             {
-                MessageBox.Show(this.mylanguage.GetString("Invoicefoldernotexsit."));
+                MessageBox.Show(mylanguage.GetString("Invoicefoldernotexsit."));
                 this.Text0.Focus();
             }
             else
@@ -440,13 +440,13 @@ namespace LorvaTia
                 {
                     if (SysFun.IsNullOrEmpty(this.Text1.Text))
                     {
-                        MessageBox.Show(this.mylanguage.GetString("Invoicefoldercan'tbenull."));
+                        MessageBox.Show(mylanguage.GetString("Invoicefoldercan'tbenull."));
                         this.Text1.Focus();
                         return;
                     }
                     if (!SysFun.DirectoryExsit(this.Text1.Text))
                     {
-                        MessageBox.Show(this.mylanguage.GetString("Invoicefoldernotexsit."));
+                        MessageBox.Show(mylanguage.GetString("Invoicefoldernotexsit."));
                         this.Text1.Focus();
                         return;
                     }
@@ -454,7 +454,7 @@ namespace LorvaTia
                     // of case pass as different folders.
                     if (this.Text0.Text == this.Text1.Text)
                     {
-                        MessageBox.Show(this.mylanguage.GetString("Foldercan'tbeequaltoBackupPosition1"));
+                        MessageBox.Show(mylanguage.GetString("Foldercan'tbeequaltoBackupPosition1"));
                         this.Text1.Focus();
                         return;
                     }
@@ -462,12 +462,12 @@ namespace LorvaTia
 
                 if (SysFun.IsNullOrEmpty(this.Text4.Text))
                 {
-                    MessageBox.Show(this.mylanguage.GetString("Invoicefoldercan'tbenull."));
+                    MessageBox.Show(mylanguage.GetString("Invoicefoldercan'tbenull."));
                     this.Text4.Focus();
                 }
                 else if (!SysFun.DirectoryExsit(this.Text4.Text))
                 {
-                    MessageBox.Show(this.mylanguage.GetString("Invoicefoldernotexsit."));
+                    MessageBox.Show(mylanguage.GetString("Invoicefoldernotexsit."));
                     this.Text4.Focus();
                 }
                 else
@@ -476,19 +476,19 @@ namespace LorvaTia
                     {
                         if (SysFun.IsNullOrEmpty(this.Text5.Text))
                         {
-                            MessageBox.Show(this.mylanguage.GetString("Invoicefoldercan'tbenull."));
+                            MessageBox.Show(mylanguage.GetString("Invoicefoldercan'tbenull."));
                             this.Text5.Focus();
                             return;
                         }
                         if (!SysFun.DirectoryExsit(this.Text5.Text))
                         {
-                            MessageBox.Show(this.mylanguage.GetString("Invoicefoldernotexsit."));
+                            MessageBox.Show(mylanguage.GetString("Invoicefoldernotexsit."));
                             this.Text5.Focus();
                             return;
                         }
                         if (this.Text4.Text == this.Text5.Text)
                         {
-                            MessageBox.Show(this.mylanguage.GetString("Foldercan'tbeequaltoBackupPosition1"));
+                            MessageBox.Show(mylanguage.GetString("Foldercan'tbeequaltoBackupPosition1"));
                             this.Text5.Focus();
                             return;
                         }

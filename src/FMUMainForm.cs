@@ -175,7 +175,7 @@ namespace LorvaTia
         {
             if ((this.ModeListBox.SelectedIndex < 0) || (this.ModeListBox.Items.Count == 0))
             {
-                MessageBox.Show(this.mylanguage.GetString("PleaseselectSignatureCriteria"));
+                MessageBox.Show(mylanguage.GetString("PleaseselectSignatureCriteria"));
             }
             else
             {
@@ -271,7 +271,7 @@ namespace LorvaTia
             {
                 if ((this.ModeListBox.SelectedIndex < 0) || (this.ModeListBox.Items.Count == 0))
                 {
-                    MessageBox.Show(this.mylanguage.GetString("PleaseselectSignatureCriteria"));
+                    MessageBox.Show(mylanguage.GetString("PleaseselectSignatureCriteria"));
                 }
                 else
                 {
@@ -316,7 +316,7 @@ namespace LorvaTia
             {
                 SysParam.Language = "GK";
             }
-            this.mylanguage.Set_Language(SysParam.Language);
+            mylanguage.Set_Language(SysParam.Language);
             this.ReadResource();
             LorvaTia.SysProfile.Profile profile = new LorvaTia.SysProfile.Xml(SysFun.getAppCurr() + @"\SysConfig.xml");
             profile.SetValue("SysConfig", "Language", SysParam.Language);
@@ -449,7 +449,7 @@ namespace LorvaTia
                                 // Each copy gets a note made of the localized "COPY" word and its
                                 // own configured note, and its own printer. Copies are numbered
                                 // from 1 up to the count.
-                                printer.CopyNote = this.mylanguage.GetString("COPY") + " " + sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_" + num4.ToString() + "_Note", "");
+                                printer.CopyNote = mylanguage.GetString("COPY") + " " + sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_" + num4.ToString() + "_Note", "");
                                 printer.CopyPrinter = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_" + num4.ToString() + "_Printer", "");
                                 list.Add(printer);
                                 num4++;
@@ -942,11 +942,11 @@ namespace LorvaTia
             }
             if (SysParam.SysMode == Mode.Normal)
             {
-                this.enableToolStripMenuItem.Text = this.mylanguage.GetString("Disabled");
+                this.enableToolStripMenuItem.Text = mylanguage.GetString("Disabled");
             }
             else
             {
-                this.enableToolStripMenuItem.Text = this.mylanguage.GetString("Enable");
+                this.enableToolStripMenuItem.Text = mylanguage.GetString("Enable");
             }
             this.Load_ListBox();
             if (SysParam.SignaturePrinter != null)
@@ -989,7 +989,7 @@ namespace LorvaTia
         /// </summary>
         private void Get_SlipSignature(string sFmuNo, string sNo)
         {
-            string message = this.mylanguage.GetString("Signaturedoesnotexist");
+            string message = mylanguage.GetString("Signaturedoesnotexist");
             string folder = SysParam.BackupPosition1;
             // The device number is joined with or without an added backslash. An empty backup
             // setting makes Substring throw.
@@ -1935,11 +1935,11 @@ namespace LorvaTia
             }
             if (SysParam.SysMode == Mode.Normal)
             {
-                this.enableToolStripMenuItem.Text = this.mylanguage.GetString("Disabled");
+                this.enableToolStripMenuItem.Text = mylanguage.GetString("Disabled");
             }
             else
             {
-                this.enableToolStripMenuItem.Text = this.mylanguage.GetString("Enable");
+                this.enableToolStripMenuItem.Text = mylanguage.GetString("Enable");
             }
         }
 
@@ -2071,9 +2071,9 @@ namespace LorvaTia
                                     {
                                         if (SysParam.Language == "GK")
                                         {
-                                            gInvoice.InvoiceNote = this.mylanguage.GetString("ORIGINAL") + "\r\n" + gInvoice.InvoiceNote;
+                                            gInvoice.InvoiceNote = mylanguage.GetString("ORIGINAL") + "\r\n" + gInvoice.InvoiceNote;
                                         }
-                                        gInvoice.CopyNote = this.mylanguage.GetString("ORIGINAL");
+                                        gInvoice.CopyNote = mylanguage.GetString("ORIGINAL");
                                     }
                                 }
                                 SysFun.SignPrinter(signature, fmuDriver.Mode, gInvoice, fmuDriver, this.myDataGridView, false, false, bNormal);
@@ -2230,7 +2230,7 @@ namespace LorvaTia
                                             // devices are not queried, no answer is written, and
                                             // the request file stays, so it is tried again on a
                                             // later tick.
-                                            if ((obj == null) && (result != this.mylanguage.GetString("Printerconnectfailure")))
+                                            if ((obj == null) && (result != mylanguage.GetString("Printerconnectfailure")))
                                             {
                                                 break;
                                             }
@@ -2247,7 +2247,7 @@ namespace LorvaTia
                                             {
                                                 obj = null;
                                                 result = printer.ReceiveFlag(socket, "DriverBStatus", ref obj, false);
-                                                if ((obj == null) && (result != this.mylanguage.GetString("Printerconnectfailure")))
+                                                if ((obj == null) && (result != mylanguage.GetString("Printerconnectfailure")))
                                                 {
                                                     break;
                                                 }
@@ -2318,7 +2318,7 @@ namespace LorvaTia
                                         {
                                             answerFile = answerFile + "." + suffix + this.gIndex;
                                         }
-                                        if ((obj == null) && (result != this.mylanguage.GetString("Printerconnectfailure")))
+                                        if ((obj == null) && (result != mylanguage.GetString("Printerconnectfailure")))
                                         {
                                             SysParam.bExecuteCommand = false;
                                             continue;
@@ -2430,7 +2430,7 @@ namespace LorvaTia
                                             {
                                                 answerFile = answerFile + "." + suffix + index;
                                             }
-                                            if ((obj == null) && (result != this.mylanguage.GetString("Printerconnectfailure")))
+                                            if ((obj == null) && (result != mylanguage.GetString("Printerconnectfailure")))
                                             {
                                                 continue;
                                             }
@@ -2515,7 +2515,7 @@ namespace LorvaTia
                                             {
                                                 answerFile = answerFile + "." + suffix + index;
                                             }
-                                            if ((obj == null) && (result != this.mylanguage.GetString("Printerconnectfailure")))
+                                            if ((obj == null) && (result != mylanguage.GetString("Printerconnectfailure")))
                                             {
                                                 break;
                                             }
@@ -2610,7 +2610,7 @@ namespace LorvaTia
                                             {
                                                 answerFile = answerFile + "." + suffix + index;
                                             }
-                                            if ((obj == null) && (result != this.mylanguage.GetString("Printerconnectfailure")))
+                                            if ((obj == null) && (result != mylanguage.GetString("Printerconnectfailure")))
                                             {
                                                 break;
                                             }
@@ -2854,7 +2854,7 @@ namespace LorvaTia
                         // present, Normal still runs even when no registration serial is found.
                         if (this.gbFirstVerfiy)
                         {
-                            SysFun.Save_Log(this.mylanguage.GetString("VerifyFailure!"), "Error", this.myDataGridView);
+                            SysFun.Save_Log(mylanguage.GetString("VerifyFailure!"), "Error", this.myDataGridView);
                             this.gbFirstVerfiy = false;
                         }
                     }
@@ -2864,7 +2864,7 @@ namespace LorvaTia
                         {
                             if (this.gbFirstVerfiy)
                             {
-                                SysFun.Save_Log(this.mylanguage.GetString("VerifyFailure!"), "Error", this.myDataGridView);
+                                SysFun.Save_Log(mylanguage.GetString("VerifyFailure!"), "Error", this.myDataGridView);
                                 this.gbFirstVerfiy = false;
                             }
                         }
@@ -2933,89 +2933,89 @@ namespace LorvaTia
 
         private void ReadResource()
         {
-            this.label1.Text = this.mylanguage.GetString("SignatureCriteria");
-            this.label2.Text = this.mylanguage.GetString("SignatureCriteria");
-            this.Column1.HeaderText = this.mylanguage.GetString("Index");
-            this.Column2.HeaderText = this.mylanguage.GetString("DateTime");
-            this.Column3.HeaderText = this.mylanguage.GetString("Note");
-            this.Column4.HeaderText = this.mylanguage.GetString("Status");
+            this.label1.Text = mylanguage.GetString("SignatureCriteria");
+            this.label2.Text = mylanguage.GetString("SignatureCriteria");
+            this.Column1.HeaderText = mylanguage.GetString("Index");
+            this.Column2.HeaderText = mylanguage.GetString("DateTime");
+            this.Column3.HeaderText = mylanguage.GetString("Note");
+            this.Column4.HeaderText = mylanguage.GetString("Status");
             base.Refresh();
-            this.ModeToolButton.Text = this.mylanguage.GetString("ModeSelect");
-            this.disabledToolStripMenuItem.Text = this.mylanguage.GetString("Disabled");
-            this.normalToolStripMenuItem.Text = this.mylanguage.GetString("Normal");
-            this.trainToolStripMenuItem.Text = this.mylanguage.GetString("Train");
-            this.demoToolStripMenuItem.Text = this.mylanguage.GetString("DEMO");
-            this.ReprintToolStripButton.Text = this.mylanguage.GetString("Reprint");
-            this.SettingToolButton.Text = this.mylanguage.GetString("Setting");
-            this.paramSetupToolStripMenuItem.Text = this.mylanguage.GetString("ParamSetup");
-            this.backupFileToolStripMenuItem.Text = this.mylanguage.GetString("BackupFile");
-            this.ftpSettingToolStripMenuItem.Text = this.mylanguage.GetString("FtpSetting");
-            this.RegisterToolButton.Text = this.mylanguage.GetString("Help");
-            this.registerToolStripMenuItem.Text = this.mylanguage.GetString("RemoteControl");
-            this.updateToolStripMenuItem.Text = this.mylanguage.GetString("Historylog");
-            this.registerToolStripMenuItem1.Text = this.mylanguage.GetString("About");
-            this.lOGToolStripMenuItem.Text = this.mylanguage.GetString("LOG");
-            this.AdjustButton.Text = this.mylanguage.GetString("Adjust");
-            this.DeleteButton.Text = this.mylanguage.GetString("Delete");
-            this.toolStripMenuItem6.Text = this.mylanguage.GetString("Language");
-            this.englishToolStripMenuItem.Text = this.mylanguage.GetString("English");
-            this.geekToolStripMenuItem.Text = this.mylanguage.GetString("Greek");
-            this.ServicesButton.Text = this.mylanguage.GetString("Services");
-            this.dailyToolStripMenuItem.Text = this.mylanguage.GetString("DailyClosure");
-            this.printReportToolStripMenuItem.Text = this.mylanguage.GetString("PrintReport");
-            this.fmuStatusToolStripMenuItem.Text = this.mylanguage.GetString("FmuStatus");
-            this.clearErrorToolStripMenuItem.Text = this.mylanguage.GetString("ClearError");
-            this.cancelToolStripMenuItem.Text = this.mylanguage.GetString("CancelCycle");
-            this.fmuDateTimeToolStripMenuItem.Text = this.mylanguage.GetString("FmuDateTime");
-            this.fmuHeadersToolStripMenuItem.Text = this.mylanguage.GetString("FmuHeaders");
-            this.refeedToolStripMenuItem.Text = this.mylanguage.GetString("Refeed");
-            this.getSlipSignaturesToolStripMenuItem.Text = this.mylanguage.GetString("GetSlipSignatures");
-            this.getZSignToolStripMenuItem.Text = this.mylanguage.GetString("GetZSignatures");
-            this.receiveToolStripMenuItem.Text = this.mylanguage.GetString("TheLostB");
-            this.theLostZToolStripMenuItem.Text = this.mylanguage.GetString("TheLostZ");
-            this.allTheZToolStripMenuItem.Text = this.mylanguage.GetString("AllTheZ");
-            this.errorsToolStripMenuItem.Text = this.mylanguage.GetString("Errors");
-            this.historyToolStripMenuItem.Text = this.mylanguage.GetString("History");
-            this.fisaclMemoryReportToolStripMenuItem.Text = this.mylanguage.GetString("FisaclMemoryReport");
-            this.hardwareTestToolStripMenuItem.Text = this.mylanguage.GetString("HardwareTest");
-            this.eToolStripMenuItem.Text = this.mylanguage.GetString("EthernetSetup");
-            this.ReadFiscalReportToolStripMenuItem.Text = this.mylanguage.GetString("ReadFiscalMemory");
-            this.OptionStripMenuItem.Text = this.mylanguage.GetString("Option");
-            this.printZAfter24hToolStripMenuItem.Text = this.mylanguage.GetString("Print Z after 24h");
-            this.printZAtMemoryFullToolStripMenuItem.Text = this.mylanguage.GetString("Print Z at Memory full");
-            this.printZToAllLorvaTiasToolStripMenuItem.Text = this.mylanguage.GetString("Print Z to all LorvaTia's");
-            this.storedTheNonSignDocumentToolStripMenuItem.Text = this.mylanguage.GetString("Stored the Non sign document");
-            this.checkbcFilesBeforeZToolStripMenuItem.Text = this.mylanguage.GetString("Check _b_c files before Z");
-            this.checkcFilesBeforeZToolStripMenuItem.Text = this.mylanguage.GetString("Check _c files before Z");
-            this.MANUALMenuItem.Text = this.mylanguage.GetString("Manual");
-            this.enableToolStripMenuItem.Text = this.mylanguage.GetString("Enable");
-            this.parameSetupToolStripMenuItem.Text = this.mylanguage.GetString("ParamSetup");
-            this.toolStripMenuItem10.Text = this.mylanguage.GetString("BackupFile");
-            this.ServiceDialyClosureMenuItem.Text = this.mylanguage.GetString("DailyClosure");
-            this.ServicePrintReportMenuItem.Text = this.mylanguage.GetString("PrintReport");
-            this.ServiceFmuStatusMenuItem.Text = this.mylanguage.GetString("FmuStatus");
-            this.ServiceFmuDateTimeMenuItem.Text = this.mylanguage.GetString("FmuDateTime");
-            this.ServiceFmuHeadersMenuItem.Text = this.mylanguage.GetString("FmuHeaders");
-            this.ServiceRefeedMenuItem.Text = this.mylanguage.GetString("Refeed");
-            this.ServiceGetSlipSignaturesMenuItem.Text = this.mylanguage.GetString("GetSlipSignatures");
-            this.ServiceGetZSignaturesMenuItem.Text = this.mylanguage.GetString("GetZSignatures");
-            this.ServiceTheLostBMenuItem.Text = this.mylanguage.GetString("TheLostB");
-            this.ServiceTheLostZMenuItem.Text = this.mylanguage.GetString("TheLostZ");
-            this.ServiceAllTheZMenuItem.Text = this.mylanguage.GetString("AllTheZ");
-            this.ServiceErrorsMenuItem.Text = this.mylanguage.GetString("Errors");
-            this.ServiceFisaclMemoryReportMenuItem.Text = this.mylanguage.GetString("FisaclMemoryReport");
-            this.ServiceReadFiscalMemoryMenuItem.Text = this.mylanguage.GetString("ReadFiscalMemory");
-            this.ServiceHardwareTestMenuItem.Text = this.mylanguage.GetString("HardwareTest");
-            this.toolStripMenuItem14.Text = this.mylanguage.GetString("DEMO");
-            this.OptionScriptMenuItem.Text = this.mylanguage.GetString("Option");
-            this.DriverBPrintZ24HMenuItem.Text = this.mylanguage.GetString("Print Z after 24h");
-            this.DriverBPrintZAtFullMenuItem.Text = this.mylanguage.GetString("Print Z at Memory full");
-            this.DriverBCheckBCMenuItem.Text = this.mylanguage.GetString("Check _b_c files before Z");
-            this.DriverBCheckCMenuItem.Text = this.mylanguage.GetString("Check _c files before Z");
-            this.printZDailyToALLFMUToolStripMenuItem.Text = this.mylanguage.GetString("Print Z Daily to ALL FMU");
-            this.DriverBLanguageMenuItem.Text = this.mylanguage.GetString("Language");
-            this.DriverBENMenuItem.Text = this.mylanguage.GetString("English");
-            this.DriverBGKMenuItem.Text = this.mylanguage.GetString("Greek");
+            this.ModeToolButton.Text = mylanguage.GetString("ModeSelect");
+            this.disabledToolStripMenuItem.Text = mylanguage.GetString("Disabled");
+            this.normalToolStripMenuItem.Text = mylanguage.GetString("Normal");
+            this.trainToolStripMenuItem.Text = mylanguage.GetString("Train");
+            this.demoToolStripMenuItem.Text = mylanguage.GetString("DEMO");
+            this.ReprintToolStripButton.Text = mylanguage.GetString("Reprint");
+            this.SettingToolButton.Text = mylanguage.GetString("Setting");
+            this.paramSetupToolStripMenuItem.Text = mylanguage.GetString("ParamSetup");
+            this.backupFileToolStripMenuItem.Text = mylanguage.GetString("BackupFile");
+            this.ftpSettingToolStripMenuItem.Text = mylanguage.GetString("FtpSetting");
+            this.RegisterToolButton.Text = mylanguage.GetString("Help");
+            this.registerToolStripMenuItem.Text = mylanguage.GetString("RemoteControl");
+            this.updateToolStripMenuItem.Text = mylanguage.GetString("Historylog");
+            this.registerToolStripMenuItem1.Text = mylanguage.GetString("About");
+            this.lOGToolStripMenuItem.Text = mylanguage.GetString("LOG");
+            this.AdjustButton.Text = mylanguage.GetString("Adjust");
+            this.DeleteButton.Text = mylanguage.GetString("Delete");
+            this.toolStripMenuItem6.Text = mylanguage.GetString("Language");
+            this.englishToolStripMenuItem.Text = mylanguage.GetString("English");
+            this.geekToolStripMenuItem.Text = mylanguage.GetString("Greek");
+            this.ServicesButton.Text = mylanguage.GetString("Services");
+            this.dailyToolStripMenuItem.Text = mylanguage.GetString("DailyClosure");
+            this.printReportToolStripMenuItem.Text = mylanguage.GetString("PrintReport");
+            this.fmuStatusToolStripMenuItem.Text = mylanguage.GetString("FmuStatus");
+            this.clearErrorToolStripMenuItem.Text = mylanguage.GetString("ClearError");
+            this.cancelToolStripMenuItem.Text = mylanguage.GetString("CancelCycle");
+            this.fmuDateTimeToolStripMenuItem.Text = mylanguage.GetString("FmuDateTime");
+            this.fmuHeadersToolStripMenuItem.Text = mylanguage.GetString("FmuHeaders");
+            this.refeedToolStripMenuItem.Text = mylanguage.GetString("Refeed");
+            this.getSlipSignaturesToolStripMenuItem.Text = mylanguage.GetString("GetSlipSignatures");
+            this.getZSignToolStripMenuItem.Text = mylanguage.GetString("GetZSignatures");
+            this.receiveToolStripMenuItem.Text = mylanguage.GetString("TheLostB");
+            this.theLostZToolStripMenuItem.Text = mylanguage.GetString("TheLostZ");
+            this.allTheZToolStripMenuItem.Text = mylanguage.GetString("AllTheZ");
+            this.errorsToolStripMenuItem.Text = mylanguage.GetString("Errors");
+            this.historyToolStripMenuItem.Text = mylanguage.GetString("History");
+            this.fisaclMemoryReportToolStripMenuItem.Text = mylanguage.GetString("FisaclMemoryReport");
+            this.hardwareTestToolStripMenuItem.Text = mylanguage.GetString("HardwareTest");
+            this.eToolStripMenuItem.Text = mylanguage.GetString("EthernetSetup");
+            this.ReadFiscalReportToolStripMenuItem.Text = mylanguage.GetString("ReadFiscalMemory");
+            this.OptionStripMenuItem.Text = mylanguage.GetString("Option");
+            this.printZAfter24hToolStripMenuItem.Text = mylanguage.GetString("Print Z after 24h");
+            this.printZAtMemoryFullToolStripMenuItem.Text = mylanguage.GetString("Print Z at Memory full");
+            this.printZToAllLorvaTiasToolStripMenuItem.Text = mylanguage.GetString("Print Z to all LorvaTia's");
+            this.storedTheNonSignDocumentToolStripMenuItem.Text = mylanguage.GetString("Stored the Non sign document");
+            this.checkbcFilesBeforeZToolStripMenuItem.Text = mylanguage.GetString("Check _b_c files before Z");
+            this.checkcFilesBeforeZToolStripMenuItem.Text = mylanguage.GetString("Check _c files before Z");
+            this.MANUALMenuItem.Text = mylanguage.GetString("Manual");
+            this.enableToolStripMenuItem.Text = mylanguage.GetString("Enable");
+            this.parameSetupToolStripMenuItem.Text = mylanguage.GetString("ParamSetup");
+            this.toolStripMenuItem10.Text = mylanguage.GetString("BackupFile");
+            this.ServiceDialyClosureMenuItem.Text = mylanguage.GetString("DailyClosure");
+            this.ServicePrintReportMenuItem.Text = mylanguage.GetString("PrintReport");
+            this.ServiceFmuStatusMenuItem.Text = mylanguage.GetString("FmuStatus");
+            this.ServiceFmuDateTimeMenuItem.Text = mylanguage.GetString("FmuDateTime");
+            this.ServiceFmuHeadersMenuItem.Text = mylanguage.GetString("FmuHeaders");
+            this.ServiceRefeedMenuItem.Text = mylanguage.GetString("Refeed");
+            this.ServiceGetSlipSignaturesMenuItem.Text = mylanguage.GetString("GetSlipSignatures");
+            this.ServiceGetZSignaturesMenuItem.Text = mylanguage.GetString("GetZSignatures");
+            this.ServiceTheLostBMenuItem.Text = mylanguage.GetString("TheLostB");
+            this.ServiceTheLostZMenuItem.Text = mylanguage.GetString("TheLostZ");
+            this.ServiceAllTheZMenuItem.Text = mylanguage.GetString("AllTheZ");
+            this.ServiceErrorsMenuItem.Text = mylanguage.GetString("Errors");
+            this.ServiceFisaclMemoryReportMenuItem.Text = mylanguage.GetString("FisaclMemoryReport");
+            this.ServiceReadFiscalMemoryMenuItem.Text = mylanguage.GetString("ReadFiscalMemory");
+            this.ServiceHardwareTestMenuItem.Text = mylanguage.GetString("HardwareTest");
+            this.toolStripMenuItem14.Text = mylanguage.GetString("DEMO");
+            this.OptionScriptMenuItem.Text = mylanguage.GetString("Option");
+            this.DriverBPrintZ24HMenuItem.Text = mylanguage.GetString("Print Z after 24h");
+            this.DriverBPrintZAtFullMenuItem.Text = mylanguage.GetString("Print Z at Memory full");
+            this.DriverBCheckBCMenuItem.Text = mylanguage.GetString("Check _b_c files before Z");
+            this.DriverBCheckCMenuItem.Text = mylanguage.GetString("Check _c files before Z");
+            this.printZDailyToALLFMUToolStripMenuItem.Text = mylanguage.GetString("Print Z Daily to ALL FMU");
+            this.DriverBLanguageMenuItem.Text = mylanguage.GetString("Language");
+            this.DriverBENMenuItem.Text = mylanguage.GetString("English");
+            this.DriverBGKMenuItem.Text = mylanguage.GetString("Greek");
         }
 
         private void registerToolStripMenuItem_Click(object sender, EventArgs e)
@@ -3068,7 +3068,7 @@ namespace LorvaTia
                 }
                 if (str.Trim().Length != 0)
                 {
-                    SysFun.Save_Log(this.mylanguage.GetString("PrintXReport:") + str, "Error", this.myDataGridView);
+                    SysFun.Save_Log(mylanguage.GetString("PrintXReport:") + str, "Error", this.myDataGridView);
                 }
             }
         }
@@ -3166,7 +3166,7 @@ namespace LorvaTia
                             {
                                 if (str.Trim().Length != 0)
                                 {
-                                    SysFun.Save_Log(this.mylanguage.GetString("PrintXReport:") + str, "Error", this.myDataGridView);
+                                    SysFun.Save_Log(mylanguage.GetString("PrintXReport:") + str, "Error", this.myDataGridView);
                                 }
                             }
                             return;
@@ -3310,11 +3310,11 @@ namespace LorvaTia
                         {
                             if (SysFun.GetLostB(returnValue).Count != 0)
                             {
-                                MessageBox.Show(this.mylanguage.GetString("OK"));
+                                MessageBox.Show(mylanguage.GetString("OK"));
                             }
                             else
                             {
-                                MessageBox.Show(this.mylanguage.GetString("NolostBfile"));
+                                MessageBox.Show(mylanguage.GetString("NolostBfile"));
                             }
                             return;
                         }
@@ -3322,11 +3322,11 @@ namespace LorvaTia
                         {
                             if (SysFun.GetLostZ(returnValue).Count != 0)
                             {
-                                MessageBox.Show(this.mylanguage.GetString("OK"));
+                                MessageBox.Show(mylanguage.GetString("OK"));
                             }
                             else
                             {
-                                MessageBox.Show(this.mylanguage.GetString("NolostCfile"));
+                                MessageBox.Show(mylanguage.GetString("NolostCfile"));
                             }
                             return;
                         }

@@ -24,14 +24,14 @@ namespace LorvaTia
 		/// </summary>
 		private void Read_Resource()
 		{
-			this.OkButton.Text = this.mylanguage.GetString("OK");
-			this.CancelButton.Text = this.mylanguage.GetString("Cancel");
+			this.OkButton.Text = mylanguage.GetString("OK");
+			this.CancelButton.Text = mylanguage.GetString("Cancel");
 			this.myListBox.Items.Clear();
 			this.myListBox.Items.AddRange(new object[]
 			{
-				this.mylanguage.GetString("Droptoken"),
-				this.mylanguage.GetString("Insertsignatureafterdocument"),
-				this.mylanguage.GetString("Insertsignaturebetween\u0385\u00AD")
+				mylanguage.GetString("Droptoken"),
+				mylanguage.GetString("Insertsignatureafterdocument"),
+				mylanguage.GetString("Insertsignaturebetween\u0385\u00AD")
 			});
 		}
 

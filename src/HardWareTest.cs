@@ -5,7 +5,6 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using LorvaTia.commonCode;
 namespace LorvaTia
 {
     public class HardWareTest : CommForm

@@ -3,7 +3,6 @@ using Microsoft.Office;
 using Microsoft.Office.Interop;
 
 using Word = Microsoft.Office.Interop.Word;
-using Excel=Microsoft.Office.Interop.Excel;
 using System.Reflection;
 using System.Drawing.Printing;
 using System.Windows.Forms;

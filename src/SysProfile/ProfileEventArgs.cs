@@ -19,3 +19,20 @@ namespace LorvaTia.SysProfile
         Other
     }
 }
+
+namespace LorvaTia.SysProfile
+{
+    /// <summary>
+    /// Passed to a ProfileChangingHandler before a change is made.
+    /// </summary>
+    public class ProfileChangingArgs : System.EventArgs
+    {
+    }
+
+    /// <summary>
+    /// Passed to a ProfileChangedHandler after a change is made.
+    /// </summary>
+    public class ProfileChangedArgs : System.EventArgs
+    {
+    }
+}
