@@ -94,14 +94,18 @@ namespace LorvaTia
             SysParam.GbAllTheZ = true;
             try
             {
-                for (int i = 1; i <= int.Parse(summary.DialyNumberOfSignatures); i++)
+                int iDaily = int.Parse(summary.DialyNumberOfSignatures);
+                int iProgressive = int.Parse(summary.TotalProgressiveNumberOfSignatures);
+                for (int i = 1; i <= iDaily; i++)
                 {
                     string sEnd = sZNumber + SysFun.Fetch_FormatLeft(i.ToString(), '0', 4);
                     if (lstBFile.Exists(delegate(string file) { return file.EndsWith(sEnd + "_b.txt"); }))
                     {
                         continue;
                     }
-                    object oTemp = i.ToString();
+                    // "$" reads a signature by its progressive number; the day's run up to the
+                    // device's total.
+                    object oTemp = (iProgressive - iDaily + i).ToString();
                     string sMessage = printer.ReceiveFlag(sAddress, "$", ref oTemp, true);
                     if (sMessage.Trim().Length != 0)
                     {
