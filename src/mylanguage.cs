@@ -40,10 +40,6 @@ namespace LorvaTia
                 // before adding a key, because similar keys that differ only in case are allowed
                 // and easy to confuse.
                 aDictionary.Add("NoErrorsSucess", "Επιτυχία δίχως προβλήματα");
-                // This branch and the English branch do not always share the same key spelling.
-                // This key is spelled differently in the English branch. A key missing from the
-                // active language makes GetString return the key itself, so a caller gets
-                // translated text in one language and the raw key in the other.
                 aDictionary.Add("Wrongnumberoffields", "Λανθασμένος αριθμός πεδίων");
                 aDictionary.Add("Fieldtoolong", "Το πεδίο είναι μεγάλο");
                 aDictionary.Add("Fieldtoosmall", "Το πεδίο είναι μικρό");
@@ -53,14 +49,9 @@ namespace LorvaTia
                 aDictionary.Add("Printingtypebad", "Κακός τύπος εκτύπωσης");
                 aDictionary.Add("Cannotexecutewithdayopen", "Δεν μπορεί να εκτελεστεί στο μέσο της ημέρας");
                 aDictionary.Add("RTCprogrammingrequiresjumper", "Ο προγραμματισμός απαιτεί JUMPER");
-                // The English branch uses a different key here, "RTCdateortimeinvalid". A lookup
-                // with either spelling falls back to the key text in the language that lacks it.
-                aDictionary.Add("dateortimeinvalid", "Λάθος Ημέρα η Ώρα");
+                aDictionary.Add("RTCdateortimeinvalid", "Λάθος Ημέρα η Ώρα");
                 aDictionary.Add("Norecordsinfiscalperiod", "Δεν υπάρχουν καταγραφές στην φορολογική περίοδο");
-                // This key contains spaces, and the English branch uses
-                // "Deviceisbusyinanothertask". Lookups must match whichever form the active
-                // language holds.
-                aDictionary.Add("Device is busy in another task", "Η συσκευή είναι απασχολημένη");
+                aDictionary.Add("Deviceisbusyinanothertask", "Η συσκευή είναι απασχολημένη");
                 aDictionary.Add("Nomoreheaderrecordsallowed", "Δεν υπάρχουν άλλοι προγραμματισμοί Λεκτικού");
                 // Some values in the Greek branch are English text. Selecting Greek still shows
                 // these in English, because GetString returns whatever value is stored.
@@ -71,9 +62,7 @@ namespace LorvaTia
                 aDictionary.Add("Zclosuretimelimit", "24 Ώρες...Εκδόστε Ζ");
                 aDictionary.Add("Zclosurenotfound", "Δεν βρέθηκε ο μηδενισμός Ζ");
                 aDictionary.Add("Zclosurerecordbad", "Η καταγραφή του Ζ είναι κακή");
-                // The English branch spells this key "Userbrowsinginprogress", so the two
-                // languages resolve different keys.
-                aDictionary.Add("Userbrowsinginprogres", "User browsing in progress");
+                aDictionary.Add("Userbrowsinginprogress", "User browsing in progress");
                 aDictionary.Add("Signaturedailylimitreached", "Δεν υπάρχουν άλλες ΠΑΗΨΣ εκδόστε Ζ");
                 aDictionary.Add("Printerpaperenddetected", "Τέλος χαρτοταινίας");
                 aDictionary.Add("Printerisoffline", "Ο εκτυπωτής είναι κλειστός");
@@ -467,9 +456,7 @@ namespace LorvaTia
                 // keys one for one, adding a key here does not add it to Greek. Add it in both
                 // branches to translate it in both.
                 aDictionary.Add("NoErrorsSucess", "No errors - success");
-                // The key here contains spaces. The Greek branch uses "Wrongnumberoffields"
-                // instead, so each spelling only resolves under one language.
-                aDictionary.Add("Wrong number of fields", "Wrong number of fields");
+                aDictionary.Add("Wrongnumberoffields", "Wrong number of fields");
                 aDictionary.Add("Fieldtoolong", "Field too long");
                 aDictionary.Add("Fieldtoosmall", "Field too small");
                 aDictionary.Add("Fieldfixedsizemismatch", "Field fixed size mismatch");
@@ -478,7 +465,6 @@ namespace LorvaTia
                 aDictionary.Add("Printingtypebad", "Printing type bad");
                 aDictionary.Add("Cannotexecutewithdayopen", "Cannot execute with day open");
                 aDictionary.Add("RTCprogrammingrequiresjumper", "RTC programming requires jumper");
-                // The Greek branch uses "dateortimeinvalid" for this message.
                 aDictionary.Add("RTCdateortimeinvalid", "RTC date or time invalid");
                 aDictionary.Add("Norecordsinfiscalperiod", "No records in fiscal period");
                 aDictionary.Add("Deviceisbusyinanothertask", "Device is busy in another task");

@@ -11,26 +11,16 @@ namespace LorvaTia
         public static bool ABCFileExsits(string sPath1, string sPath2) { throw new NotImplementedException(); }
         public static bool Is_ReadOnlyFile(string sPath) { throw new NotImplementedException(); }
         public static string Fetch_Text(string sPath, Encoding encoding) { throw new NotImplementedException(); }
-        public static string[] Fetch_Text(string sText) { throw new NotImplementedException(); }
         public static string Fetch_Txt(string sPath) { throw new NotImplementedException(); }
         public static string Fetch_LineText(string sPath, bool bFirst) { throw new NotImplementedException(); }
         public static Encoding GetDefaultEncoding(string sPath) { throw new NotImplementedException(); }
-        public static Encoding getEncoding() { throw new NotImplementedException(); }
         public static void CreateANSIText(string sText, string sPath) { throw new NotImplementedException(); }
         public static void CreateEncodingText(string sText, string sPath, Encoding encoding) { throw new NotImplementedException(); }
         public static bool IsNullOrEmpty(string s) { throw new NotImplementedException(); }
         public static bool IsInteger(string s) { throw new NotImplementedException(); }
         public static bool IsDecimal(string s) { throw new NotImplementedException(); }
-        public static bool IsValid(byte b) { throw new NotImplementedException(); }
         public static string Fetch_FormatLeft(string s, char c, int length) { throw new NotImplementedException(); }
-        public static string Fetch_FormatString(string s, int length) { throw new NotImplementedException(); }
         public static string Format_FMUDate(string s) { throw new NotImplementedException(); }
-        public static string Get_XL(byte b) { throw new NotImplementedException(); }
-        public static byte Fetch_XL(char c) { throw new NotImplementedException(); }
-        public static byte[] Fetch_XL(string s) { throw new NotImplementedException(); }
-        public static int FSNNumber;
-        public static string GetErrorCode(string s) { throw new NotImplementedException(); }
-        public static string GetErrorInfo(string s) { throw new NotImplementedException(); }
         public static List<string> Fetch_Status(string s) { throw new NotImplementedException(); }
         public static string Fetch_DriverBStatus(string s) { throw new NotImplementedException(); }
         public static string Fetch_ReturnValue() { throw new NotImplementedException(); }
