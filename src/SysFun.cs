@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Text;
+using System.Windows.Forms;
 
 namespace LorvaTia
 {
@@ -200,6 +202,169 @@ namespace LorvaTia
                 return Encoding.UTF8;
             }
             return Encoding.Default;
+        }
+
+        /// <summary>
+        /// The program's folder, without a trailing backslash.
+        /// </summary>
+        public static string getAppCurr()
+        {
+            return Application.StartupPath;
+        }
+
+        /// <summary>
+        /// The file that Program.GetLanague reads the window title from, beside the program.
+        /// </summary>
+        public static string getLanagueXml()
+        {
+            return getAppCurr() + @"\Lanague.xml";
+        }
+
+        public static bool DirectoryExsit(string sPath)
+        {
+            return Directory.Exists(sPath);
+        }
+
+        /// <summary>
+        /// Whether both folders of the _a, _b and _c backup files exist.
+        /// </summary>
+        public static bool ABCFileExsits(string sPath1, string sPath2)
+        {
+            return Directory.Exists(sPath1) && Directory.Exists(sPath2);
+        }
+
+        public static bool Is_ReadOnlyFile(string sPath)
+        {
+            return (File.GetAttributes(sPath) & FileAttributes.ReadOnly) == FileAttributes.ReadOnly;
+        }
+
+        public static string Fetch_Text(string sPath, Encoding encoding)
+        {
+            return File.ReadAllText(sPath, encoding);
+        }
+
+        /// <summary>
+        /// The whole text of a file in its detected encoding, or "" when the file is missing (a
+        /// device with no header file has an empty header).
+        /// </summary>
+        public static string Fetch_Txt(string sPath)
+        {
+            if (!File.Exists(sPath))
+            {
+                return "";
+            }
+            return File.ReadAllText(sPath, GetDefaultEncoding(sPath));
+        }
+
+        /// <summary>
+        /// The first line of a request file (the command), or its second line (the invoice file
+        /// name). A missing line gives "".
+        /// </summary>
+        public static string Fetch_LineText(string sPath, bool bFirst)
+        {
+            string[] lines = File.ReadAllLines(sPath, GetDefaultEncoding(sPath));
+            int index = bFirst ? 0 : 1;
+            return index < lines.Length ? lines[index] : "";
+        }
+
+        /// <summary>
+        /// The encoding that a file's byte-order mark names (BOMStream), else the system code
+        /// page.
+        /// </summary>
+        public static Encoding GetDefaultEncoding(string sPath)
+        {
+            return BOMStream.GetEncoding(sPath);
+        }
+
+        /// <summary>
+        /// Writes a text file in the system code page, replacing any file there.
+        /// </summary>
+        public static void CreateANSIText(string sText, string sPath)
+        {
+            CreateEncodingText(sText, sPath, Encoding.Default);
+        }
+
+        /// <summary>
+        /// Writes a text file in the given encoding, replacing any file there.
+        /// </summary>
+        public static void CreateEncodingText(string sText, string sPath, Encoding encoding)
+        {
+            File.WriteAllText(sPath, sText, encoding);
+        }
+
+        /// <summary>
+        /// True for null, empty or blank text.
+        /// </summary>
+        public static bool IsNullOrEmpty(string s)
+        {
+            return s == null || s.Trim().Length == 0;
+        }
+
+        /// <summary>
+        /// Whether the text parses as an int, so that int.Parse and Convert.ToInt32 accept it.
+        /// </summary>
+        public static bool IsInteger(string s)
+        {
+            int i;
+            return int.TryParse(s, out i);
+        }
+
+        public static bool IsDecimal(string s)
+        {
+            decimal d;
+            return decimal.TryParse(s, out d);
+        }
+
+        /// <summary>
+        /// Pads a field of an answer file on the left to iLength characters. Example: ("5", '0',
+        /// 4) gives "0005".
+        /// </summary>
+        public static string Fetch_FormatLeft(string s, char c, int iLength)
+        {
+            return s.PadLeft(iLength, c);
+        }
+
+        /// <summary>
+        /// The device's ddMMyy date as the answer files write it, yyMMdd. Example: "060611" gives
+        /// "110606".
+        /// </summary>
+        public static string Format_FMUDate(string s)
+        {
+            return s.Substring(4, 2) + s.Substring(2, 2) + s.Substring(0, 2);
+        }
+
+        /// <summary>
+        /// A status reply ('?') split into its '/' fields: 0 the error code and 1, 2 the status
+        /// bytes, all hex, then the data from field 3 as in every reply. A full reply has 17
+        /// fields, and field 16 is "1" when closures are missing from the backups.
+        /// </summary>
+        public static List<string> Fetch_Status(string s)
+        {
+            return new List<string>(s.Split(new char[] { '/' }));
+        }
+
+        /// <summary>
+        /// The note on the second line of an answer file: the error code and the two status bytes
+        /// of a status reply (fields 0 to 2, hex) as three decimal digits each. Example:
+        /// "00/04/00/..." gives "000 004 000".
+        /// </summary>
+        public static string Fetch_DriverBStatus(string s)
+        {
+            List<string> status = Fetch_Status(s);
+            return Convert.ToInt32(status[0], 16).ToString("000") + " "
+                + Convert.ToInt32(status[1], 16).ToString("000") + " "
+                + Convert.ToInt32(status[2], 16).ToString("000");
+        }
+
+        /// <summary>
+        /// The data lines of a demo answer, in the order of a signed invoice's answer: a signature
+        /// of 40 'X', daily number, progressive number, date and time, serial number and next Z
+        /// number of the demo signature.
+        /// </summary>
+        public static string Fetch_ReturnValue()
+        {
+            return "".PadRight(40, 'X') + "\r\n" + "DEMO" + " \r\n" + Fetch_FormatLeft("0595", '0', 8) + "\r\n"
+                + Format_FMUDate("060611") + "1132" + "\r\n" + "DEMO123456" + "\r\n" + "0004";
         }
     }
 }
