@@ -128,7 +128,7 @@ namespace LorvaTia
             }
             else
             {
-                MethodInfo method = sp.GetType().GetMethod("Write");
+                MethodInfo method = sp.GetType().GetMethod("Write", new Type[] { typeof(byte[]), typeof(int), typeof(int) });
                 method.Invoke(sp, new object[] { _prnCut, 0, _prnCut.Length });
             }
         }
@@ -145,7 +145,7 @@ namespace LorvaTia
                  ((SerialPort)sp).Write(e.GetBytes(ctrl), 0, e.GetBytes(ctrl).Length); 
             else
             {
-                MethodInfo method = sp.GetType().GetMethod("Write");
+                MethodInfo method = sp.GetType().GetMethod("Write", new Type[] { typeof(byte[]), typeof(int), typeof(int) });
                 method.Invoke(sp, new object[] { e.GetBytes(ctrl), 0, e.GetBytes(ctrl).Length });
             }
 
@@ -161,7 +161,7 @@ namespace LorvaTia
                 ((SerialPort)sp).Write(_prnInit, 0, _prnInit.Length);  
              else
             {
-                MethodInfo method = sp.GetType().GetMethod("Write");
+                MethodInfo method = sp.GetType().GetMethod("Write", new Type[] { typeof(byte[]), typeof(int), typeof(int) });
                 method.Invoke(sp, new object[] { _prnInit, 0, _prnInit.Length });
             }
         }

@@ -1,0 +1,17 @@
+#!/usr/bin/env bash
+# Builds the program, the device stand-in and the tests, then runs the tests under Mono
+# (under Xvfb when there is no display). Prints "N passed, N failed" and fails when a test fails.
+set -eu
+cd "$(dirname "$0")/.."
+dotnet build tests/LorvaTia.Tests -nologo -v q
+packages=$(dotnet nuget locals global-packages --list | sed 's/^global-packages: //')
+runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+xvfb=""
+if [ -z "${DISPLAY:-}" ]; then xvfb="xvfb-run -a"; fi
+set +e
+MONO_IOMAP=all $xvfb mono "$runner" tests/LorvaTia.Tests/bin/Debug/net48/LorvaTia.Tests.dll -noshadow "$@" | tee /tmp/lorvatia-tests.log
+status=${PIPESTATUS[0]}
+set -e
+grep -o 'Total: [0-9]*, Errors: [0-9]*, Failed: [0-9]*, Skipped: [0-9]*' /tmp/lorvatia-tests.log | tail -1 |
+    awk -F'[:,] *' '{ printf "tests: %d passed, %d failed, %d skipped\n", $2 - $4 - $6 - $8, $4 + $6, $8 }'
+exit "$status"
