@@ -126,15 +126,15 @@ namespace LorvaTia
                     }
                     else
                     {
-                        sDay = "20" + SysFun.Fetch_BackupDate(sign.SignDate);
-                        sName = sSerial + SysFun.Fetch_BackupDate(sign.SignDate) + sEnd + "_b.txt";
+                        sDay = "20" + SysFun.Format_FMUDate(sign.SignDate);
+                        sName = sSerial + SysFun.Format_FMUDate(sign.SignDate) + sEnd + "_b.txt";
                     }
                     // The same line as the refeed writes: signature, daily number, progressive
                     // number, yyMMddHHmm and the device serial number.
                     string sLine = sign.Sign + " " +
                         SysFun.Fetch_FormatString(sign.DailySignNumber, 4) + " " +
                         SysFun.Fetch_FormatString(sign.ProgressiveNumber, 8) + " " +
-                        SysFun.Fetch_BackupDate(sign.SignDate) + sign.SignTime.Substring(0, 4) + " " +
+                        SysFun.Format_FMUDate(sign.SignDate) + sign.SignTime.Substring(0, 4) + " " +
                         sign.DeviceSerialNumber;
                     lstFile.Add(SysFun.Save_BackupFile(sSerial, sDay, sName, sLine, new string[] { SysParam.BackupPosition1, SysParam.BackupPosition2 }));
                 }
@@ -163,7 +163,7 @@ namespace LorvaTia
         /// </summary>
         public static List<string> GetAllTheZ(string sSocket)
         {
-            if (!Directory.Exists(SysParam.ThePrombleBackupDirectory))
+            if (!SysFun.DirectoryExsit(SysParam.ThePrombleBackupDirectory))
             {
                 MessageBox.Show(mylanguage.GetString("The lost Z backup path can be not exsited!"));
                 return new List<string>();
@@ -264,7 +264,7 @@ namespace LorvaTia
         /// </summary>
         private static string Save_ClosureFile(Signature closure, string sSerial, string sZNumber, string[] aRoot)
         {
-            string sDate = SysFun.Fetch_BackupDate(closure.SignDate);
+            string sDate = SysFun.Format_FMUDate(closure.SignDate);
             string sLine = closure.Sign + " " + sZNumber + " " +
                 SysFun.Fetch_FormatString(closure.DailySignNumber, 4) + " " +
                 SysFun.Fetch_FormatString(closure.ProgressiveNumber, 8) + " " +
@@ -326,14 +326,6 @@ namespace LorvaTia
                 return sRoot + sSerial;
             }
             return sRoot + "\\" + sSerial;
-        }
-
-        /// <summary>
-        /// The device's ddMMyy date as yyMMdd, e.g. "150324" gives "240315".
-        /// </summary>
-        private static string Fetch_BackupDate(string sSignDate)
-        {
-            return sSignDate.Substring(4, 2) + sSignDate.Substring(2, 2) + sSignDate.Substring(0, 2);
         }
 
         /// <summary>
