@@ -244,9 +244,9 @@ namespace LorvaTia
 
         /// <summary>
         /// With EnableMultiInvoice set (outside training), a file whose text holds
-        /// MultiInvoicesSplitText is cut there into one file per invoice, named
-        /// &lt;name&gt;_1.txt, &lt;name&gt;_2.txt, ... beside it in its own encoding, and the file itself is
-        /// deleted. Returns true when the file was split, so the caller passes it over.
+        /// MultiInvoicesSplitText is cut there (the line break after it dropped) into one file per
+        /// invoice, named &lt;name&gt;_1.txt, &lt;name&gt;_2.txt, ... beside it in its own encoding, and the
+        /// file itself is deleted. Returns true when the file was split, so the caller passes it over.
         /// </summary>
         public static bool ChannelMutiInvoices(string sPath, bool bTrain)
         {
@@ -261,7 +261,7 @@ namespace LorvaTia
             {
                 if (sPart.Trim().Length > 0)
                 {
-                    invoices.Add(sPart);
+                    invoices.Add(sPart.TrimStart('\r', '\n'));
                 }
             }
             if (invoices.Count < 2)
@@ -318,8 +318,8 @@ namespace LorvaTia
         }
 
         /// <summary>
-        /// Puts the signature under the invoice text and prints it: a copy to its own printer,
-        /// otherwise to Printer1 and to Printer2 when one is set. With bPreview the signed text is
+        /// Puts the signature under the invoice text (and the copy note above it) and prints it: a
+        /// copy to its own printer, otherwise to Printer1 and to Printer2 when one is set. With bPreview the signed text is
         /// only shown in PreviewSign. A real signature (bNormal, not a reprint) is first backed up
         /// as _a and _b files, with the E-text when gbCreateEText is set, mailed to gsReceivers.
         /// A Demo invoice (not bNormal) is deleted once printed, so the folder pass moves on. A
@@ -387,6 +387,12 @@ namespace LorvaTia
             {
                 text.RemoveAt(text.Count - 1);
             }
+            // The copy note (or ORIGINAL) leads the printed text, unless the Greek pass already
+            // put it on the first line.
+            if ((invoice.CopyNote != null) && (invoice.CopyNote.Length > 0) && (text[0] != invoice.CopyNote))
+            {
+                text.Insert(0, invoice.CopyNote);
+            }
             if ((invoice.CopyPrinter != null) && (invoice.CopyPrinter.Length > 0))
             {
                 POS pos = new POS();
@@ -436,7 +442,7 @@ namespace LorvaTia
                 {
                     string sFile = pos.PrintToFileFolder + @"\" + Path.GetFileName(invoice.InvoicePath);
                     SysFun.CreateEncodingText(string.Join("\r\n", lines.ToArray()) + "\r\n", sFile, invoice.DefaultEncoding ?? Encoding.Default);
-                    SysFun.Save_Log(mylanguage.GetString("File was created:") + sFile, "Info", grid);
+                    SysFun.Save_Log(mylanguage.GetString("File was created:") + " " + sFile, "Info", grid);
                 }
                 else if ((pos.PrinterType.ToUpper() == "COM") || (pos.PrinterType.ToUpper() == "NETWORK"))
                 {
@@ -456,7 +462,7 @@ namespace LorvaTia
 
         /// <summary>
         /// Prints the lines page by page in the printer's margins. With gbPrintWaterMark the copy
-        /// note is written on the first page at ILeft, ITop in gCopyFont points.
+        /// note is also written large on the first page, at ILeft, ITop in gCopyFont points.
         /// </summary>
         private static void Print_ByName(string sPrinter, Font font, List<string> lines, string sNote)
         {
