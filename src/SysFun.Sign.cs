@@ -17,7 +17,8 @@ namespace LorvaTia
     /// Backups of a signed document: BackupPosition1\&lt;serial&gt;\&lt;20yyMMdd&gt;\ holds
     /// &lt;serial&gt;&lt;yyMMdd&gt;&lt;next Z, 4&gt;&lt;daily number, 4&gt;_a.txt (the text signed) and the same name
     /// with _b.txt (the signature line); BackupPosition2 repeats the same tree. The E-text goes to
-    /// the same tree under BackupEPosition1 and BackupEPosition2, named with _e.txt.
+    /// the same tree under BackupEPosition1 and BackupEPosition2, named with _e.txt. The _c files
+    /// of that tree are the Z closures, which the Z report writes, not SignPrinter.
     /// </summary>
     static partial class SysFun
     {
@@ -319,11 +320,11 @@ namespace LorvaTia
 
         /// <summary>
         /// Puts the signature under the invoice text (and the copy note above it) and prints it: a
-        /// copy to its own printer, otherwise to Printer1 and to Printer2 when one is set. With bPreview the signed text is
-        /// only shown in PreviewSign. A real signature (bNormal, not a reprint) is first backed up
-        /// as _a and _b files, with the E-text when gbCreateEText is set, mailed to gsReceivers.
-        /// A Demo invoice (not bNormal) is deleted once printed, so the folder pass moves on. A
-        /// printer that fails is logged and the others still print.
+        /// copy to its own printer, otherwise to Printer1 and to Printer2 when one is set. With
+        /// bPreview the signed text is only shown in PreviewSign. A real signature (bNormal, not a
+        /// reprint) is first backed up as _a and _b files, with the E-text when gbCreateEText is
+        /// set, mailed to gsReceivers. A Demo invoice (not bNormal) is deleted once printed, so the
+        /// folder pass moves on. A printer that fails is logged and the others still print.
         /// </summary>
         public static void SignPrinter(Signature sign, string sMode, Invoice invoice, FmuDriver fmu, DataGridView grid, bool bPreview, bool bReprint, bool bNormal)
         {
