@@ -1,8 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using System.IO;
-using System.Text;
 using System.Windows.Forms;
 
 namespace LorvaTia
@@ -34,10 +32,7 @@ namespace LorvaTia
         /// </summary>
         private void LogViewForm_Load(object sender, EventArgs e)
         {
-            if (File.Exists(this.sLogFile))
-            {
-                this.LogText.Text = File.ReadAllText(this.sLogFile, Encoding.Default);
-            }
+            this.LogText.Text = SysFun.Fetch_Txt(this.sLogFile);
         }
 
         private void ExitButton_Click(object sender, EventArgs e)
