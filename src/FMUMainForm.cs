@@ -2880,6 +2880,7 @@ namespace LorvaTia
 
         public void myNotify_MouseDoubleClick(object sender, MouseEventArgs e)
         {
+            base.Opacity = 1.0;
             base.Visible = true;
             if (base.WindowState == FormWindowState.Minimized)
             {

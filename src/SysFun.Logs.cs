@@ -75,21 +75,14 @@ namespace LorvaTia
         }
 
         /// <summary>
-        /// Brings the main window back from the tray, as a double click on the tray icon does. The
-        /// window starts fully transparent, so it is made opaque here. Nothing happens before the
-        /// main window exists (the devices are first polled from Program.Main).
+        /// Brings the main window back from the tray, as a double click on the tray icon does.
+        /// Nothing happens before the main window exists (the devices are first polled from
+        /// Program.Main).
         /// </summary>
         public static void ShowMainForm()
         {
-            FMUMainForm form = SysParam.gFmuForm;
-            if (form == null) return;
-            form.Opacity = 1.0;
-            form.Visible = true;
-            if (form.WindowState == FormWindowState.Minimized)
-            {
-                form.WindowState = FormWindowState.Normal;
-            }
-            form.Activate();
+            if (SysParam.gFmuForm == null) return;
+            SysParam.gFmuForm.myNotify_MouseDoubleClick(null, null);
         }
 
         /// <summary>
