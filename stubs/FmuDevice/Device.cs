@@ -14,11 +14,12 @@
 // same reply again without being run twice.
 //
 // Replies are text fields separated by '/': 0 the error code ("00" for none, else the two-digit
-// code of the mylanguage list: 06 bad request, 0C date or time invalid, 0D no records, 0F no more
-// header records, 10 block open, 11 block not open, 14 Z closure time limit, 15 Z closure not
-// found, 18 daily limit, 1E no data, 1F signature does not exist), 1 the device status in hex
-// (1 block open, 2 signatures since the last Z), 2 the printer status in hex (always 00: no
-// printer), then the data fields of each request:
+// code of the mylanguage list: 01 wrong number of fields, 05 field check failed, 06 bad request,
+// 0C date or time invalid, 0D no records, 0F no more header records, 10 block open, 11 block not
+// open, 14 Z closure time limit, 15 Z closure not found, 18 daily limit, 1E no data, 1F signature
+// does not exist), 1 the device status in hex (01 while a block is open; the refeed bit 08 is
+// never set), 2 the printer status in hex (always 00: no printer), then the data fields of each
+// request:
 //   ?      serial, date, time, last Z, progressive, daily, remaining daily, block open (0/1),
 //          texts in the block, headers written, headers remaining, version, log entries,
 //          1 when a closure was made that was never read back with 'R' (else 0)
@@ -563,7 +564,7 @@ namespace FmuDevice
 
         private string Status()
         {
-            return ((this.block != null ? 1 : 0) | (this.daily > 0 ? 2 : 0)).ToString("X2");
+            return this.block != null ? "01" : "00";
         }
 
         private byte[] Error(string code)
