@@ -10,8 +10,10 @@ namespace LorvaTia
     /// The backups of a device sit in &lt;root&gt;\&lt;device serial&gt;\&lt;20yyMMdd&gt;\ (root
     /// BackupPosition1 and BackupPosition2). A signed document is &lt;serial&gt;&lt;yyMMdd&gt;&lt;Z
     /// number, 4&gt;&lt;daily number, 4&gt;_a.txt (its text) and _b.txt (its signature line), a
-    /// closure is &lt;serial&gt;&lt;yyMMdd&gt;&lt;Z number, 4&gt;_c.txt. A document carries the
-    /// number of the Z that will close it, that is the last closure plus one.
+    /// closure is &lt;serial&gt;&lt;yyMMdd&gt;&lt;Z number, 4&gt;_c.txt (its signature line, the same
+    /// shape). A document carries the number of the Z that will close it, the last closure plus
+    /// one. SignPrinter writes the _a and _b files; the Z report and the recoveries below write the
+    /// rest.
     /// </summary>
     static partial class SysFun
     {
@@ -64,15 +66,14 @@ namespace LorvaTia
             }
             Signature closure = (Signature)oTemp;
             string sZNumber = SysFun.Fetch_FormatLeft((int.Parse(summary.LastZClosureNumber) + 1).ToString(), '0', 4);
-            lstFile.Add(SysFun.Save_ClosureFile(closure, closure.DeviceSerialNumber, sZNumber, new string[] { SysParam.BackupPosition1, SysParam.BackupPosition2 }));
+            lstFile.Add(SysFun.Save_ClosureFile(closure, sZNumber, new string[] { SysParam.BackupPosition1, SysParam.BackupPosition2 }));
             return lstFile;
         }
 
         /// <summary>
         /// Fetches again from the device the signatures of the documents signed since the last Z
         /// (daily numbers 1 to the daily count) whose _b file is missing from BackupPosition1, and
-        /// writes each _b file into both backup folders: beside its _a file when that exists, else
-        /// under the signature's own date. Returns the _b files written.
+        /// writes each _b file into both backup folders. Returns the _b files written.
         /// </summary>
         public static List<string> GetLostB(string sSocket)
         {
@@ -86,7 +87,6 @@ namespace LorvaTia
                 return lstFile;
             }
             string sZNumber = SysFun.Fetch_FormatLeft((int.Parse(summary.LastZClosureNumber) + 1).ToString(), '0', 4);
-            List<string> lstAFile = SysFun.Fetch_BackupFiles(sSerial, sSerial + "*" + sZNumber + "????_a.txt");
             List<string> lstBFile = SysFun.Fetch_BackupFiles(sSerial, sSerial + "*" + sZNumber + "????_b.txt");
             // GbAllTheZ turns a signature that does not exist (1F) into a null result instead of
             // an error shown to the user.
@@ -115,28 +115,9 @@ namespace LorvaTia
                     {
                         continue;
                     }
+                    // Named and placed as SignPrinter names and places it, beside its _a file.
                     Signature sign = (Signature)oTemp;
-                    string sDay;
-                    string sName;
-                    string sAFile = lstAFile.Find(delegate(string file) { return file.EndsWith(sEnd + "_a.txt"); });
-                    if (sAFile != null)
-                    {
-                        sDay = Path.GetFileName(Path.GetDirectoryName(sAFile));
-                        sName = Path.GetFileName(sAFile).Replace("_a.txt", "_b.txt");
-                    }
-                    else
-                    {
-                        sDay = "20" + SysFun.Format_FMUDate(sign.SignDate);
-                        sName = sSerial + SysFun.Format_FMUDate(sign.SignDate) + sEnd + "_b.txt";
-                    }
-                    // The same line as the refeed writes: signature, daily number, progressive
-                    // number, yyMMddHHmm and the device serial number.
-                    string sLine = sign.Sign + " " +
-                        SysFun.Fetch_FormatString(sign.DailySignNumber, 4) + " " +
-                        SysFun.Fetch_FormatString(sign.ProgressiveNumber, 8) + " " +
-                        SysFun.Format_FMUDate(sign.SignDate) + sign.SignTime.Substring(0, 4) + " " +
-                        sign.DeviceSerialNumber;
-                    lstFile.Add(SysFun.Save_BackupFile(sSerial, sDay, sName, sLine, new string[] { SysParam.BackupPosition1, SysParam.BackupPosition2 }));
+                    lstFile.Add(SysFun.Save_BackupFile(sign, SysFun.Fetch_BackupName(sign) + "_b.txt", new string[] { SysParam.BackupPosition1, SysParam.BackupPosition2 }));
                 }
             }
             finally
@@ -224,7 +205,7 @@ namespace LorvaTia
                     {
                         continue;
                     }
-                    lstFile.Add(SysFun.Save_ClosureFile((Signature)oTemp, sSerial, sZNumber, aRoot));
+                    lstFile.Add(SysFun.Save_ClosureFile((Signature)oTemp, sZNumber, aRoot));
                 }
             }
             finally
@@ -259,25 +240,20 @@ namespace LorvaTia
         }
 
         /// <summary>
-        /// Writes a closure's _c file, one line: signature, Z number, daily count, progressive
-        /// count, yyMMddHHmm and the device serial number.
+        /// Writes a closure's _c file, &lt;serial&gt;&lt;yyMMdd&gt;&lt;Z number, 4&gt;_c.txt, under the
+        /// closure's date.
         /// </summary>
-        private static string Save_ClosureFile(Signature closure, string sSerial, string sZNumber, string[] aRoot)
+        private static string Save_ClosureFile(Signature closure, string sZNumber, string[] aRoot)
         {
-            string sDate = SysFun.Format_FMUDate(closure.SignDate);
-            string sLine = closure.Sign + " " + sZNumber + " " +
-                SysFun.Fetch_FormatString(closure.DailySignNumber, 4) + " " +
-                SysFun.Fetch_FormatString(closure.ProgressiveNumber, 8) + " " +
-                sDate + closure.SignTime.Substring(0, 4) + " " +
-                closure.DeviceSerialNumber;
-            return SysFun.Save_BackupFile(sSerial, "20" + sDate, sSerial + sDate + sZNumber + "_c.txt", sLine, aRoot);
+            return SysFun.Save_BackupFile(closure, closure.DeviceSerialNumber + SysFun.Fetch_SignDate(closure).Substring(0, 6) + sZNumber + "_c.txt", aRoot);
         }
 
         /// <summary>
-        /// Writes one line as &lt;root&gt;\&lt;serial&gt;\&lt;day&gt;\&lt;name&gt; under each root
-        /// that is set, making the folders as needed. Returns the file under the first root.
+        /// Writes the signature line of a document or closure, as the _b file holds it, into
+        /// &lt;root&gt;\&lt;serial&gt;\&lt;20yyMMdd&gt;\&lt;name&gt; under each root that is set. Returns the
+        /// file under the first root.
         /// </summary>
-        private static string Save_BackupFile(string sSerial, string sDay, string sName, string sLine, string[] aRoot)
+        private static string Save_BackupFile(Signature sign, string sName, string[] aRoot)
         {
             string sFirstFile = null;
             foreach (string sRoot in aRoot)
@@ -286,12 +262,11 @@ namespace LorvaTia
                 {
                     continue;
                 }
-                string sFolder = SysFun.Fetch_DeviceFolder(sRoot, sSerial) + "\\" + sDay;
-                Directory.CreateDirectory(sFolder);
-                File.WriteAllText(sFolder + "\\" + sName, sLine + "\r\n");
+                string sFile = SysFun.Fetch_BackupFolder(sRoot, sign) + "\\" + sName;
+                SysFun.CreateEncodingText(SysFun.Fetch_SignLines(sign, 0)[0], sFile, SysFun.getEncoding());
                 if (sFirstFile == null)
                 {
-                    sFirstFile = sFolder + "\\" + sName;
+                    sFirstFile = sFile;
                 }
             }
             return sFirstFile;
