@@ -153,9 +153,10 @@ namespace LorvaTia
             {
                 TempC = oObject.ToString();
             }
+            // "DateTime" with no value reads the clock; with a value it sets it.
             if (sCase == "DateTime")
             {
-                TempDate = oObject.ToString();
+                TempDate = oObject == null ? null : oObject.ToString();
             }
             // The query and sync loops repeat until a valid reply arrives. A timeout throws "PD",
             // which ends them.
@@ -412,7 +413,8 @@ namespace LorvaTia
                             {
                                 oObject = null;
                                 ReplyDataPacket = null;
-                                if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('T', new object[] { TempDate }), ref ReplyDataPacket, ref oObject, 'T'))
+                                char cDateTime = TempDate == null ? 't' : 'T';
+                                if (SDNP_SEND_REQUEST(ref udpClient, SendCommand(cDateTime, new object[] { TempDate }), ref ReplyDataPacket, ref oObject, cDateTime))
                                 {
                                     this.Fetch_FSN();
                                 }

@@ -181,6 +181,9 @@ namespace LorvaTia
                 aDictionary.Add("Portmustbeintger!", "Η port πρέπει να είναι ακέραια");
                 aDictionary.Add("Usercan'tbenull!", "Δεν έχει δηλωθεί ο χρήστης");
                 aDictionary.Add("Passwordcan'tbenull!", "Δεν έχει δηλωθεί ο κωδικός");
+                aDictionary.Add("Numbercan'tbenull!", "Ο αριθμός δεν έχει δηλωθεί");
+                aDictionary.Add("Numbermustbeinteger!", "Ο αριθμός πρέπει να είναι ακέραιος");
+                aDictionary.Add("Version", "Έκδοση");
                 aDictionary.Add("Note:PleaseyougetmachinecodeEmailtous,wewillsendyourserialnumbertoyou!",
                     "ΠΡΟΣΟΧΗ:Αποστείλατε το κωδικό του driver με email και θα σας στείλουμε το σειριακό αριθμό για την ενεργοποίηση του");
                 aDictionary.Add("Get", "Παραλαβή");
@@ -594,6 +597,9 @@ namespace LorvaTia
 
                 aDictionary.Add("Usercan'tbenull!", "User can't be null!");
                 aDictionary.Add("Passwordcan'tbenull!", "Password can't be null!");
+                aDictionary.Add("Numbercan'tbenull!", "Number can't be null!");
+                aDictionary.Add("Numbermustbeinteger!", "Number must be integer!");
+                aDictionary.Add("Version", "Version");
 
                 aDictionary.Add("Note:PleaseyougetmachinecodeEmailtous,wewillsendyourserialnumbertoyou!",
                     "Note:Please you get machine code Email to us,we will send your serial number to you!");
