@@ -285,10 +285,16 @@ namespace LorvaTia
         }
 
         /// <summary>
-        /// Writes a text file in the given encoding, replacing any file there.
+        /// Writes a text file in the given encoding, replacing any file there. The system code
+        /// page is written without a byte-order mark, so an answer file starts with its flag.
         /// </summary>
         public static void CreateEncodingText(string sText, string sPath, Encoding encoding)
         {
+            if (encoding == Encoding.Default)
+            {
+                File.WriteAllBytes(sPath, encoding.GetBytes(sText));
+                return;
+            }
             File.WriteAllText(sPath, sText, encoding);
         }
 

@@ -5,13 +5,16 @@ set -eu
 cd "$(dirname "$0")/.."
 dotnet build tests/LorvaTia.Tests -nologo -v q
 packages=$(dotnet nuget locals global-packages --list | sed 's/^global-packages: //')
-runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+bin=tests/LorvaTia.Tests/bin/Debug/net48
+# The runner runs from the tests' folder, so that the program's folder (Application.StartupPath)
+# is that folder and not the package cache.
+cp -u "$packages"/xunit.runner.console/2.9.3/tools/net48/xunit.* "$bin/"
 xvfb=""
 if [ -z "${DISPLAY:-}" ]; then xvfb="xvfb-run -a"; fi
 set +e
-MONO_IOMAP=all $xvfb mono "$runner" tests/LorvaTia.Tests/bin/Debug/net48/LorvaTia.Tests.dll -noshadow "$@" | tee /tmp/lorvatia-tests.log
+MONO_IOMAP=all $xvfb mono "$bin/xunit.console.exe" "$bin/LorvaTia.Tests.dll" -noshadow "$@" | tee "$bin/tests.log"
 status=${PIPESTATUS[0]}
 set -e
-grep -o 'Total: [0-9]*, Errors: [0-9]*, Failed: [0-9]*, Skipped: [0-9]*' /tmp/lorvatia-tests.log | tail -1 |
+grep -o 'Total: [0-9]*, Errors: [0-9]*, Failed: [0-9]*, Skipped: [0-9]*' "$bin/tests.log" | tail -1 |
     awk -F'[:,] *' '{ printf "tests: %d passed, %d failed, %d skipped\n", $2 - $4 - $6 - $8, $4 + $6, $8 }'
 exit "$status"
