@@ -432,6 +432,19 @@ namespace LorvaTia
                 // The value for this key in Greek has no direct counterpart to the English value.
                 // Each branch simply supplies its own text for the same key.
                 aDictionary.Add("Onthedriver","ΜΗ ΕΝΕΡΓΟΠΟΙΗΜΕΝΗ ΦΟΡ/ΓΙΚΗ  ΜΝΗΜΗ");
+                // Labels of the parameter setup (ParamSetup).
+                aDictionary.Add("PrintWaterMark", "Εκτύπωση υδατογραφήματος");
+                aDictionary.Add("EnableInvoice_1", "Ενεργοποίηση παραστατικού 1");
+                aDictionary.Add("AsTxt", "Απαντήσεις ως κείμενο");
+                aDictionary.Add("ActiveMode", "Ενεργό μοντέλο");
+                aDictionary.Add("EncodingMode", "Κωδικοποίηση");
+                aDictionary.Add("CreateEText", "Δημιουργία E-text");
+                aDictionary.Add("Receivers", "Παραλήπτες");
+                aDictionary.Add("SentEmail", "Email αποστολέα");
+                aDictionary.Add("Account", "Λογαριασμός");
+                aDictionary.Add("Smtp", "SMTP");
+                aDictionary.Add("Subject", "Θέμα");
+                aDictionary.Add("Body", "Κείμενο");
 
                 #region verifyek
 
@@ -833,6 +846,19 @@ namespace LorvaTia
                 aDictionary.Add("MultiInvoicescan'tbenull", "Multi Invoices can't be null");
                 aDictionary.Add("Print Z Daily to ALL FMU", "Print Z Daily to ALL FMU");
                 aDictionary.Add("Onthedriver","On the driver");
+                // Labels of the parameter setup (ParamSetup).
+                aDictionary.Add("PrintWaterMark", "Print watermark");
+                aDictionary.Add("EnableInvoice_1", "Enable invoice 1");
+                aDictionary.Add("AsTxt", "Answers as text");
+                aDictionary.Add("ActiveMode", "Active model");
+                aDictionary.Add("EncodingMode", "Encoding mode");
+                aDictionary.Add("CreateEText", "Create E-text");
+                aDictionary.Add("Receivers", "Receivers");
+                aDictionary.Add("SentEmail", "Sender e-mail");
+                aDictionary.Add("Account", "Account");
+                aDictionary.Add("Smtp", "SMTP");
+                aDictionary.Add("Subject", "Subject");
+                aDictionary.Add("Body", "Body");
 
                 #region verifyen
 
