@@ -938,18 +938,18 @@ namespace LorvaTia
             // 
             // Lines1Radio, Lines2Radio, Lines4Radio
             // 
-            this.Lines1Radio[k].AutoSize = true;
             this.Lines1Radio[k].Location = new Point(8, 123);
+            this.Lines1Radio[k].Size = new Size(85, 16);
             this.Lines1Radio[k].TabIndex = 5;
             this.Lines1Radio[k].Text = "1 line";
             this.Lines1Radio[k].UseVisualStyleBackColor = true;
-            this.Lines2Radio[k].AutoSize = true;
             this.Lines2Radio[k].Location = new Point(95, 123);
+            this.Lines2Radio[k].Size = new Size(85, 16);
             this.Lines2Radio[k].TabIndex = 6;
             this.Lines2Radio[k].Text = "2 lines";
             this.Lines2Radio[k].UseVisualStyleBackColor = true;
-            this.Lines4Radio[k].AutoSize = true;
             this.Lines4Radio[k].Location = new Point(182, 123);
+            this.Lines4Radio[k].Size = new Size(85, 16);
             this.Lines4Radio[k].TabIndex = 7;
             this.Lines4Radio[k].Text = "4 lines";
             this.Lines4Radio[k].UseVisualStyleBackColor = true;
