@@ -419,14 +419,14 @@ namespace LorvaTia
                         regular |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontStrikeout1", false) ? FontStyle.Strikeout : FontStyle.Regular;
                         regular |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterUnderLine1", false) ? FontStyle.Underline : FontStyle.Regular;
                         item.InvoiceFont1 = new Font(name, (size <= 0f) ? 10f : size, regular);
-                        name = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontName1", "Arial");
-                        str3 = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontSize1", "10").ToString();
+                        name = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontName2", "Arial");
+                        str3 = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontSize2", "10").ToString();
                         size = float.Parse(str3);
                         regular = FontStyle.Regular;
-                        regular |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontBold1", false) ? FontStyle.Bold : FontStyle.Regular;
-                        regular |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontItalic1", false) ? FontStyle.Italic : FontStyle.Regular;
-                        regular |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontStrikeout1", false) ? FontStyle.Strikeout : FontStyle.Regular;
-                        regular |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterUnderLine1", false) ? FontStyle.Underline : FontStyle.Regular;
+                        regular |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontBold2", false) ? FontStyle.Bold : FontStyle.Regular;
+                        regular |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontItalic2", false) ? FontStyle.Italic : FontStyle.Regular;
+                        regular |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontStrikeout2", false) ? FontStyle.Strikeout : FontStyle.Regular;
+                        regular |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterUnderLine2", false) ? FontStyle.Underline : FontStyle.Regular;
                         item.InvoiceFont2 = new Font(name, (size <= 0f) ? 10f : size, regular);
                         item.Mode = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_Mode", "");
                         bool flag = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_LorvaTiaChecked", false);
@@ -2880,6 +2880,7 @@ namespace LorvaTia
 
         public void myNotify_MouseDoubleClick(object sender, MouseEventArgs e)
         {
+            base.Opacity = 1.0;
             base.Visible = true;
             if (base.WindowState == FormWindowState.Minimized)
             {

@@ -40,10 +40,6 @@ namespace LorvaTia
                 // before adding a key, because similar keys that differ only in case are allowed
                 // and easy to confuse.
                 aDictionary.Add("NoErrorsSucess", "Επιτυχία δίχως προβλήματα");
-                // This branch and the English branch do not always share the same key spelling.
-                // This key is spelled differently in the English branch. A key missing from the
-                // active language makes GetString return the key itself, so a caller gets
-                // translated text in one language and the raw key in the other.
                 aDictionary.Add("Wrongnumberoffields", "Λανθασμένος αριθμός πεδίων");
                 aDictionary.Add("Fieldtoolong", "Το πεδίο είναι μεγάλο");
                 aDictionary.Add("Fieldtoosmall", "Το πεδίο είναι μικρό");
@@ -53,14 +49,9 @@ namespace LorvaTia
                 aDictionary.Add("Printingtypebad", "Κακός τύπος εκτύπωσης");
                 aDictionary.Add("Cannotexecutewithdayopen", "Δεν μπορεί να εκτελεστεί στο μέσο της ημέρας");
                 aDictionary.Add("RTCprogrammingrequiresjumper", "Ο προγραμματισμός απαιτεί JUMPER");
-                // The English branch uses a different key here, "RTCdateortimeinvalid". A lookup
-                // with either spelling falls back to the key text in the language that lacks it.
-                aDictionary.Add("dateortimeinvalid", "Λάθος Ημέρα η Ώρα");
+                aDictionary.Add("RTCdateortimeinvalid", "Λάθος Ημέρα η Ώρα");
                 aDictionary.Add("Norecordsinfiscalperiod", "Δεν υπάρχουν καταγραφές στην φορολογική περίοδο");
-                // This key contains spaces, and the English branch uses
-                // "Deviceisbusyinanothertask". Lookups must match whichever form the active
-                // language holds.
-                aDictionary.Add("Device is busy in another task", "Η συσκευή είναι απασχολημένη");
+                aDictionary.Add("Deviceisbusyinanothertask", "Η συσκευή είναι απασχολημένη");
                 aDictionary.Add("Nomoreheaderrecordsallowed", "Δεν υπάρχουν άλλοι προγραμματισμοί Λεκτικού");
                 // Some values in the Greek branch are English text. Selecting Greek still shows
                 // these in English, because GetString returns whatever value is stored.
@@ -71,9 +62,7 @@ namespace LorvaTia
                 aDictionary.Add("Zclosuretimelimit", "24 Ώρες...Εκδόστε Ζ");
                 aDictionary.Add("Zclosurenotfound", "Δεν βρέθηκε ο μηδενισμός Ζ");
                 aDictionary.Add("Zclosurerecordbad", "Η καταγραφή του Ζ είναι κακή");
-                // The English branch spells this key "Userbrowsinginprogress", so the two
-                // languages resolve different keys.
-                aDictionary.Add("Userbrowsinginprogres", "User browsing in progress");
+                aDictionary.Add("Userbrowsinginprogress", "User browsing in progress");
                 aDictionary.Add("Signaturedailylimitreached", "Δεν υπάρχουν άλλες ΠΑΗΨΣ εκδόστε Ζ");
                 aDictionary.Add("Printerpaperenddetected", "Τέλος χαρτοταινίας");
                 aDictionary.Add("Printerisoffline", "Ο εκτυπωτής είναι κλειστός");
@@ -435,6 +424,19 @@ namespace LorvaTia
                 // The value for this key in Greek has no direct counterpart to the English value.
                 // Each branch simply supplies its own text for the same key.
                 aDictionary.Add("Onthedriver","ΜΗ ΕΝΕΡΓΟΠΟΙΗΜΕΝΗ ΦΟΡ/ΓΙΚΗ  ΜΝΗΜΗ");
+                // Labels of the parameter setup (ParamSetup).
+                aDictionary.Add("PrintWaterMark", "Εκτύπωση υδατογραφήματος");
+                aDictionary.Add("EnableInvoice_1", "Ενεργοποίηση παραστατικού 1");
+                aDictionary.Add("AsTxt", "Απαντήσεις ως κείμενο");
+                aDictionary.Add("ActiveMode", "Ενεργό μοντέλο");
+                aDictionary.Add("EncodingMode", "Κωδικοποίηση");
+                aDictionary.Add("CreateEText", "Δημιουργία E-text");
+                aDictionary.Add("Receivers", "Παραλήπτες");
+                aDictionary.Add("SentEmail", "Email αποστολέα");
+                aDictionary.Add("Account", "Λογαριασμός");
+                aDictionary.Add("Smtp", "SMTP");
+                aDictionary.Add("Subject", "Θέμα");
+                aDictionary.Add("Body", "Κείμενο");
 
                 #region verifyek
 
@@ -470,9 +472,7 @@ namespace LorvaTia
                 // keys one for one, adding a key here does not add it to Greek. Add it in both
                 // branches to translate it in both.
                 aDictionary.Add("NoErrorsSucess", "No errors - success");
-                // The key here contains spaces. The Greek branch uses "Wrongnumberoffields"
-                // instead, so each spelling only resolves under one language.
-                aDictionary.Add("Wrong number of fields", "Wrong number of fields");
+                aDictionary.Add("Wrongnumberoffields", "Wrong number of fields");
                 aDictionary.Add("Fieldtoolong", "Field too long");
                 aDictionary.Add("Fieldtoosmall", "Field too small");
                 aDictionary.Add("Fieldfixedsizemismatch", "Field fixed size mismatch");
@@ -481,7 +481,6 @@ namespace LorvaTia
                 aDictionary.Add("Printingtypebad", "Printing type bad");
                 aDictionary.Add("Cannotexecutewithdayopen", "Cannot execute with day open");
                 aDictionary.Add("RTCprogrammingrequiresjumper", "RTC programming requires jumper");
-                // The Greek branch uses "dateortimeinvalid" for this message.
                 aDictionary.Add("RTCdateortimeinvalid", "RTC date or time invalid");
                 aDictionary.Add("Norecordsinfiscalperiod", "No records in fiscal period");
                 aDictionary.Add("Deviceisbusyinanothertask", "Device is busy in another task");
@@ -839,6 +838,19 @@ namespace LorvaTia
                 aDictionary.Add("MultiInvoicescan'tbenull", "Multi Invoices can't be null");
                 aDictionary.Add("Print Z Daily to ALL FMU", "Print Z Daily to ALL FMU");
                 aDictionary.Add("Onthedriver","On the driver");
+                // Labels of the parameter setup (ParamSetup).
+                aDictionary.Add("PrintWaterMark", "Print watermark");
+                aDictionary.Add("EnableInvoice_1", "Enable invoice 1");
+                aDictionary.Add("AsTxt", "Answers as text");
+                aDictionary.Add("ActiveMode", "Active model");
+                aDictionary.Add("EncodingMode", "Encoding mode");
+                aDictionary.Add("CreateEText", "Create E-text");
+                aDictionary.Add("Receivers", "Receivers");
+                aDictionary.Add("SentEmail", "Sender e-mail");
+                aDictionary.Add("Account", "Account");
+                aDictionary.Add("Smtp", "SMTP");
+                aDictionary.Add("Subject", "Subject");
+                aDictionary.Add("Body", "Body");
 
                 #region verifyen
 
