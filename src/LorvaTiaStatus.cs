@@ -8,22 +8,22 @@ namespace LorvaTia
 {
     /// <summary>
     /// Shows the status and the firmware version of one device, as FMUMainForm read them with
-    /// "STATUS" and "VERSION". Status is the reply split by SysFun.Fetch_Status: field 0 is the
-    /// reply's error code and fields 1 to 16 are the status flags, "1" when set, in the order of
-    /// StatusKeys (the Normal pass reads field 16, the last Z not yet received). Refresh reads the
-    /// status again from Socket.
+    /// "STATUS" and "VERSION". Status is the reply split by SysFun.Fetch_Status: fields 1 and 2 are
+    /// the two status bytes in hex, whose bits 0 to 7 are the flags of StatusKeys in turn, and
+    /// field 16 is "1" while the last Z has not been received (the field the Normal pass reads).
+    /// Refresh reads the status again from Socket.
     /// </summary>
     public class LorvaTiaStatus : CommForm
     {
         /// <summary>
-        /// The mylanguage keys of the flags in Status[1] to Status[16].
+        /// The mylanguage keys of the status bits: the first byte's bits 0 to 7, then the second
+        /// byte's bits 0 to 6.
         /// </summary>
         private static readonly string[] StatusKeys = new string[] {
             "Devicebusy", "Fatalerror", "PrinterPaperEnd", "CMOSresetindication",
             "Printeronline", "Useroperationinprogress", "Fiscalunitonline", "BatteryGood",
             "Reservedsettozero", "Opendayinthedevice", "SignatureInProgress", "RecoverInProgress",
-            "Fiscalwarningindicator", "Reachedthemaximumnumberofsignatures", "Thefiscalfileisnowfull",
-            "LASTZNOSENDTOSERVER" };
+            "Fiscalwarningindicator", "Reachedthemaximumnumberofsignatures", "Thefiscalfileisnowfull" };
 
         public List<string> Status;
         public string Version;
@@ -184,16 +184,18 @@ namespace LorvaTia
         }
 
         /// <summary>
-        /// One row per flag, numbered from 1, checked when its field is "1". Fields missing from a
-        /// shorter list get no row.
+        /// One row per flag, numbered from 1 and checked when set. Example: "00/09/00/..." checks
+        /// Devicebusy and CMOSresetindication. The last row is field 16 of a full 17-field reply.
         /// </summary>
         private void Load_Status()
         {
             this.MyDataGridView.Rows.Clear();
-            for (int i = 1; (i <= StatusKeys.Length) && (i < this.Status.Count); i++)
+            int bits = Convert.ToInt32(this.Status[1], 16) | (Convert.ToInt32(this.Status[2], 16) << 8);
+            for (int i = 0; i < StatusKeys.Length; i++)
             {
-                this.MyDataGridView.Rows.Add(i, mylanguage.GetString(StatusKeys[i - 1]), this.Status[i] == "1");
+                this.MyDataGridView.Rows.Add(i + 1, mylanguage.GetString(StatusKeys[i]), (bits & (1 << i)) != 0);
             }
+            this.MyDataGridView.Rows.Add(StatusKeys.Length + 1, mylanguage.GetString("LASTZNOSENDTOSERVER"), (this.Status.Count == 17) && (this.Status[16] == "1"));
         }
 
         /// <summary>
