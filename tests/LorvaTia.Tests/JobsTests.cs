@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using FmuDevice;
+using Xunit;
+
+namespace LorvaTia.Tests
+{
+    /// <summary>
+    /// The jobs as the main window runs them: a SysConfig.xml beside the program that points at
+    /// folders of the test, at the device stand-in on 127.0.0.1 and at a network printer that the
+    /// test listens for on 127.0.0.1:9100. The window loads its settings as at its start, then one
+    /// Normal pass (the work timer's tick) serves the request files.
+    /// </summary>
+    public class JobsTests : IDisposable
+    {
+        private static readonly string Config = Application.StartupPath + "\\SysConfig.xml";
+        private readonly string root = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        private readonly Device device = new Device(24222);
+        private readonly TcpListener printer = new TcpListener(IPAddress.Loopback, 9100);
+        private readonly FMUMainForm form;
+
+        public JobsTests()
+        {
+            File.Copy(Config, Config + ".jobs", true);
+            foreach (string folder in new[] { "invoices", "requests", "answers", "backup1", "backup2", "lostz" })
+            {
+                Directory.CreateDirectory(Path.Combine(this.root, folder));
+            }
+            File.WriteAllText(Config, "<?xml version=\"1.0\" encoding=\"utf-8\"?><profile><section name=\"SysConfig\">"
+                + Entry("Language", "EN") + Entry("mode", "Disabled")
+                + Entry("Fmu1_InvoiceDirectory", this.Folder("invoices")) + Entry("Fmu1_SignPrinterCount", "1")
+                + Entry("Fmu1_SignPrinter_1_interface", "127.0.0.1")
+                + Entry("Fmu1_Printer1", "NETWORK") + Entry("Fmu1_PrinterIP1", "127.0.0.1")
+                + Entry("Fmu1_RequestDirectory", this.Folder("requests")) + Entry("Fmu1_Request", "request")
+                + Entry("Fmu1_AnswerDirectory", this.Folder("answers")) + Entry("Fmu1_Answer", "answer")
+                + Entry("BackupDirectory1", this.Folder("backup1")) + Entry("BackupDirectory2", this.Folder("backup2"))
+                + Entry("ThelostZbackuppath", this.Folder("lostz"))
+                + "</section></profile>");
+            mylanguage.Set_Language("EN");
+            this.device.Start();
+            this.printer.Start();
+            SysParam.SignaturePrinter = new List<string> { "127.0.0.1" };
+            this.form = new FMUMainForm(null);
+            this.Call("FMUMainForm_Load", null, EventArgs.Empty);
+        }
+
+        public void Dispose()
+        {
+            this.form.Dispose();
+            SysParam.gFmuForm = null;
+            SysParam.MyDataGridView = null;
+            SysParam.SignaturePrinter = null;
+            this.printer.Stop();
+            this.device.Dispose();
+            File.Copy(Config + ".jobs", Config, true);
+            File.Delete(Config + ".jobs");
+            Directory.Delete(this.root, true);
+        }
+
+        private static string Entry(string name, string value)
+        {
+            return "<entry name=\"" + name + "\">" + value + "</entry>";
+        }
+
+        private string Folder(string name)
+        {
+            return Path.Combine(this.root, name);
+        }
+
+        private void Call(string name, params object[] args)
+        {
+            typeof(FMUMainForm).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(this.form, args);
+        }
+
+        /// <summary>
+        /// Puts a request file, runs one Normal pass and returns the lines of the answer file.
+        /// </summary>
+        private string[] Request(string text)
+        {
+            File.WriteAllText(Path.Combine(this.Folder("requests"), "request.txt"), text);
+            this.Call("myNormal", true);
+            Assert.False(File.Exists(Path.Combine(this.Folder("requests"), "request.txt")));
+            return File.ReadAllLines(Path.Combine(this.Folder("answers"), "answer.txt"));
+        }
+
+        [Fact]
+        public void AnInvoiceRequestIsSignedAnsweredPrintedAndBackedUp()
+        {
+            File.WriteAllText(Path.Combine(this.Folder("invoices"), "invoice.txt"), "SHOP\r\nTOTAL 10.00\r\n");
+            Task<byte[]> printed = Task.Run(() =>
+            {
+                using (TcpClient client = this.printer.AcceptTcpClient())
+                using (MemoryStream all = new MemoryStream())
+                {
+                    client.GetStream().CopyTo(all);
+                    return all.ToArray();
+                }
+            });
+
+            string[] answer = this.Request("I\r\n\r\n");
+
+            Assert.Equal("0", answer[0]);
+            Assert.Equal("000 000 000", answer[1]);
+            Assert.Matches("^[0-9A-F]{40}$", answer[2]);
+            Assert.Equal("0001 ", answer[3]);
+            Assert.Equal("00000001", answer[4]);
+            Assert.Equal("FMU00024222", answer[6]);
+            Assert.False(File.Exists(Path.Combine(this.Folder("invoices"), "invoice.txt")));
+            Assert.True(printed.Wait(5000));
+            string text = System.Text.Encoding.Default.GetString(printed.Result);
+            Assert.Contains("TOTAL 10.00", text);
+            Assert.Contains(answer[2], text);
+            Assert.Single(Directory.GetFiles(this.Folder("backup1"), "*0001_b.txt", SearchOption.AllDirectories));
+        }
+
+        [Fact]
+        public void AStatusRequestIsAnsweredWithTheDevicesNote()
+        {
+            string[] answer = this.Request("?\r\n");
+
+            Assert.Equal(new[] { "0", "000 000 000" }, new[] { answer[0], answer[1] });
+            Assert.Equal("FMU00024222", answer[5]);
+        }
+    }
+}
