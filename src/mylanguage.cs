@@ -457,6 +457,7 @@ namespace LorvaTia
                 aDictionary.Add("TAXC", "Ποσό TAX Γ");
                 aDictionary.Add("TAXD", "Ποσό TAX Δ ");
                 aDictionary.Add("SIGNATURE", "SIGNATURE");
+                aDictionary.Add("ETextSetting", "Ρυθμίσεις E-Text");
 
                 #endregion
             }
@@ -858,6 +859,7 @@ namespace LorvaTia
                 aDictionary.Add("TAXC", "TAX C");
                 aDictionary.Add("TAXD", "TAX D");
                 aDictionary.Add("SIGNATURE", "SIGNATURE");
+                aDictionary.Add("ETextSetting", "E-Text Setting");
 
                 #endregion
             }
