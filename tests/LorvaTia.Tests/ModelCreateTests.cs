@@ -44,7 +44,7 @@ namespace LorvaTia.Tests
                 create.Set_Rule(null, "112", "VAT:|10", "Add");
                 create.Set_Rule(null, "113", "SHOP|127.0.0.1", "Add");
                 create.Set_Rule(null, "114", "INVOICE|Printer A", "Add");
-                create.Set_Rule(null, "115", "LTD", "Add");
+                create.Set_Rule(null, "115", "COPY", "Add");
                 create.Set_Rule(null, "110", "RECEIPT", "Add");
                 create.Set_Rule(rules.Items[1], "111", "TOTAL:|10", "Add");
                 create.Set_Rule(rules.Items[6], "110", "RECEIPT", "Del");
@@ -85,7 +85,7 @@ namespace LorvaTia.Tests
                 Assert.Equal(10, rule.myGstLength);
                 Assert.Equal("127.0.0.1", rule.fmuDic["SHOP"]);
                 Assert.Equal("Printer A", rule.invoicePrinterDic["INVOICE"]);
-                Assert.Equal(new string[] { "LTD" }, rule.FilterModeList.ToArray());
+                Assert.Equal(new string[] { "COPY" }, rule.FilterModeList.ToArray());
                 EText etext = SysFun.Fetch_EText(name);
                 Assert.Equal("AFM:", etext.Editortaxcode);
                 Assert.Equal("SIGN:", etext.SIGNATURE);
