@@ -462,6 +462,7 @@ namespace LorvaTia
                 aDictionary.Add("TAXC", "Ποσό TAX Γ");
                 aDictionary.Add("TAXD", "Ποσό TAX Δ ");
                 aDictionary.Add("SIGNATURE", "SIGNATURE");
+                aDictionary.Add("ETextSetting", "Ρυθμίσεις E-Text");
 
                 #endregion
             }
@@ -876,6 +877,7 @@ namespace LorvaTia
                 aDictionary.Add("TAXC", "TAX C");
                 aDictionary.Add("TAXD", "TAX D");
                 aDictionary.Add("SIGNATURE", "SIGNATURE");
+                aDictionary.Add("ETextSetting", "E-Text Setting");
 
                 #endregion
             }
