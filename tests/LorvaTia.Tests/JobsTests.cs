@@ -127,5 +127,51 @@ namespace LorvaTia.Tests
             Assert.Equal(new[] { "0", "000 000 000" }, new[] { answer[0], answer[1] });
             Assert.Equal("FMU00024222", answer[5]);
         }
+        [Fact]
+        public void TheDemoPassPrintsEachInvoiceWithTheDemoSignature()
+        {
+            File.WriteAllText(Path.Combine(this.Folder("invoices"), "sale.txt"), "SHOP\r\nTOTAL 5.00\r\n");
+            Task<byte[]> printed = Task.Run(() =>
+            {
+                using (TcpClient client = this.printer.AcceptTcpClient())
+                using (MemoryStream all = new MemoryStream())
+                {
+                    client.GetStream().CopyTo(all);
+                    return all.ToArray();
+                }
+            });
+
+            this.Call("myNormal", false);
+
+            Assert.True(printed.Wait(5000));
+            string text = System.Text.Encoding.Default.GetString(printed.Result);
+            Assert.Contains("TOTAL 5.00", text);
+            Assert.Contains("".PadRight(40, 'X'), text);
+            Assert.False(File.Exists(Path.Combine(this.Folder("invoices"), "sale.txt")));
+        }
+
+        [Fact]
+        public void TheMenusSaveTheModeTheOptionsAndTheLanguage()
+        {
+            LorvaTia.SysProfile.Profile profile = new LorvaTia.SysProfile.Xml(Config);
+            ToolStripMenuItem normal = (ToolStripMenuItem)typeof(FMUMainForm).GetField("normalToolStripMenuItem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this.form);
+            this.Call("myModeClick", normal, EventArgs.Empty);
+            Assert.Equal("Normal", profile.GetValue("SysConfig", "mode", ""));
+            Assert.Equal(Mode.Normal, SysParam.SysMode);
+
+            ToolStripMenuItem after24h = (ToolStripMenuItem)typeof(FMUMainForm).GetField("DriverBPrintZ24HMenuItem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this.form);
+            after24h.Checked = false;
+            Assert.False(profile.GetValue("SysOption", "PrintZafter24h", true));
+            Assert.False(SysParam.gbPrintZafter24h);
+            after24h.Checked = true;
+
+            ToolStripMenuItem greek = (ToolStripMenuItem)typeof(FMUMainForm).GetField("DriverBGKMenuItem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this.form);
+            greek.Checked = true;
+            Assert.Equal("GK", profile.GetValue("SysConfig", "Language", ""));
+            Assert.Equal("Επιτυχία δίχως προβλήματα", mylanguage.GetString("NoErrorsSucess"));
+            greek.Checked = false;
+            Assert.Equal("EN", profile.GetValue("SysConfig", "Language", ""));
+            SysParam.SysMode = Mode.Disabled;
+        }
     }
 }
