@@ -170,6 +170,9 @@ namespace LorvaTia
                 aDictionary.Add("Portmustbeintger!", "Η port πρέπει να είναι ακέραια");
                 aDictionary.Add("Usercan'tbenull!", "Δεν έχει δηλωθεί ο χρήστης");
                 aDictionary.Add("Passwordcan'tbenull!", "Δεν έχει δηλωθεί ο κωδικός");
+                aDictionary.Add("Numbercan'tbenull!", "Ο αριθμός δεν έχει δηλωθεί");
+                aDictionary.Add("Numbermustbeinteger!", "Ο αριθμός πρέπει να είναι ακέραιος");
+                aDictionary.Add("Version", "Έκδοση");
                 aDictionary.Add("Note:PleaseyougetmachinecodeEmailtous,wewillsendyourserialnumbertoyou!",
                     "ΠΡΟΣΟΧΗ:Αποστείλατε το κωδικό του driver με email και θα σας στείλουμε το σειριακό αριθμό για την ενεργοποίηση του");
                 aDictionary.Add("Get", "Παραλαβή");
@@ -421,6 +424,19 @@ namespace LorvaTia
                 // The value for this key in Greek has no direct counterpart to the English value.
                 // Each branch simply supplies its own text for the same key.
                 aDictionary.Add("Onthedriver","ΜΗ ΕΝΕΡΓΟΠΟΙΗΜΕΝΗ ΦΟΡ/ΓΙΚΗ  ΜΝΗΜΗ");
+                // Labels of the parameter setup (ParamSetup).
+                aDictionary.Add("PrintWaterMark", "Εκτύπωση υδατογραφήματος");
+                aDictionary.Add("EnableInvoice_1", "Ενεργοποίηση παραστατικού 1");
+                aDictionary.Add("AsTxt", "Απαντήσεις ως κείμενο");
+                aDictionary.Add("ActiveMode", "Ενεργό μοντέλο");
+                aDictionary.Add("EncodingMode", "Κωδικοποίηση");
+                aDictionary.Add("CreateEText", "Δημιουργία E-text");
+                aDictionary.Add("Receivers", "Παραλήπτες");
+                aDictionary.Add("SentEmail", "Email αποστολέα");
+                aDictionary.Add("Account", "Λογαριασμός");
+                aDictionary.Add("Smtp", "SMTP");
+                aDictionary.Add("Subject", "Θέμα");
+                aDictionary.Add("Body", "Κείμενο");
 
                 #region verifyek
 
@@ -446,6 +462,7 @@ namespace LorvaTia
                 aDictionary.Add("TAXC", "Ποσό TAX Γ");
                 aDictionary.Add("TAXD", "Ποσό TAX Δ ");
                 aDictionary.Add("SIGNATURE", "SIGNATURE");
+                aDictionary.Add("ETextSetting", "Ρυθμίσεις E-Text");
 
                 #endregion
             }
@@ -580,6 +597,9 @@ namespace LorvaTia
 
                 aDictionary.Add("Usercan'tbenull!", "User can't be null!");
                 aDictionary.Add("Passwordcan'tbenull!", "Password can't be null!");
+                aDictionary.Add("Numbercan'tbenull!", "Number can't be null!");
+                aDictionary.Add("Numbermustbeinteger!", "Number must be integer!");
+                aDictionary.Add("Version", "Version");
 
                 aDictionary.Add("Note:PleaseyougetmachinecodeEmailtous,wewillsendyourserialnumbertoyou!",
                     "Note:Please you get machine code Email to us,we will send your serial number to you!");
@@ -819,6 +839,19 @@ namespace LorvaTia
                 aDictionary.Add("MultiInvoicescan'tbenull", "Multi Invoices can't be null");
                 aDictionary.Add("Print Z Daily to ALL FMU", "Print Z Daily to ALL FMU");
                 aDictionary.Add("Onthedriver","On the driver");
+                // Labels of the parameter setup (ParamSetup).
+                aDictionary.Add("PrintWaterMark", "Print watermark");
+                aDictionary.Add("EnableInvoice_1", "Enable invoice 1");
+                aDictionary.Add("AsTxt", "Answers as text");
+                aDictionary.Add("ActiveMode", "Active model");
+                aDictionary.Add("EncodingMode", "Encoding mode");
+                aDictionary.Add("CreateEText", "Create E-text");
+                aDictionary.Add("Receivers", "Receivers");
+                aDictionary.Add("SentEmail", "Sender e-mail");
+                aDictionary.Add("Account", "Account");
+                aDictionary.Add("Smtp", "SMTP");
+                aDictionary.Add("Subject", "Subject");
+                aDictionary.Add("Body", "Body");
 
                 #region verifyen
 
@@ -844,6 +877,7 @@ namespace LorvaTia
                 aDictionary.Add("TAXC", "TAX C");
                 aDictionary.Add("TAXD", "TAX D");
                 aDictionary.Add("SIGNATURE", "SIGNATURE");
+                aDictionary.Add("ETextSetting", "E-Text Setting");
 
                 #endregion
             }
