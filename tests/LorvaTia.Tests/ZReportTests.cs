@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text;
 using Xunit;
 
 namespace LorvaTia.Tests
@@ -130,23 +131,31 @@ namespace LorvaTia.Tests
         [Fact]
         public void ASignedDocumentWhoseBFileIsRemovedComesBackThroughGetLostB()
         {
-            Signature first = Sign("RECEIPT 1\r\n");
-            Signature second = Sign("RECEIPT 2\r\n");
-            // Neither document has a _b file yet.
-            List<string> files = SysFun.GetLostB(Address);
-            Assert.Equal(2, files.Count);
+            // Two documents signed and backed up as the program does it (printed to a file).
+            string printed = Path.Combine(this.root, "printed");
+            Directory.CreateDirectory(printed);
+            FmuDriver fmu = new FmuDriver
+            {
+                Printer1 = new POS { PrinterName = "File", PrinterType = "File", PrintToFile = true, PrintToFileFolder = printed },
+                Printer2 = new POS { PrinterName = "N/A", PrinterType = "N/A" }
+            };
+            for (int i = 1; i <= 2; i++)
+            {
+                string text = "RECEIPT " + i + "\r\nTOTAL 10,00\r\n";
+                Invoice invoice = new Invoice { InvoicePath = Path.Combine(printed, "inv" + i + ".txt"), InvoiceNote = text, InvoiceType = "TXT", DefaultEncoding = Encoding.Default };
+                SysFun.SignPrinter(Sign(text), "", invoice, fmu, null, false, false, true);
+            }
             Assert.Empty(SysFun.GetLostB(Address));
 
-            File.Delete(files[1]);
-            List<string> again = SysFun.GetLostB(Address);
-            Assert.Equal(new List<string> { files[1] }, again);
-            Assert.EndsWith("00010002_b.txt", again[0]);
-            string[] line = File.ReadAllText(again[0]).Trim().Split(' ');
-            Assert.Equal(second.Sign, line[0]);
-            Assert.Equal(int.Parse(second.ProgressiveNumber), int.Parse(line[2]));
-            Assert.Equal(second.DeviceSerialNumber, line[4]);
-            Assert.StartsWith(first.Sign + " ", File.ReadAllText(files[0]));
-            Assert.True(File.Exists(this.InBackup2(files[0])));
+            string[] bFiles = Directory.GetFiles(this.backup1, "*00010002_b.txt", SearchOption.AllDirectories);
+            Assert.Single(bFiles);
+            string line = File.ReadAllText(bFiles[0]);
+            File.Delete(bFiles[0]);
+            List<string> files = SysFun.GetLostB(Address);
+            Assert.Single(files);
+            Assert.Equal(Path.GetFileName(bFiles[0]), Path.GetFileName(files[0]));
+            Assert.Equal(line, File.ReadAllText(bFiles[0]));
+            Assert.Equal(line, File.ReadAllText(this.InBackup2(bFiles[0])));
         }
 
         [Fact]
