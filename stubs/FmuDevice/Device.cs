@@ -109,7 +109,10 @@ namespace FmuDevice
         /// </summary>
         public Device(int port)
         {
-            this.udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, port));
+            // Exclusive, so that a second stand-in on the same port fails instead of sharing it.
+            this.udp = new UdpClient(AddressFamily.InterNetwork);
+            this.udp.Client.ExclusiveAddressUse = true;
+            this.udp.Client.Bind(new IPEndPoint(IPAddress.Loopback, port));
             this.udp.Client.ReceiveTimeout = 200;
             this.serial = "FMU" + port.ToString("00000000");
             // Until headers are set, each font is "0" and each text empty.
