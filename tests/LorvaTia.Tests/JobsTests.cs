@@ -173,5 +173,24 @@ namespace LorvaTia.Tests
             Assert.Equal("EN", profile.GetValue("SysConfig", "Language", ""));
             SysParam.SysMode = Mode.Disabled;
         }
+
+        [Fact]
+        public void AZRequestClosesTheDayOnTheDeviceAndAnswersItsSignature()
+        {
+            string[] answer = this.Request("Z\r\n");
+
+            Assert.Equal(new[] { "0", "000 000 000" }, new[] { answer[0], answer[1] });
+            Assert.Matches("^[0-9A-F]{40}$", answer[2]);
+            Assert.Equal("0001", answer[3]);
+            Assert.Single(Directory.GetFiles(this.Folder("backup1"), "*0001_c.txt", SearchOption.AllDirectories));
+        }
+
+        [Fact]
+        public void AnXRequestPrintsTheReportAndAnswersTheNote()
+        {
+            string[] answer = this.Request("X\r\n");
+
+            Assert.Equal(new[] { "0", "000 000 000" }, answer);
+        }
     }
 }
