@@ -1872,7 +1872,7 @@ namespace LorvaTia
             this.ModeListBox.Items.Clear();
             foreach (string str in Directory.GetFiles(SysFun.getAppCurr(), "*.mod"))
             {
-                string[] strArray = str.Split(new char[] { '\\' });
+                string[] strArray = str.Split(new char[] { '\\', Path.DirectorySeparatorChar });
                 string item = strArray[strArray.Length - 1].Split(new char[] { '.' })[0];
                 this.ModeListBox.Items.Add(item);
             }

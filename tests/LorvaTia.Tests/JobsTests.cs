@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -191,6 +192,26 @@ namespace LorvaTia.Tests
             string[] answer = this.Request("X\r\n");
 
             Assert.Equal(new[] { "0", "000 000 000" }, answer);
+        }
+
+        [Fact]
+        public void AModelIsListedAndDeletedWithItsRuleAndLayoutFiles()
+        {
+            string model = Application.StartupPath + "\\JOBSMODEL";
+            File.WriteAllText(model + ".mod", "SHOP\r\n");
+            File.WriteAllText(Application.StartupPath + "\\RJOBSMODEL.xml", "<profile />");
+            File.WriteAllText(Application.StartupPath + "\\FJOBSMODEL.xml", "<profile />");
+            this.Call("Load_ListBox");
+            ListBox models = (ListBox)typeof(FMUMainForm).GetField("ModeListBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this.form);
+            models.SelectedItem = "JOBSMODEL";
+            Assert.Equal("JOBSMODEL", models.SelectedItem);
+
+            this.Call("DeleteButton_Click", null, EventArgs.Empty);
+
+            Assert.DoesNotContain("JOBSMODEL", models.Items.Cast<string>());
+            Assert.False(File.Exists(model + ".mod"));
+            Assert.False(File.Exists(Application.StartupPath + "\\RJOBSMODEL.xml"));
+            Assert.False(File.Exists(Application.StartupPath + "\\FJOBSMODEL.xml"));
         }
     }
 }
