@@ -213,5 +213,32 @@ namespace LorvaTia.Tests
             Assert.False(File.Exists(Application.StartupPath + "\\RJOBSMODEL.xml"));
             Assert.False(File.Exists(Application.StartupPath + "\\FJOBSMODEL.xml"));
         }
+
+        [Fact]
+        public void TheDriverBDemoItemAnswersRequestsWithoutTheDevice()
+        {
+            ToolStripMenuItem demo = (ToolStripMenuItem)typeof(FMUMainForm).GetField("toolStripMenuItem14", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this.form);
+            this.Call("toolStripMenuItem14_Click", demo, EventArgs.Empty);
+            this.device.Dispose();
+            File.WriteAllText(Path.Combine(this.Folder("invoices"), "invoice.txt"), "SHOP\r\n");
+            this.printer.Stop();
+
+            string[] answer = this.Request("I\r\n");
+
+            Assert.Equal(new[] { "0", "000 000 000", "".PadRight(40, 'X'), "DEMO " }, answer.Take(4).ToArray());
+            Assert.False(File.Exists(Path.Combine(this.Folder("invoices"), "invoice.txt")));
+            SysParam.DriverBDemo = false;
+        }
+
+        [Fact]
+        public void ClosingTheWindowOnlyHidesItButExitClosesIt()
+        {
+            this.form.Show();
+            this.form.Close();
+            Assert.False(this.form.IsDisposed);
+
+            this.Call("toolStripMenuItem1_Click", null, EventArgs.Empty);
+            Assert.True(this.form.IsDisposed);
+        }
     }
 }
