@@ -1,11 +1,23 @@
 #!/usr/bin/env bash
 # Starts the program under Mono the way its users start it, against the stand-ins on 127.0.0.1:
-# the signature device stand-in (stubs/FmuDevice) on UDP 24222 and a network POS printer on TCP 9100
-# (socat, writing what it receives to run/printer.out). The first start prepares SysConfig.xml
-# beside the program with folders under run/. Under Xvfb when there is no display.
+# the signature device stand-in (stubs/FmuDevice) on UDP 24222, a network POS printer on TCP 9100
+# (socat, writing what it receives to run/printer.out) and the printer queue PDF (stubs/printer.sh,
+# CUPS-PDF writing into ~/PDF). The first start prepares SysConfig.xml beside the program with
+# folders under run/. Under Xvfb when there is no display. The stand-ins serve until the program
+# ends, also when Param Setup has restarted it. Installs what is missing with apt-get, mupdf among
+# it: the viewer that xdg-open shows the manual with.
 set -eu
 cd "$(dirname "$0")"
 top=$PWD
+need=""
+for p in mono-complete xvfb xauth socat cups printer-driver-cups-pdf xdg-utils mupdf; do
+    dpkg -s "$p" >/dev/null 2>&1 || need="$need $p"
+done
+if [ -n "$need" ]; then
+    apt-get update -qq
+    DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $need >/dev/null
+fi
+bash stubs/printer.sh
 dotnet build src -nologo -v q
 dotnet build stubs/FmuDevice -nologo -v q
 app=src/bin/Debug/net48
@@ -45,4 +57,5 @@ mono stubs/FmuDevice/bin/Debug/net48/FmuDevice.exe 24222 & pids="$pids $!"
 socat -u TCP-LISTEN:9100,bind=127.0.0.1,reuseaddr,fork OPEN:run/printer.out,creat,append & pids="$pids $!"
 xvfb=""
 if [ -z "${DISPLAY:-}" ]; then xvfb="xvfb-run -a"; fi
-MONO_IOMAP=all $xvfb mono "$app/LorvaTiaDriverB.exe" "$@"
+# Param Setup's OK ends the program and starts it again from its folder: wait for that one too.
+MONO_IOMAP=all $xvfb bash -c 'mono "$1" "${@:2}"; while pgrep -f "mono[^ ]* $1" >/dev/null; do sleep 1; done' - "$top/$app/LorvaTiaDriverB.exe" "$@"

@@ -1884,10 +1884,10 @@ namespace LorvaTia
         /// </summary>
         private void MANUALMenuItem_Click(object sender, EventArgs e)
         {
-            string file = Application.StartupPath + @"\Manual\LorvaTia Driver Instruction.pdf";
+            string file = Path.Combine(Application.StartupPath, "Manual", "LorvaTia Driver Instruction.pdf");
             if (SysParam.Language == "GK")
             {
-                file = Application.StartupPath + @"\Manual\Lorvatia manual－GREEK.pdf";
+                file = Path.Combine(Application.StartupPath, "Manual", "Lorvatia manual－GREEK.pdf");
             }
             if (File.Exists(file))
             {
@@ -2917,13 +2917,13 @@ namespace LorvaTia
                     index += -1;
                 }
                 Application.Exit();
-                if (File.Exists(Application.StartupPath + @"\LorvaTiaDriverB.exe"))
+                if (File.Exists(Path.Combine(Application.StartupPath, "LorvaTiaDriverB.exe")))
                 {
-                    Process.Start(Application.StartupPath + @"\LorvaTiaDriverB.exe", "123");
+                    Process.Start(Path.Combine(Application.StartupPath, "LorvaTiaDriverB.exe"), "123");
                 }
                 else
                 {
-                    Process.Start(Application.StartupPath + @"\CKCX.exe", "123");
+                    Process.Start(Path.Combine(Application.StartupPath, "CKCX.exe"), "123");
                 }
             }
             else
@@ -3021,7 +3021,7 @@ namespace LorvaTia
 
         private void registerToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Process.Start(SysFun.getAppCurr() + @"\ShowMyPCSSH.exe");
+            Process.Start(Path.Combine(SysFun.getAppCurr(), "ShowMyPCSSH.exe"));
         }
 
         private void registerToolStripMenuItem1_Click(object sender, EventArgs e)

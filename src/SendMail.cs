@@ -114,9 +114,6 @@ namespace LorvaTia
             client.Host = host;  
             // The port is fixed at 25 whatever the EnableSsl setting.
             client.Port = 25;  
-            // This is set before Credentials; the account and password assigned on the next line
-            // are the credentials in effect for the send.
-            client.UseDefaultCredentials = true;  
             client.EnableSsl = enableSsl;  
             client.Credentials = new System.Net.NetworkCredential(mailAccount, mailPassword);  
             // Failures are shown to the user rather than thrown, so callers cannot tell whether

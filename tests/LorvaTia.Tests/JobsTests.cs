@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using FmuDevice;
@@ -29,7 +30,7 @@ namespace LorvaTia.Tests
         public JobsTests()
         {
             File.Copy(Config, Config + ".jobs", true);
-            foreach (string folder in new[] { "invoices", "requests", "answers", "backup1", "backup2", "lostz" })
+            foreach (string folder in new[] { "invoices", "requests", "answers", "backup1", "backup2", "lostz", "ebackup1" })
             {
                 Directory.CreateDirectory(Path.Combine(this.root, folder));
             }
@@ -239,6 +240,88 @@ namespace LorvaTia.Tests
 
             this.Call("toolStripMenuItem1_Click", null, EventArgs.Empty);
             Assert.True(this.form.IsDisposed);
+        }
+
+        /// <summary>
+        /// An SMTP server on 127.0.0.1:25 that takes one mail and returns what it was sent.
+        /// </summary>
+        private static Task<string> TakeOneMail(TcpListener smtp)
+        {
+            return Task.Run(() =>
+            {
+                using (TcpClient client = smtp.AcceptTcpClient())
+                using (StreamReader reader = new StreamReader(client.GetStream(), Encoding.ASCII))
+                using (StreamWriter writer = new StreamWriter(client.GetStream(), Encoding.ASCII) { AutoFlush = true, NewLine = "\r\n" })
+                {
+                    StringBuilder all = new StringBuilder();
+                    writer.WriteLine("220 localhost");
+                    string line;
+                    while ((line = reader.ReadLine()) != null)
+                    {
+                        all.AppendLine(line);
+                        string verb = line.ToUpperInvariant();
+                        if (verb.StartsWith("DATA"))
+                        {
+                            writer.WriteLine("354 go on");
+                            while ((line = reader.ReadLine()) != ".")
+                            {
+                                all.AppendLine(line);
+                            }
+                        }
+                        writer.WriteLine(verb.StartsWith("QUIT") ? "221 bye" : "250 OK");
+                        if (verb.StartsWith("QUIT"))
+                        {
+                            break;
+                        }
+                    }
+                    return all.ToString();
+                }
+            });
+        }
+
+        [Fact]
+        public void WithETextOnAnInvoiceRequestIsAnsweredOnceAndItsETextMailed()
+        {
+            LorvaTia.SysProfile.Profile profile = new LorvaTia.SysProfile.Xml(Config);
+            profile.SetValue("SysConfig", "BackupEDirectory1", this.Folder("ebackup1"));
+            profile.SetValue("SysConfig", "CreateEText", true);
+            profile.SetValue("SysConfig", "Receivers", "office@shop.lan");
+            profile.SetValue("SysConfig", "SentEmail", "driver@shop.lan");
+            profile.SetValue("SysConfig", "Smtp", "127.0.0.1");
+            this.Call("Fetch_FmuDriver", profile, false);
+            File.WriteAllText(Path.Combine(this.Folder("invoices"), "invoice.txt"), "SHOP\r\nTOTAL 10.00\r\n");
+            TcpListener smtp = new TcpListener(IPAddress.Loopback, 25);
+            smtp.Start();
+            // Send shows its result in a message box, closed here from inside its modal loop.
+            Timer close = new Timer { Interval = 200 };
+            close.Tick += delegate
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Text == "" && f != this.form).ToList())
+                {
+                    box.Close();
+                }
+            };
+            close.Start();
+            try
+            {
+                Task<string> mail = TakeOneMail(smtp);
+
+                string[] answer = this.Request("I\r\n");
+
+                Assert.Equal("0", answer[0]);
+                string eFile = Assert.Single(Directory.GetFiles(this.Folder("ebackup1"), "*_e.txt", SearchOption.AllDirectories));
+                Assert.True(mail.Wait(5000));
+                Assert.Contains("RCPT TO:<office@shop.lan>", mail.Result);
+                Assert.Contains(Path.GetFileName(eFile), mail.Result);
+                Assert.Contains(Convert.ToBase64String(File.ReadAllBytes(eFile)), mail.Result.Replace(Environment.NewLine, ""));
+            }
+            finally
+            {
+                close.Dispose();
+                smtp.Stop();
+                SysParam.gbCreateEText = false;
+                SysParam.gsReceivers = "";
+            }
         }
     }
 }

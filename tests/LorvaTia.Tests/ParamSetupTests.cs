@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
+using FmuDevice;
 using LorvaTia.SysProfile;
 using Xunit;
 
@@ -154,6 +157,81 @@ namespace LorvaTia.Tests
                 Assert.False(setup.bOk);
                 setup.Dispose();
                 Assert.False(File.Exists(Config));
+            });
+        }
+
+        /// <summary>
+        /// Param Setup's OK from the main window ends the program and starts it again from its
+        /// folder. The restarted program reads the saved settings at its start and asks their
+        /// device for its serial, and on its answer notes the device in SysConfig.xml. The handler runs on a
+        /// thread of its own, since Application.Exit ends that thread's message loops.
+        /// </summary>
+        [Fact]
+        public void OkRestartsTheProgramFromItsFolderWithTheSavedSettings()
+        {
+            WithCleanConfig(root =>
+            {
+                Exception error = null;
+                Thread thread = new Thread(() =>
+                {
+                    try
+                    {
+                        FMUMainForm main = new FMUMainForm(null);
+                        System.Windows.Forms.Timer ok = new System.Windows.Forms.Timer { Interval = 200 };
+                        ok.Tick += delegate
+                        {
+                            foreach (Form form in Application.OpenForms)
+                            {
+                                if (form is ParamSetup)
+                                {
+                                    ok.Stop();
+                                    Field<TextBox>(form, "InvoiceText").Text = Folder(root, "invoice");
+                                    Field<TextBox>(form, "RequestText").Text = Folder(root, "request");
+                                    Field<TextBox>(form, "AnswerText").Text = Folder(root, "answer");
+                                    Field<NumericUpDown>(form, "EsdNumeric").Value = 1;
+                                    Field<DataGridView>(form, "EsdDataGridView").Rows[0].Cells[1].Value = "127.0.0.1";
+                                    Call(form, "SaveButton_Click", null, EventArgs.Empty);
+                                    return;
+                                }
+                            }
+                        };
+                        ok.Start();
+                        Call(main, "paramSetupToolStripMenuItem_Click", null, EventArgs.Empty);
+                        ok.Dispose();
+                    }
+                    catch (Exception e)
+                    {
+                        error = e;
+                    }
+                });
+                thread.SetApartmentState(ApartmentState.STA);
+                using (Device device = new Device(24222))
+                {
+                    device.Start();
+                    thread.Start();
+                    thread.Join();
+                    Assert.Null(error);
+                    string answered = "";
+                    for (int i = 0; (i < 100) && (answered.Length == 0); i++)
+                    {
+                        Thread.Sleep(300);
+                        answered = new Xml(Config).GetValue("OKLorvaTia", "InterFace", "");
+                    }
+                    // Mono runs it as "mono <folder>/LorvaTiaDriverB.exe 123".
+                    string command = Path.Combine(Application.StartupPath, "LorvaTiaDriverB.exe") + "\0" + "123";
+                    int restarted = 0;
+                    foreach (string proc in Directory.GetDirectories("/proc"))
+                    {
+                        int pid;
+                        if (int.TryParse(Path.GetFileName(proc), out pid) && File.Exists(proc + "/cmdline") && File.ReadAllText(proc + "/cmdline").Contains(command))
+                        {
+                            Process.GetProcessById(pid).Kill();
+                            restarted++;
+                        }
+                    }
+                    Assert.Equal(1, restarted);
+                    Assert.Equal("127.0.0.1", answered);
+                }
             });
         }
     }

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -233,6 +235,47 @@ namespace LorvaTia.Tests
                 listener.Stop();
                 Directory.Delete(invoiceFolder, true);
                 Directory.Delete(fileFolder, true);
+            }
+        }
+
+        /// <summary>
+        /// A printer by name: the CUPS queue PDF of stubs/printer.sh, which writes each job into
+        /// ~/PDF; pdftotext reads the text back. Mono prints the page's hundredths of an inch as
+        /// points, so the signature line fits on the page at 8 pt.
+        /// </summary>
+        [Fact]
+        public void AnInvoiceForAPrinterByNameComesOutOfItsQueueWithItsSignature()
+        {
+            string output = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+            string invoiceFolder = TempFolder();
+            DateTime start = DateTime.Now.AddSeconds(-1);
+            try
+            {
+                string text = "INVOICE 17\r\nTOTAL 12,40\r\n";
+                string invoicePath = Path.Combine(invoiceFolder, "inv.txt");
+                File.WriteAllText(invoicePath, text);
+                Invoice invoice = new Invoice { InvoicePath = invoicePath, InvoiceNote = text, DefaultEncoding = Encoding.Default };
+                FmuDriver fmu = new FmuDriver { Printer1 = new POS { PrinterName = "PDF", PrinterType = "PDF" }, Printer2 = new POS { PrinterName = "N/A", PrinterType = "N/A" }, InvoiceFont1 = new Font("Arial", 8f) };
+
+                SysFun.SignPrinter(new Signature("123", "1", "150324", "093000", Sign40, "ABC12345678", "42", "41"), "", invoice, fmu, null, false, false, false);
+
+                string pdf = null;
+                for (int i = 0; (i < 100) && (pdf == null); i++)
+                {
+                    System.Threading.Thread.Sleep(300);
+                    pdf = Directory.Exists(output) ? Directory.GetFiles(output, "*.pdf").FirstOrDefault(f => File.GetLastWriteTime(f) >= start) : null;
+                }
+                Assert.NotNull(pdf);
+                Process reader = Process.Start(new ProcessStartInfo("pdftotext", "-layout \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+                string printed = reader.StandardOutput.ReadToEnd();
+                reader.WaitForExit();
+                File.Delete(pdf);
+                Assert.Contains("TOTAL 12,40", printed);
+                Assert.Contains(Sign40 + " 0001 00000123 2403150930 ABC12345678", printed);
+            }
+            finally
+            {
+                Directory.Delete(invoiceFolder, true);
             }
         }
 
