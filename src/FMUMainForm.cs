@@ -3431,8 +3431,9 @@ namespace LorvaTia
             index = base.OwnedForms.Length - 1;
             while (index >= 0)
             {
-                base.OwnedForms[index].Close();
-                base.OwnedForms[index].Dispose();
+                Form owned = base.OwnedForms[index];
+                owned.Close();
+                owned.Dispose();
                 index += -1;
             }
             base.Close();

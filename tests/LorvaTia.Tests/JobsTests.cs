@@ -237,8 +237,12 @@ namespace LorvaTia.Tests
             this.form.Show();
             this.form.Close();
             Assert.False(this.form.IsDisposed);
+            // Closing an owned form takes it out of OwnedForms.
+            Form owned = new Form { Owner = this.form };
+            owned.Show();
 
             this.Call("toolStripMenuItem1_Click", null, EventArgs.Empty);
+            Assert.True(owned.IsDisposed);
             Assert.True(this.form.IsDisposed);
         }
 
@@ -282,6 +286,8 @@ namespace LorvaTia.Tests
         [Fact]
         public void WithETextOnAnInvoiceRequestIsAnsweredOnceAndItsETextMailed()
         {
+            TcpListener smtp = new TcpListener(IPAddress.Loopback, 25);
+            smtp.Start();
             LorvaTia.SysProfile.Profile profile = new LorvaTia.SysProfile.Xml(Config);
             profile.SetValue("SysConfig", "BackupEDirectory1", this.Folder("ebackup1"));
             profile.SetValue("SysConfig", "CreateEText", true);
@@ -290,8 +296,6 @@ namespace LorvaTia.Tests
             profile.SetValue("SysConfig", "Smtp", "127.0.0.1");
             this.Call("Fetch_FmuDriver", profile, false);
             File.WriteAllText(Path.Combine(this.Folder("invoices"), "invoice.txt"), "SHOP\r\nTOTAL 10.00\r\n");
-            TcpListener smtp = new TcpListener(IPAddress.Loopback, 25);
-            smtp.Start();
             // Send shows its result in a message box, closed here from inside its modal loop.
             Timer close = new Timer { Interval = 200 };
             close.Tick += delegate

@@ -164,7 +164,7 @@ namespace LorvaTia.Tests
         /// Param Setup's OK from the main window ends the program and starts it again from its
         /// folder. The restarted program reads the saved settings at its start and asks their
         /// device for its serial, and on its answer notes the device in SysConfig.xml. The handler runs on a
-        /// thread of its own, since Application.Exit ends that thread's message loops.
+        /// thread of its own, since Application.Exit closes that thread's forms.
         /// </summary>
         [Fact]
         public void OkRestartsTheProgramFromItsFolderWithTheSavedSettings()
@@ -210,6 +210,9 @@ namespace LorvaTia.Tests
                     device.Start();
                     thread.Start();
                     thread.Join();
+                    // Application.Exit posts its quit to the thread that WinForms started on;
+                    // taken off here, it ends no later dialog.
+                    Application.DoEvents();
                     Assert.Null(error);
                     string answered = "";
                     for (int i = 0; (i < 100) && (answered.Length == 0); i++)
