@@ -1,8 +1,10 @@
 #!/usr/bin/env bash
-# Builds the program, the device stand-in and the tests, then runs the tests under Mono
-# (under Xvfb when there is no display). Prints "N passed, N failed" and fails when a test fails.
+# Builds the program, the device stand-in and the tests, starts the printer queue the tests print
+# on (stubs/printer.sh), then runs the tests under Mono (under Xvfb when there is no display).
+# Prints "N passed, N failed" and fails when a test fails.
 set -eu
 cd "$(dirname "$0")/.."
+bash stubs/printer.sh
 dotnet build tests/LorvaTia.Tests -nologo -v q
 packages=$(dotnet nuget locals global-packages --list | sed 's/^global-packages: //')
 bin=tests/LorvaTia.Tests/bin/Debug/net48

@@ -163,8 +163,8 @@ namespace LorvaTia.Tests
         /// <summary>
         /// Param Setup's OK from the main window ends the program and starts it again from its
         /// folder. The restarted program reads the saved settings at its start and asks their
-        /// device for its serial, and on its answer notes the device in SysConfig.xml. The handler runs on a
-        /// thread of its own, since Application.Exit closes that thread's forms.
+        /// device for its serial, and on its answer notes the device in SysConfig.xml. The
+        /// handler runs on a thread of its own, since Application.Exit closes that thread's forms.
         /// </summary>
         [Fact]
         public void OkRestartsTheProgramFromItsFolderWithTheSavedSettings()
