@@ -38,7 +38,7 @@ namespace LorvaTia
         {
             // The stream is not disposed if detection throws, so the file handle would remain
             // open.
-            FileStream fs = new FileStream(fileName, FileMode.Open);
+            FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             Encoding targetEncoding = GetEncoding(fs, defaultEncoding);
             fs.Close();
             return targetEncoding;
@@ -61,7 +61,7 @@ namespace LorvaTia
                 byte byte3 = 0;
                 byte byte4 = 0;
                 //保存当前Seek位置
-                long origPos = stream.Seek(0, SeekOrigin.Begin);
+                long origPos = stream.Position;
                 stream.Seek(0, SeekOrigin.Begin);
                 int nByte = stream.ReadByte();
                 byte1 = Convert.ToByte(nByte);

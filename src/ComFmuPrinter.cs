@@ -569,10 +569,11 @@ namespace LorvaTia
                 {
                     // "RR" ends a re-sign pass. After the pause a Z report is printed and
                     // FirstRefeed is set again so a later flag can start another pass. Nothing is
-                    // rethrown and oObject keeps its last value.
+                    // rethrown; the request itself was not done, so it returns no result.
                     System.Threading.Thread.Sleep(3000);
                     SysFun.PrintZReport("COM" + udpClient.PortNum);
                     SysParam.FirstRefeed = true;
+                    oObject = null;
                 }
                 else
                 {
@@ -793,9 +794,9 @@ namespace LorvaTia
                                 }
                             } while (!bFlag);
                             ReplyDataPacket = listResults.ToArray();
-                            // An empty reply is tolerated only before the first acknowledgement.
-                            // After that it means the device stopped answering.
-                            if (!bFirst && ReplyDataPacket.Length == 0)
+                            // An empty reply means the device stopped answering, before the first
+                            // acknowledgement too.
+                            if (ReplyDataPacket.Length == 0)
                             {
                                 throw new Exception("PD");
                             }
@@ -865,11 +866,10 @@ namespace LorvaTia
                 if (string.Compare(ex.Message.ToString().Trim(), "RR") == 0)
                     throw new Exception("RR");
                 // While GbAllTheZ is set, codes 15 and 1F become a false return instead of an
-                // exception. The match is a substring test on the whole exception text, so any
-                // text containing those digits matches.
-                if (SysParam.GbAllTheZ && ex.ToString().IndexOf("15") >= 0)
+                // exception.
+                if (SysParam.GbAllTheZ && string.Compare(ex.Message.ToString().Trim(), "15") == 0)
                     return false;
-                if (SysParam.GbAllTheZ && ex.ToString().IndexOf("1F") >= 0)
+                if (SysParam.GbAllTheZ && string.Compare(ex.Message.ToString().Trim(), "1F") == 0)
                     return false;
                 throw new Exception(ex.Message);
             }
@@ -1161,13 +1161,12 @@ namespace LorvaTia
             cTemp.Add((byte)0x2F);
             string cString = aObject[0].ToString();
 
-            // The text goes through the default code page; each char is then truncated to a byte,
-            // and bytes rejected by SysFun.IsValid are dropped, the '/' separators included if
-            // rejected.
-            char[] aChar = System.Text.Encoding.Default.GetChars(System.Text.Encoding.Default.GetBytes(cString));
-            for (int i = 0; i < aChar.Length; i++)
+            // The text goes in the bytes of the default code page, and bytes rejected by
+            // SysFun.IsValid are dropped, the '/' separators included if rejected.
+            byte[] aByte = System.Text.Encoding.Default.GetBytes(cString);
+            for (int i = 0; i < aByte.Length; i++)
             {
-                cTemp.Add((byte)aChar[i]);
+                cTemp.Add(aByte[i]);
             }
             cTemp.Add((byte)0x2F);
 

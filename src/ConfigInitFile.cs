@@ -135,8 +135,9 @@ namespace LorvaTia
                 Text3.Focus();
                 return;
             }
-            // The invoice folder and the print output folder must not be the same directory.
-            if (Text0.Text.Trim() == Text3.Text)
+            // The invoice folder and the print output folder must not be the same directory, in
+            // any letter case and with or without a trailing backslash.
+            if (string.Compare(Text0.Text.Trim().TrimEnd('\\'), Text3.Text.Trim().TrimEnd('\\'), true) == 0)
             {
                 MessageBox.Show("InvoiceFolder and PrinterOutputFolder must be different.");
                 return;

@@ -330,6 +330,7 @@ namespace LorvaTia
         /// </summary>
         private void Fetch_FmuDriver(LorvaTia.SysProfile.Profile sysProfile, ref bool bECopies)
         {
+            SysParam.gbCreateEText = sysProfile.GetValue("SysConfig", "CreateEText", false);
             while (true)
             {
                 this.FmuList = new List<FmuDriver>();
@@ -499,8 +500,8 @@ namespace LorvaTia
                     this.backupFileToolStripMenuItem_Click(null, System.EventArgs.Empty);
                 }
             }
-            // These settings are read only after the loop ends. The gbCreateEText test inside the
-            // loop therefore sees the value left over from the previous load.
+            // These settings are read only after the loop ends; gbCreateEText, which the loop
+            // tests, is read before it.
             SysParam.EnableInvoice_1 = sysProfile.GetValue("SysConfig", "EnableInvoice_1", false);
             SysParam.gbPrintZafter24h = sysProfile.GetValue("SysOption", "PrintZafter24h", true);
             SysParam.gbPrintZatMemoryfull = sysProfile.GetValue("SysOption", "PrintZatMemoryfull", true);
@@ -516,7 +517,6 @@ namespace LorvaTia
             SysParam.iEncodingMode = sysProfile.GetValue("SysConfig", "EncodingMode", 0);
             SysParam.EnableMultiInvoice = sysProfile.GetValue("SysConfig", "EnableMultiInvoices", false);
             SysParam.MultiInvoicesSplitText = sysProfile.GetValue("SysConfig", "MultiInvoicesSplitText", "");
-            SysParam.gbCreateEText = sysProfile.GetValue("SysConfig", "CreateEText", false);
             SysParam.gsReceivers = sysProfile.GetValue("SysConfig", "Receivers", "");
             SysParam.gsSentEmail = sysProfile.GetValue("SysConfig", "SentEmail", "");
             SysParam.gsAccount = sysProfile.GetValue("SysConfig", "Account", "");
@@ -2129,7 +2129,8 @@ namespace LorvaTia
                         List<Invoice> list3 = new List<Invoice>();
                         // list3 is empty at this point, so this branch runs whenever at least one
                         // signature device is known. Because of that, the block at the end of the
-                        // loop always takes the path that turns the work timer back on.
+                        // loop always takes the path that turns the work timer back on, after the
+                        // last device.
                         if (list3.Count < SysParam.SignaturePrinter.Count)
                         {
                             // Requests are served only while both backup folders exist. Otherwise
@@ -2627,10 +2628,9 @@ namespace LorvaTia
                                             }
                                             else
                                             {
-                                                // A null sender makes ReportButton1_Click use the
-                                                // first device in the list, whichever device this
-                                                // loop is on.
-                                                this.ReportButton1_Click(null, System.EventArgs.Empty);
+                                                // The device as sender makes ReportButton1_Click
+                                                // print the X report on the device this loop is on.
+                                                this.ReportButton1_Click(socket, System.EventArgs.Empty);
                                                 if (SysParam.gDriverB.HasValue && (SysParam.gDriverB.Value.DriverBFlag == 1))
                                                 {
                                                     info.DriverBFlag = 1;
@@ -2665,7 +2665,7 @@ namespace LorvaTia
                                 this.giSignCount = k;
                             }
                         }
-                        else
+                        else if (j == (this.FmuList.Count - 1))
                         {
                             this.myWorkTimer.Enabled = true;
                         }
@@ -3045,9 +3045,9 @@ namespace LorvaTia
                 return;
             }
             string returnValue = null;
-            if (sender == null)
+            if ((sender == null) || (sender is string))
             {
-                returnValue = SysParam.SignaturePrinter[0];
+                returnValue = (sender as string) ?? SysParam.SignaturePrinter[0];
             }
             else
             {
@@ -3291,6 +3291,7 @@ namespace LorvaTia
                                 string str = printer.ReceiveFlag(returnValue, "ZR", ref obj3, true);
                                 if (obj3 == null)
                                 {
+                                    form5.Dispose();
                                     return;
                                 }
                                 if (str.Trim().Length == 0)

@@ -48,8 +48,8 @@ namespace LorvaTia
                         }
                         Thread.Sleep(50);
                         Com = new LorvaTia.Mycom();
-                        // Only the single character after "COM" becomes the port number.
-                        Com.PortNum = int.Parse(printerAddress.Substring(3, 1));
+                        // The digits after "COM" become the port number: "COM12" opens port 12.
+                        Com.PortNum = int.Parse(printerAddress.Substring(3));
                         Com.BaudRate = 115200;
                         Com.ByteSize = 8;
                         Com.Open();
@@ -68,11 +68,13 @@ namespace LorvaTia
                 }
                 else
                 {
-                    // The UdpClient is created per call. Each call begins with a fresh query and
-                    // sync in SDNP_REQUEST.
-                    UdpClient udpClient = new UdpClient(printerAddress, 24222);
-                    udpClient.Connect(IPAddress.Parse(printerAddress), 24222);
-                    SDNP_REQUEST(udpClient, sCase, ref Object, bCheck);
+                    // The UdpClient is created per call and closed at its end. Each call begins
+                    // with a fresh query and sync in SDNP_REQUEST.
+                    using (UdpClient udpClient = new UdpClient(printerAddress, 24222))
+                    {
+                        udpClient.Connect(IPAddress.Parse(printerAddress), 24222);
+                        SDNP_REQUEST(udpClient, sCase, ref Object, bCheck);
+                    }
                 }
             }
             catch (Exception Ex)
@@ -893,12 +895,14 @@ namespace LorvaTia
             catch (Exception Ex)
             {
                 // A refeed ("RR") is followed by a Z report after a 3-second pause. FirstRefeed is
-                // set again so the next refeed is handled as well.
+                // set again so the next refeed is handled as well. The request itself was not
+                // done, so it returns no result.
                 if (Ex.Message.ToString().Trim() == "RR")
                 {
                     Thread.Sleep(3000);
                     SysFun.PrintZReport(udpClient.Client.RemoteEndPoint.ToString());
                     SysParam.FirstRefeed = true;
+                    oObject = null;
                 }
                 else if (Ex.Message.ToString().Trim() == "VerfiyFailure")
                 {
@@ -1222,9 +1226,9 @@ namespace LorvaTia
                                     return true;
                                 else if (String.Compare(Ex.Message.ToString().Trim(), "RR") == 0)
                                     throw new Exception("RR");
-                                else if (SysParam.GbAllTheZ && Ex.ToString().IndexOf("15") >= 0)
+                                else if (SysParam.GbAllTheZ && String.Compare(Ex.Message.ToString().Trim(), "15") == 0)
                                     return false;
-                                else if (SysParam.GbAllTheZ && Ex.ToString().IndexOf("1F") >= 0)
+                                else if (SysParam.GbAllTheZ && String.Compare(Ex.Message.ToString().Trim(), "1F") == 0)
                                     return false;
                                 else
                                     throw new Exception(Ex.Message);
@@ -1256,10 +1260,10 @@ namespace LorvaTia
                                 this.Fetch_FSN();
                                 break;
                             }
-                        // Once seven passes are used up, execution falls to the break below and
-                        // the method returns true.
+                        // Once seven passes are used up, the method returns false.
                         if (i < 7)
                             continue;
+                        return false;
                     }
                     else
                     {
@@ -2013,8 +2017,8 @@ namespace LorvaTia
             string Reboot = "";
             // Short replies (fewer than 10 fields) return fields 3 and 4 joined by a space. Longer
             // ones become a fixed-width line: date reordered from ddMMyy to yyMMdd, HHmm, Z count
-            // padded to 4, daily count to 8, status, then three counts padded to 3 and field 13
-            // unpadded.
+            // padded to 4, daily count to 8, status, then four counts padded to 3 (fields 9, 10,
+            // 11 and 13).
             if (aString.Length < 10)
             {
                 Reboot = aString[3] + " " + aString[4];
@@ -2035,6 +2039,7 @@ namespace LorvaTia
                 string Geacount = "000" + aString[11];
                 Geacount = Geacount.Substring(Geacount.Length - 3, 3);
                 string Slcount = "000" + aString[13];
+                Slcount = Slcount.Substring(Slcount.Length - 3, 3);
                 Reboot = Date + Time + " " + Zcount
                     + " " + Dcount + "  " + RStatus
                     + " " + Upcount + " " + BCount + " "

@@ -75,11 +75,16 @@ namespace LorvaTia
         /// </summary>
         public void Open()
         {
+            // An instance that is already open keeps its handle.
+            if (hComm != INVALID_HANDLE_VALUE)
+            {
+                return;
+            }
             DCB dcb = new DCB();
             COMMTIMEOUTS CommTimeOuts = new COMMTIMEOUTS();
 
-            // The share mode of 0 asks Windows for exclusive access, so a second Open on the same
-            // port, by this or another process, gets INVALID_HANDLE_VALUE and throws.
+            // The share mode of 0 asks Windows for exclusive access, so an Open of a port that
+            // another instance or process holds gets INVALID_HANDLE_VALUE and throws.
             hComm = CreateFile("COM" + PortNum.ToString(),
                         GENERIC_READ | GENERIC_WRITE,
                         0,    // comm devices must be opened w/exclusive-access 
@@ -105,9 +110,12 @@ namespace LorvaTia
             // the driver has taken every byte.
             CommTimeOuts.WriteTotalTimeoutMultiplier = 0;
             CommTimeOuts.WriteTotalTimeoutConstant = 0;
-            // The return values of SetCommTimeouts and SetCommState are not checked, so a bad
-            // BaudRate or ByteSize still leaves Opened true.
-            SetCommTimeouts(hComm, ref CommTimeOuts);
+            // A port whose driver rejects the timeouts or the settings is closed again and throws.
+            if (!SetCommTimeouts(hComm, ref CommTimeOuts))
+            {
+                Close();
+                throw new ApplicationException("Comm Port Can Not Be Configured");
+            }
 
             // DCBlength must hold the struct size before GetCommState, or the call may reject the
             // struct.
@@ -119,7 +127,11 @@ namespace LorvaTia
             dcb.Parity = Parity;
             dcb.ByteSize = ByteSize;
             dcb.StopBits = StopBits;
-            SetCommState(hComm, ref dcb);
+            if (!SetCommState(hComm, ref dcb))
+            {
+                Close();
+                throw new ApplicationException("Comm Port Can Not Be Configured");
+            }
             Opened = true;
         }
 
@@ -151,8 +163,12 @@ namespace LorvaTia
                 OVERLAPPED Overlapped = new OVERLAPPED();
 
                 // The read ends early on timeout, so nBytesRead can be anything from 0 to
-                // NumBytes; a result of 0 bytes means nothing arrived in time.
-                ReadFile(hComm, InBuff, NumBytes, ref nBytesRead, ref Overlapped);
+                // NumBytes; a result of 0 bytes means nothing arrived in time. A failed read
+                // (a removed device, an I/O error) throws.
+                if (!ReadFile(hComm, InBuff, NumBytes, ref nBytesRead, ref Overlapped))
+                {
+                    throw new ApplicationException("Comm Port Read Error");
+                }
 
                 // The result is trimmed to the bytes actually read; for example NumBytes 64 with
                 // 10 bytes received gives a 10-byte array.
@@ -207,27 +223,16 @@ namespace LorvaTia
         } // COMMTIMEOUTS;
 
         /// <summary>
-        /// The Win32 DCB packs its f-flags into one 32-bit bitfield; this layout lists them as
-        /// separate ints, so the fields after BaudRate do not line up with the native struct.
+        /// Field order and sizes must match the Win32 DCB, which packs its f-flags into one 32-bit
+        /// bitfield; the chars are marshalled as single ANSI bytes.
         /// </summary>
         private struct DCB
         {
             public int DCBlength; /* sizeof(DCB)				*/
             public int BaudRate; /* Baudrate at which running	*/
-            public int fBinary; /* Binary Mode (skip EOF check)	*/
-            public int fParity; /* Enable parity checking		*/
-            public int fOutxCtsFlow; /* CTS handshaking on output	*/
-            public int fOutxDsrFlow; /* DSR handshaking on output	*/
-            public int fDtrControl; /* DTR Flow control			*/
-            public int fDsrSensitivity; /* DSR Sensitivity			*/
-            public int fTXContinueOnXoff; /* Continue TX when Xoff sent */
-            public int fOutX; /* Enable output X-ON/X-OFF	*/
-            public int fInX; /* Enable input X-ON/X-OFF	*/
-            public int fErrorChar; /* Enable Err Replacement	*/
-            public int fNull; /* Enable Null stripping	*/
-            public int fRtsControl; /* Rts Flow control			*/
-            public int fAbortOnError; /* Abort all Reads and Writes on Error */
-            public int fDummy2; /* Reserved				*/
+            public int Flags; /* fBinary, fParity, fOutxCtsFlow, fOutxDsrFlow, fDtrControl (2 bits),
+                                 fDsrSensitivity, fTXContinueOnXoff, fOutX, fInX, fErrorChar, fNull,
+                                 fRtsControl (2 bits), fAbortOnError, fDummy2 (17 bits) */
             public ushort wReserved; /* Not currently used		*/
             public ushort XonLim; /* Transmit X-ON threshold	*/
             public ushort XoffLim; /* Transmit X-OFF threshold	*/

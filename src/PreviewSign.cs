@@ -64,6 +64,13 @@ namespace LorvaTia
                 string f = fltLinesPerPage.ToString().Split('.')[0];
 
                 int ff = Convert.ToInt32(f.Split(',')[0]);
+                // Text that fills every whole row leaves no row for the signature: it goes on a
+                // page of its own.
+                if (ff <= sCounter)
+                {
+                    e.HasMorePages = true;
+                    return;
+                }
 
                 // Pads with blank rows so the signature lands on the last whole row: with 52 rows
                 // and 40 used, it writes 11 blanks and then the signature at row 51.

@@ -293,11 +293,8 @@ namespace LorvaTia
 					// so the caller sees no edit.
 					if(!bChecked)
 						return;
-					// Trimming before taking the length means a trailing space on the last checked
-					// item shortens the cut: with "ab|cd |" the trimmed length is 6, so
-					// Substring(0, 5) gives "ab|cd", dropping the space too. With no trailing
-					// spaces it just drops the final '|'.
-					sRuleValue =sTemp.Substring(0,sTemp.Trim().Length - 1 );
+					// Drops the final '|'; spaces in the items are kept.
+					sRuleValue =sTemp.Substring(0,sTemp.Length - 1 );
 					break;
 				case "111":
 					if(!SysFun.IsInteger(this.TotalLengthText.Text))
@@ -385,7 +382,7 @@ namespace LorvaTia
 					}
 					if(!bChecked)
 						return;
-					sRuleValue = sTemp.Substring(0, sTemp.Trim().Length - 1);
+					sRuleValue = sTemp.Substring(0, sTemp.Length - 1);
 					break;
 			}
 					

@@ -7,8 +7,8 @@ using System.Windows.Forms;
 namespace LorvaTia
 {
     /// <summary>
-    /// Wraps one MailMessage and sends it over SMTP; call InitMessage before Send, since Send
-    /// passes the stored message as is.
+    /// Wraps one MailMessage and sends it over SMTP; call InitMessage before each Send, since Send
+    /// passes the stored message as is and then releases it with its attachment files.
     /// </summary>
     class SendMail
     {
@@ -81,12 +81,12 @@ namespace LorvaTia
         public void InitMessage(MailAddress messageFrom , string messageTo 
             , string messageSubject,string messageBody,List<string> attach)
         {
-            // The message is created once and reused, so a second InitMessage call adds more
-            // attachments and recipients to the same message instead of starting fresh.
-            if (message == null)
+            // Each call starts a fresh message; one prepared before and not sent is released.
+            if (message != null)
             {
-                message = new MailMessage();
+                message.Dispose();
             }
+            message = new MailMessage();
             if (attach != null)
             {
                 for(int a = 0; a < attach.Count; a++)
@@ -97,7 +97,6 @@ namespace LorvaTia
                 }
             }
             message.From = messageFrom;
-            // Added, not replaced: repeated calls accumulate recipients.
             message.To.Add(messageTo);
             message.Subject = messageSubject;
             message.Body = messageBody;
@@ -127,6 +126,9 @@ namespace LorvaTia
             {
                 MessageBox.Show(e.Message);
             }
+            client.Dispose();
+            message.Dispose();
+            message = null;
             
         } 
     }  

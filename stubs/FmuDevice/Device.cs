@@ -1,6 +1,6 @@
 // Stand-in for the fiscal signature device (ESD) that LorvaTia's FmuPrinter talks to over UDP.
 // No such device exists here. This program listens on 127.0.0.1:<port> (24222 by default, the
-// port FmuPrinter uses), answers the query, sync and data frames as FmuPrinter builds them, and
+// port FmuPrinter uses; a test may give another loopback address), answers the query, sync and data frames as FmuPrinter builds them, and
 // keeps its own state in memory: the clock, the six header lines, the signature counters, every
 // signature and closure it made, and the log of the reports it printed. Nothing is printed.
 // Start: mono FmuDevice.exe [port]   (runs until killed)
@@ -17,8 +17,8 @@
 // code of the mylanguage list: 01 wrong number of fields, 05 field check failed, 06 bad request,
 // 0C date or time invalid, 0D no records, 0F no more header records, 10 block open, 11 block not
 // open, 14 Z closure time limit, 15 Z closure not found, 18 daily limit, 1E no data, 1F signature
-// does not exist), 1 the device status in hex (01 while a block is open; the refeed bit 08 is
-// never set), 2 the printer status in hex (always 00: no printer), then the data fields of each
+// does not exist), 1 the device status in hex (01 while a block is open; the refeed bit 08 only
+// when a test sets Refeed, until the next Z closure), 2 the printer status in hex (always 00: no printer), then the data fields of each
 // request:
 //   ?      serial, date, time, last Z, progressive, daily, remaining daily, block open (0/1),
 //          texts in the block, headers written, headers remaining, version, log entries,
@@ -71,6 +71,11 @@ namespace FmuDevice
         private Thread thread;
         private volatile bool stopped;
 
+        /// <summary>
+        /// Set by a test: the device asks for a refeed (status bit 08) until its next Z closure.
+        /// </summary>
+        public bool Refeed;
+
         private int expectedFsn = -1;
         private int lastFsn = -1;
         private byte[] lastRequest;
@@ -105,14 +110,15 @@ namespace FmuDevice
         }
 
         /// <summary>
-        /// Binds 127.0.0.1:port. The serial number is made from the port, e.g. FMU00024222.
+        /// Binds 127.0.0.1:port, or another loopback address. The serial number is made from the
+        /// port, e.g. FMU00024222.
         /// </summary>
-        public Device(int port)
+        public Device(int port, string address = "127.0.0.1")
         {
             // Exclusive, so that a second stand-in on the same port fails instead of sharing it.
             this.udp = new UdpClient(AddressFamily.InterNetwork);
             this.udp.Client.ExclusiveAddressUse = true;
-            this.udp.Client.Bind(new IPEndPoint(IPAddress.Loopback, port));
+            this.udp.Client.Bind(new IPEndPoint(IPAddress.Parse(address), port));
             this.udp.Client.ReceiveTimeout = 200;
             this.serial = "FMU" + port.ToString("00000000");
             // Until headers are set, each font is "0" and each text empty.
@@ -468,6 +474,7 @@ namespace FmuDevice
         /// </summary>
         private void Close(DateTime now)
         {
+            this.Refeed = false;
             this.lastZ++;
             StringBuilder text = new StringBuilder();
             text.Append(this.lastZ + "/" + Device.Date(now) + "/" + Device.Time(now) + "/" + this.daily + "/" + this.progressive + "/");
@@ -567,7 +574,7 @@ namespace FmuDevice
 
         private string Status()
         {
-            return this.block != null ? "01" : "00";
+            return ((this.block != null ? 1 : 0) | (this.Refeed ? 8 : 0)).ToString("X2");
         }
 
         private byte[] Error(string code)

@@ -1,3 +1,8 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Text;
 using FmuDevice;
 using Xunit;
 
@@ -48,6 +53,20 @@ namespace LorvaTia.Tests
                 Assert.Equal("0", b.LastZClosureNumber);
                 Assert.Equal("1", b.NextZNumber);
             }
+        }
+
+        [Fact]
+        public void TheSerialPathLaysOutThePortSettingsAsWindowsDoesAndSendsTheTextsBytes()
+        {
+            // The Win32 DCB: 28 bytes, the byte size at offset 18.
+            Type dcb = typeof(Mycom).GetNestedType("DCB", BindingFlags.NonPublic);
+            Assert.Equal(28, Marshal.SizeOf(dcb));
+            Assert.Equal(18, (int)Marshal.OffsetOf(dcb, "ByteSize"));
+
+            string text = "ΑΠΟΔΕΙΞΗ 1,00";
+            byte[] frame = (byte[])typeof(ComFmuPrinter).GetMethod("Get_SignTextBlockCommand", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new object[] { text } });
+            byte[] bytes = Encoding.Default.GetBytes(text);
+            Assert.Equal(bytes, frame.Skip(3).Take(bytes.Length));
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Mail;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
@@ -196,6 +197,86 @@ namespace LorvaTia.Tests
         }
 
         [Fact]
+        public void WithTwoDevicesAnXRequestPrintsTheReportOnEach()
+        {
+            using (Device second = new Device(24222, "127.0.0.2"))
+            {
+                second.Start();
+                SysParam.SignaturePrinter.Add("127.0.0.2");
+                File.WriteAllText(Path.Combine(this.Folder("requests"), "request.txt"), "X\r\n");
+
+                this.Call("myNormal", true);
+
+                Assert.True(File.Exists(Path.Combine(this.Folder("answers"), "answer.txt.X2")));
+                foreach (string address in SysParam.SignaturePrinter)
+                {
+                    // Field 15 of the status: the reports in the device's log.
+                    object status = null;
+                    new FmuPrinter().ReceiveFlag(address, "STATUS", ref status, false);
+                    Assert.Equal("1", status.ToString().Split('/')[15]);
+                }
+            }
+        }
+
+        [Fact]
+        public void WithTwoDevicesTheWorkTimerStaysOffUntilTheLastOneIsServed()
+        {
+            List<FmuDriver> drivers = (List<FmuDriver>)typeof(FMUMainForm).GetField("FmuList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this.form);
+            drivers.Add(drivers[0]);
+            System.Windows.Forms.Timer work = (System.Windows.Forms.Timer)typeof(FMUMainForm).GetField("myWorkTimer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this.form);
+            // Without its backup folders each device shows a message box; the state of the work
+            // timer is noted as each box is closed.
+            string saved = SysParam.BackupPosition1;
+            SysParam.BackupPosition1 = this.Folder("missing");
+            List<bool> enabled = new List<bool>();
+            Timer close = new Timer { Interval = 200 };
+            close.Tick += delegate
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Text == "" && f != this.form).ToList())
+                {
+                    enabled.Add(work.Enabled);
+                    box.Close();
+                }
+            };
+            close.Start();
+            try
+            {
+                this.Call("myNormal", true);
+            }
+            finally
+            {
+                close.Dispose();
+                SysParam.BackupPosition1 = saved;
+            }
+
+            Assert.Equal(new[] { false, false }, enabled);
+            Assert.True(work.Enabled);
+        }
+
+        [Fact]
+        public void WithETextOnTheLayoutOfTheDevicesModelIsLoadedAtTheFirstLoad()
+        {
+            string layout = Application.StartupPath + "\\FJOBSETEXT.xml";
+            new LorvaTia.SysProfile.Xml(layout).SetValue("EText", "NETA", "NET A");
+            LorvaTia.SysProfile.Profile profile = new LorvaTia.SysProfile.Xml(Config);
+            profile.SetValue("SysConfig", "Fmu1_Mode", "JOBSETEXT");
+            profile.SetValue("SysConfig", "CreateEText", true);
+            SysParam.gbCreateEText = false;
+            SysParam.gNoramlDefaultEtext = new EText();
+            try
+            {
+                this.Call("Fetch_FmuDriver", profile, false);
+
+                Assert.Equal("NET A", SysParam.gNoramlDefaultEtext.NETA);
+            }
+            finally
+            {
+                File.Delete(layout);
+                SysParam.gbCreateEText = false;
+            }
+        }
+
+        [Fact]
         public void AModelIsListedAndDeletedWithItsRuleAndLayoutFiles()
         {
             string model = Application.StartupPath + "\\JOBSMODEL";
@@ -318,6 +399,16 @@ namespace LorvaTia.Tests
                 Assert.Contains("RCPT TO:<office@shop.lan>", mail.Result);
                 Assert.Contains(Path.GetFileName(eFile), mail.Result);
                 Assert.Contains(Convert.ToBase64String(File.ReadAllBytes(eFile)), mail.Result.Replace(Environment.NewLine, ""));
+
+                // A mail prepared again on the same SendMail goes only where the second one says.
+                mail = TakeOneMail(smtp);
+                SendMail again = new SendMail { Host = "127.0.0.1" };
+                again.InitMessage(new MailAddress("driver@shop.lan"), "first@shop.lan", "E-text", "", new List<string> { eFile });
+                again.InitMessage(new MailAddress("driver@shop.lan"), "second@shop.lan", "E-text", "", null);
+                again.Send();
+                Assert.True(mail.Wait(5000));
+                Assert.DoesNotContain("first@shop.lan", mail.Result);
+                Assert.DoesNotContain(Path.GetFileName(eFile), mail.Result);
             }
             finally
             {

@@ -1,5 +1,8 @@
 using System;
+using System.Drawing;
+using System.Drawing.Printing;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using Xunit;
@@ -24,6 +27,36 @@ namespace LorvaTia.Tests
             File.Delete(SysFun.getAppCurr() + "\\" + name + ".mod");
             File.Delete(SysFun.getAppCurr() + "\\R" + name + ".xml");
             File.Delete(SysFun.getAppCurr() + "\\F" + name + ".xml");
+        }
+
+        [Fact]
+        public void APreviewWhoseTextFillsEveryWholeRowPrintsTheSignatureOnAPageOfItsOwn()
+        {
+            bool saved = SysParam.HasNotSign;
+            using (Bitmap bitmap = new Bitmap(200, 200))
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            using (PreviewSign preview = new PreviewSign { Note = "A\r\nB\r\nC", PrintFont = new Font("Arial", 10) })
+            {
+                // Room for three and a half rows: the three lines fill the whole ones.
+                Rectangle margins = new Rectangle(0, 0, 200, (int)(preview.PrintFont.GetHeight(graphics) * 3.5f));
+                MethodInfo page = typeof(PreviewSign).GetMethod("MyPrintDocument_PrintPage", BindingFlags.NonPublic | BindingFlags.Instance);
+                SysParam.HasNotSign = true;
+                typeof(PreviewSign).GetMethod("PreviewSign_Load", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(preview, new object[] { null, EventArgs.Empty });
+                try
+                {
+                    PrintPageEventArgs first = new PrintPageEventArgs(graphics, margins, margins, null);
+                    page.Invoke(preview, new object[] { null, first });
+                    Assert.True(first.HasMorePages);
+                    PrintPageEventArgs second = new PrintPageEventArgs(graphics, margins, margins, null);
+                    page.Invoke(preview, new object[] { null, second });
+                    Assert.False(second.HasMorePages);
+                }
+                finally
+                {
+                    SysParam.HasNotSign = saved;
+                    typeof(PreviewSign).GetMethod("PreviewSign_FormClosed", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(preview, new object[] { null, null });
+                }
+            }
         }
 
         [Fact]

@@ -218,7 +218,14 @@ namespace LorvaTia.Tests
                     for (int i = 0; (i < 100) && (answered.Length == 0); i++)
                     {
                         Thread.Sleep(300);
-                        answered = new Xml(Config).GetValue("OKLorvaTia", "InterFace", "");
+                        try
+                        {
+                            answered = new Xml(Config).GetValue("OKLorvaTia", "InterFace", "");
+                        }
+                        catch (System.Xml.XmlException)
+                        {
+                            // Read while the restarted program was writing it; read again.
+                        }
                     }
                     // Mono runs it as "mono <folder>/LorvaTiaDriverB.exe 123".
                     string command = Path.Combine(Application.StartupPath, "LorvaTiaDriverB.exe") + "\0" + "123";

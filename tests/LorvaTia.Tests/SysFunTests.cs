@@ -84,6 +84,11 @@ namespace LorvaTia.Tests
                 Assert.Equal(Encoding.Unicode, SysFun.GetDefaultEncoding(utf16));
                 Assert.Equal(Encoding.Default, SysFun.GetDefaultEncoding(ansi));
                 Assert.Equal("ΑΒΓ", SysFun.Fetch_Text(utf16, SysFun.GetDefaultEncoding(utf16)));
+                // A file that another reader holds open is read all the same.
+                using (new FileStream(utf8, FileMode.Open, FileAccess.Read, FileShare.Read))
+                {
+                    Assert.Equal(Encoding.UTF8, SysFun.GetDefaultEncoding(utf8));
+                }
             }
             finally
             {

@@ -101,6 +101,24 @@ namespace LorvaTia.Tests
         }
 
         [Fact]
+        public void ARefeedAskedForDuringASignatureClosesTheDayAndGivesTheRequestNoResult()
+        {
+            SysParam.gbPrintZafter24h = true;
+            this.device.Refeed = true;
+            object obj = "RECEIPT 1\r\n";
+            try
+            {
+                Assert.Equal("", Request("S", ref obj));
+                Assert.Null(obj);
+                Assert.Equal("1", Summary().LastZClosureNumber);
+            }
+            finally
+            {
+                SysParam.gRefeedFmu.Clear();
+            }
+        }
+
+        [Fact]
         public void AClosureFileRemovedFromTheBackupsComesBackThroughGetLostZ()
         {
             Sign("RECEIPT 1\r\n");
