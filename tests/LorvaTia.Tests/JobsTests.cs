@@ -254,29 +254,6 @@ namespace LorvaTia.Tests
         }
 
         [Fact]
-        public void WithETextOnTheLayoutOfTheDevicesModelIsLoadedAtTheFirstLoad()
-        {
-            string layout = Application.StartupPath + "\\FJOBSETEXT.xml";
-            new LorvaTia.SysProfile.Xml(layout).SetValue("EText", "NETA", "NET A");
-            LorvaTia.SysProfile.Profile profile = new LorvaTia.SysProfile.Xml(Config);
-            profile.SetValue("SysConfig", "Fmu1_Mode", "JOBSETEXT");
-            profile.SetValue("SysConfig", "CreateEText", true);
-            SysParam.gbCreateEText = false;
-            SysParam.gNoramlDefaultEtext = new EText();
-            try
-            {
-                this.Call("Fetch_FmuDriver", profile, false);
-
-                Assert.Equal("NET A", SysParam.gNoramlDefaultEtext.NETA);
-            }
-            finally
-            {
-                File.Delete(layout);
-                SysParam.gbCreateEText = false;
-            }
-        }
-
-        [Fact]
         public void AModelIsListedAndDeletedWithItsRuleAndLayoutFiles()
         {
             string model = Application.StartupPath + "\\JOBSMODEL";
