@@ -7,7 +7,7 @@ using System.Windows.Forms;
 namespace LorvaTia
 {
     /// <summary>
-    /// SysFun, part 2: the logs, the messages to the user and the small windows. The logs are text
+    /// The logs, the messages to the user and the small windows. The logs are text
     /// files under the program's folder, one entry a line: Save_Log writes Log\log.txt (shown by
     /// HistoryLog), Save_LorvaTiaLog writes LorvaTia\log.txt (shown by LorvaTiaLog) and
     /// Save_OperaterInfo writes the file it is given, Operation\log.txt (shown by OperationLog).

@@ -11,7 +11,7 @@ using System.Windows.Forms;
 namespace LorvaTia
 {
     /// <summary>
-    /// Part 3: the recognition rules and E-text layout of a model, the copies and multi-invoice
+    /// The recognition rules and E-text layout of a model, the copies and multi-invoice
     /// files of an invoice folder, and SignPrinter, which prints a signed invoice and keeps its
     /// backups.
     /// Backups of a signed document: BackupPosition1\&lt;serial&gt;\&lt;20yyMMdd&gt;\ holds

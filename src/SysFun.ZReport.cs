@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace LorvaTia
 {
     /// <summary>
-    /// SysFun, part 4: the daily Z closure and the recovery of the backup files that go with it.
+    /// The daily Z closure and the recovery of the backup files that go with it.
     /// The backups of a device sit in &lt;root&gt;\&lt;device serial&gt;\&lt;20yyMMdd&gt;\ (root
     /// BackupPosition1 and BackupPosition2). A signed document is &lt;serial&gt;&lt;yyMMdd&gt;&lt;Z
     /// number, 4&gt;&lt;daily number, 4&gt;_a.txt (its text) and _b.txt (its signature line), a
