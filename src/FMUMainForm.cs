@@ -349,18 +349,18 @@ namespace LorvaTia
                         // bECopies and the rule globals set below are overwritten for each device
                         // slot. After the loop they hold the values of the last configured slot.
                         SysParam.PrinterName = pos.PrinterName;
-                        int num2 = 0;
+                        int printFormat = 0;
                         // PrintFormat: 2 when the four flag is set, 1 for two, 0 otherwise. Four
                         // wins when both flags are set.
                         if (sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrintFour1", false))
                         {
-                            num2 = 2;
+                            printFormat = 2;
                         }
                         else if (sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrintTwo1", false))
                         {
-                            num2 = 1;
+                            printFormat = 1;
                         }
-                        pos.PrintFormat = num2;
+                        pos.PrintFormat = printFormat;
                         string printerName = pos.PrinterName;
                         if (printerName == "COM")
                         {
@@ -383,16 +383,16 @@ namespace LorvaTia
                             PrinterName = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_Printer2", ""),
                             PrinterType = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_Printer2", "")
                         };
-                        num2 = 0;
+                        printFormat = 0;
                         if (sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrintFour2", false))
                         {
-                            num2 = 2;
+                            printFormat = 2;
                         }
                         else if (sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrintTwo2", false))
                         {
-                            num2 = 1;
+                            printFormat = 1;
                         }
-                        pos2.PrintFormat = num2;
+                        pos2.PrintFormat = printFormat;
                         printerName = pos2.PrinterName;
                         if (printerName == "COM")
                         {
@@ -410,54 +410,54 @@ namespace LorvaTia
                         pos2.PrintToFileFolder = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrintToFileFolder2", "");
                         item.Printer2 = pos2;
                         string name = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontName1", "Arial");
-                        string str3 = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontSize1", "10");
+                        string fontSize = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontSize1", "10");
                         // float.Parse throws on text that is not a number for the current culture.
                         // A size of zero or less falls back to 10.
-                        float size = float.Parse(str3);
-                        FontStyle regular = FontStyle.Regular;
-                        regular |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontBold1", false) ? FontStyle.Bold : FontStyle.Regular;
-                        regular |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontItalic1", false) ? FontStyle.Italic : FontStyle.Regular;
-                        regular |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontStrikeout1", false) ? FontStyle.Strikeout : FontStyle.Regular;
-                        regular |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterUnderLine1", false) ? FontStyle.Underline : FontStyle.Regular;
-                        item.InvoiceFont1 = new Font(name, (size <= 0f) ? 10f : size, regular);
+                        float size = float.Parse(fontSize);
+                        FontStyle fontStyle = FontStyle.Regular;
+                        fontStyle |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontBold1", false) ? FontStyle.Bold : FontStyle.Regular;
+                        fontStyle |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontItalic1", false) ? FontStyle.Italic : FontStyle.Regular;
+                        fontStyle |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontStrikeout1", false) ? FontStyle.Strikeout : FontStyle.Regular;
+                        fontStyle |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterUnderLine1", false) ? FontStyle.Underline : FontStyle.Regular;
+                        item.InvoiceFont1 = new Font(name, (size <= 0f) ? 10f : size, fontStyle);
                         name = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontName2", "Arial");
-                        str3 = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontSize2", "10").ToString();
-                        size = float.Parse(str3);
-                        regular = FontStyle.Regular;
-                        regular |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontBold2", false) ? FontStyle.Bold : FontStyle.Regular;
-                        regular |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontItalic2", false) ? FontStyle.Italic : FontStyle.Regular;
-                        regular |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontStrikeout2", false) ? FontStyle.Strikeout : FontStyle.Regular;
-                        regular |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterUnderLine2", false) ? FontStyle.Underline : FontStyle.Regular;
-                        item.InvoiceFont2 = new Font(name, (size <= 0f) ? 10f : size, regular);
+                        fontSize = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontSize2", "10").ToString();
+                        size = float.Parse(fontSize);
+                        fontStyle = FontStyle.Regular;
+                        fontStyle |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontBold2", false) ? FontStyle.Bold : FontStyle.Regular;
+                        fontStyle |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontItalic2", false) ? FontStyle.Italic : FontStyle.Regular;
+                        fontStyle |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontStrikeout2", false) ? FontStyle.Strikeout : FontStyle.Regular;
+                        fontStyle |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterUnderLine2", false) ? FontStyle.Underline : FontStyle.Regular;
+                        item.InvoiceFont2 = new Font(name, (size <= 0f) ? 10f : size, fontStyle);
                         item.Mode = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_Mode", "");
-                        bool flag = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_LorvaTiaChecked", false);
+                        bool copiesEnabled = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_LorvaTiaChecked", false);
                         // Copies are active only when both the checkbox is set and the count is
                         // above zero. A count of 0 clears the flag even when the box is checked.
-                        int num3 = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_NumCopies", 0);
+                        int copyCount = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_NumCopies", 0);
                         SysParam.gbPrintWaterMark = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrintWaterMark", false);
-                        if (num3 == 0)
+                        if (copyCount == 0)
                         {
-                            flag = false;
+                            copiesEnabled = false;
                         }
-                        bECopies = flag;
+                        bECopies = copiesEnabled;
                         List<CopiesPrinter> list = new List<CopiesPrinter>();
-                        if (flag && (num3 > 0))
+                        if (copiesEnabled && (copyCount > 0))
                         {
-                            int num4 = 1;
-                            while (num4 <= num3)
+                            int copyNumber = 1;
+                            while (copyNumber <= copyCount)
                             {
                                 CopiesPrinter printer = new CopiesPrinter();
                                 // Each copy gets a note made of the localized "COPY" word and its
                                 // own configured note, and its own printer. Copies are numbered
                                 // from 1 up to the count.
-                                printer.CopyNote = mylanguage.GetString("COPY") + " " + sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_" + num4.ToString() + "_Note", "");
-                                printer.CopyPrinter = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_" + num4.ToString() + "_Printer", "");
+                                printer.CopyNote = mylanguage.GetString("COPY") + " " + sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_" + copyNumber.ToString() + "_Note", "");
+                                printer.CopyPrinter = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_" + copyNumber.ToString() + "_Printer", "");
                                 list.Add(printer);
-                                num4++;
+                                copyNumber++;
                             }
                         }
-                        item.EnableCopies = flag;
-                        item.CopiesNum = num3;
+                        item.EnableCopies = copiesEnabled;
+                        item.CopiesNum = copyCount;
                         item.CopiesPrinterList = list;
                         SysParam.gRecRule = SysFun.Fetch_RegRule(item.Mode);
                         SysParam.gDefaultRecRule = SysParam.gRecRule;
