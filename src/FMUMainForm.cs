@@ -341,14 +341,14 @@ namespace LorvaTia
                         FmuDriver item = new FmuDriver {
                             InvoicePath = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_InvoiceDirectory", "")
                         };
-                        POS pos = new POS {
+                        POS printer1 = new POS {
                             PrinterName = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_Printer1", ""),
                             PrinterType = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_Printer1", "")
                         };
                         // SysParam.PrinterName, the watermark flag, the copies flag passed back in
                         // bECopies and the rule globals set below are overwritten for each device
                         // slot. After the loop they hold the values of the last configured slot.
-                        SysParam.PrinterName = pos.PrinterName;
+                        SysParam.PrinterName = printer1.PrinterName;
                         int printFormat = 0;
                         // PrintFormat: 2 when the four flag is set, 1 for two, 0 otherwise. Four
                         // wins when both flags are set.
@@ -360,26 +360,26 @@ namespace LorvaTia
                         {
                             printFormat = 1;
                         }
-                        pos.PrintFormat = printFormat;
-                        string printerName = pos.PrinterName;
+                        printer1.PrintFormat = printFormat;
+                        string printerName = printer1.PrinterName;
                         if (printerName == "COM")
                         {
-                            pos.PrinterPort = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterComPort1", "");
-                            pos.PrinterBaute = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterComRate1", "");
-                            pos.CutPaper = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterComCut1", false);
+                            printer1.PrinterPort = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterComPort1", "");
+                            printer1.PrinterBaute = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterComRate1", "");
+                            printer1.CutPaper = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterComCut1", false);
                         }
                         else if (printerName == "NETWORK")
                         {
-                            pos.PrinterPort = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterIP1", "");
+                            printer1.PrinterPort = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterIP1", "");
                             // Network printers always use port 9100. Only the address is read from
                             // the settings.
-                            pos.PrinterBaute = "9100";
-                            pos.CutPaper = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterNetCut1", false);
+                            printer1.PrinterBaute = "9100";
+                            printer1.CutPaper = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterNetCut1", false);
                         }
-                        pos.PrintToFile = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrintToFile1", false);
-                        pos.PrintToFileFolder = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrintToFileFolder1", "");
-                        item.Printer1 = pos;
-                        POS pos2 = new POS {
+                        printer1.PrintToFile = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrintToFile1", false);
+                        printer1.PrintToFileFolder = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrintToFileFolder1", "");
+                        item.Printer1 = printer1;
+                        POS printer2 = new POS {
                             PrinterName = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_Printer2", ""),
                             PrinterType = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_Printer2", "")
                         };
@@ -392,23 +392,23 @@ namespace LorvaTia
                         {
                             printFormat = 1;
                         }
-                        pos2.PrintFormat = printFormat;
-                        printerName = pos2.PrinterName;
+                        printer2.PrintFormat = printFormat;
+                        printerName = printer2.PrinterName;
                         if (printerName == "COM")
                         {
-                            pos2.PrinterPort = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterComPort2", "");
-                            pos2.PrinterBaute = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterComRate2", "");
-                            pos2.CutPaper = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterComCut2", false);
+                            printer2.PrinterPort = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterComPort2", "");
+                            printer2.PrinterBaute = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterComRate2", "");
+                            printer2.CutPaper = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterComCut2", false);
                         }
                         else if (printerName == "NETWORK")
                         {
-                            pos2.PrinterPort = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterIP2", "");
-                            pos2.PrinterBaute = "9100";
-                            pos2.CutPaper = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterNetCut2", false);
+                            printer2.PrinterPort = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterIP2", "");
+                            printer2.PrinterBaute = "9100";
+                            printer2.CutPaper = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterNetCut2", false);
                         }
-                        pos2.PrintToFile = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrintToFile2", false);
-                        pos2.PrintToFileFolder = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrintToFileFolder2", "");
-                        item.Printer2 = pos2;
+                        printer2.PrintToFile = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrintToFile2", false);
+                        printer2.PrintToFileFolder = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrintToFileFolder2", "");
+                        item.Printer2 = printer2;
                         string name = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontName1", "Arial");
                         string fontSize = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontSize1", "10");
                         // float.Parse throws on text that is not a number for the current culture.
