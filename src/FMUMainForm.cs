@@ -546,16 +546,16 @@ namespace LorvaTia
         private Dictionary<string, DriverBAnswer> Fetch_FMUDriverBRequest(FmuDriver fmu)
         {
             Dictionary<string, DriverBAnswer> dictionary = new Dictionary<string, DriverBAnswer>();
-            foreach (string str in Directory.GetFiles(fmu.RequestPath))
+            foreach (string requestFile in Directory.GetFiles(fmu.RequestPath))
             {
-                string str2 = Path.GetFileNameWithoutExtension(str);
-                string str3 = "";
+                string requestName = Path.GetFileNameWithoutExtension(requestFile);
+                string suffix = "";
                 try
                 {
                     // The part of the file name after the request prefix. If the name is shorter
                     // than the prefix, Substring throws and the file is skipped. Example: prefix
                     // "req" and file "req123.txt" give "123".
-                    str3 = str2.Substring(fmu.RequestNote.Length, str2.Length - fmu.RequestNote.Length);
+                    suffix = requestName.Substring(fmu.RequestNote.Length, requestName.Length - fmu.RequestNote.Length);
                 }
                 catch
                 {
@@ -566,11 +566,11 @@ namespace LorvaTia
                 // to the answer name, for example "ans123.txt". A three-character suffix that is
                 // not a number skips the file. Suffixes of any other length are not treated as
                 // numbered, and the check below then needs the name to equal the prefix exactly.
-                if (str3.Length == 3)
+                if (suffix.Length == 3)
                 {
                     try
                     {
-                        int.Parse(str3);
+                        int.Parse(suffix);
                         exentedYear = true;
                     }
                     catch
@@ -580,17 +580,17 @@ namespace LorvaTia
                 }
                 // A plain request must be named exactly as the prefix. A numbered one must start
                 // with it. A file such as "reqX.txt" matches neither and is ignored.
-                if ((!exentedYear && (str2 == fmu.RequestNote)) || (exentedYear && (str2.Substring(0, fmu.RequestNote.Length) == fmu.RequestNote)))
+                if ((!exentedYear && (requestName == fmu.RequestNote)) || (exentedYear && (requestName.Substring(0, fmu.RequestNote.Length) == fmu.RequestNote)))
                 {
-                    string str4 = fmu.AnswerNote;
+                    string answerName = fmu.AnswerNote;
                     if (exentedYear)
                     {
-                        str4 = str4 + str3;
+                        answerName = answerName + suffix;
                     }
                     // The answer file keeps the request's extension. Example: answer folder
                     // "D:\ans", answer prefix "ans", suffix "123" and ".txt" give
                     // "D:\ans\ans123.txt".
-                    string path = fmu.AnswerPath + @"\" + str4 + Path.GetExtension(str);
+                    string path = fmu.AnswerPath + @"\" + answerName + Path.GetExtension(requestFile);
                     if (File.Exists(path))
                     {
                         continue;
@@ -599,68 +599,68 @@ namespace LorvaTia
                     // "ans.txt.Status1" or "ans.txt.Z2". The "?" wildcard stands for the one-digit
                     // device index. If any of these exists, the request has already been handled.
                     // An index of 10 or more would not match the single "?".
-                    if (Directory.GetFiles(fmu.AnswerPath, str4 + Path.GetExtension(str) + ".Status?").Length > 0)
+                    if (Directory.GetFiles(fmu.AnswerPath, answerName + Path.GetExtension(requestFile) + ".Status?").Length > 0)
                     {
                         continue;
                     }
-                    if (Directory.GetFiles(fmu.AnswerPath, str4 + Path.GetExtension(str) + ".Z?").Length > 0)
+                    if (Directory.GetFiles(fmu.AnswerPath, answerName + Path.GetExtension(requestFile) + ".Z?").Length > 0)
                     {
                         continue;
                     }
-                    if (Directory.GetFiles(fmu.AnswerPath, str4 + Path.GetExtension(str) + ".X?").Length > 0)
+                    if (Directory.GetFiles(fmu.AnswerPath, answerName + Path.GetExtension(requestFile) + ".X?").Length > 0)
                     {
                         continue;
                     }
-                    if (Directory.GetFiles(fmu.AnswerPath, str4 + Path.GetExtension(str) + ".I?").Length > 0)
+                    if (Directory.GetFiles(fmu.AnswerPath, answerName + Path.GetExtension(requestFile) + ".I?").Length > 0)
                     {
                         continue;
                     }
                     // The first line of the request file is the command. Only "?" (status), "I"
                     // (sign an invoice), "Z" and "X" are accepted. Any other first line leaves the
                     // file untouched.
-                    string str7 = SysFun.Fetch_LineText(str, true).Trim();
-                    if ((str7 == "?") || (str7 == "I") || (str7 == "Z") || (str7 == "X"))
+                    string command = SysFun.Fetch_LineText(requestFile, true).Trim();
+                    if ((command == "?") || (command == "I") || (command == "Z") || (command == "X"))
                     {
-                        string str6 = "";
-                        if (str7 == "I")
+                        string invoiceFileName = "";
+                        if (command == "I")
                         {
-                            str6 = SysFun.Fetch_LineText(str, false).Trim();
+                            invoiceFileName = SysFun.Fetch_LineText(requestFile, false).Trim();
                             // An empty second line means the invoice uses the default invoice name
                             // plus the same numeric suffix and extension as the request. Example:
                             // "invoice" + "123" + ".txt" in the invoice folder.
-                            if (str6.Length == 0)
+                            if (invoiceFileName.Length == 0)
                             {
-                                str6 = fmu.InvoiceNote;
+                                invoiceFileName = fmu.InvoiceNote;
                                 if (exentedYear)
                                 {
-                                    str6 = str6 + str3;
+                                    invoiceFileName = invoiceFileName + suffix;
                                 }
-                                str6 = fmu.InvoicePath + @"\" + str6 + Path.GetExtension(str);
+                                invoiceFileName = fmu.InvoicePath + @"\" + invoiceFileName + Path.GetExtension(requestFile);
                             }
                             else
                             {
-                                str6 = SysFun.Fetch_LineText(str, false).Trim();
-                                str6 = fmu.InvoicePath + @"\" + str6;
+                                invoiceFileName = SysFun.Fetch_LineText(requestFile, false).Trim();
+                                invoiceFileName = fmu.InvoicePath + @"\" + invoiceFileName;
                                 // The second line of the request file is joined to the invoice
                                 // folder. A name that resolves outside that folder, such as one
                                 // containing "..\", is skipped, so the request gets no answer and
                                 // stays in place.
-                                if (!IsInsideFolder(fmu.InvoicePath, str6))
+                                if (!IsInsideFolder(fmu.InvoicePath, invoiceFileName))
                                 {
                                     continue;
                                 }
                             }
                         }
                         DriverBAnswer answer = new DriverBAnswer {
-                            Request = str7,
+                            Request = command,
                             AnswerFileName = path,
                             Exented = exentedYear,
-                            RequestFileName = str,
-                            InvoiceFileName = str6
+                            RequestFileName = requestFile,
+                            InvoiceFileName = invoiceFileName
                         };
                         // Add throws on a duplicate key. The keys come from the folder listing,
                         // which has no duplicates.
-                        dictionary.Add(str, answer);
+                        dictionary.Add(requestFile, answer);
                     }
                 }
             }
