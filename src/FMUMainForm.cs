@@ -747,8 +747,8 @@ namespace LorvaTia
         /// </summary>
         private Invoice Fetch_InvoiceFile(string sPath, bool IsTrain, bool bCopy, string sCopyFileName, Dictionary<string, string> sHasChanelFileName, ref FmuDriver fmu)
         {
-            Invoice item;
-            item = new Invoice {
+            Invoice invoice;
+            invoice = new Invoice {
                 InvoicePath = null,
                 InvoiceNote = null,
                 InvoiceType = null,
@@ -785,28 +785,28 @@ namespace LorvaTia
                     continue;
                 }
                 Encoding defaultEncoding = SysFun.GetDefaultEncoding(path);
-                item.InvoicePath = path;
-                item.InvoiceNote = SysFun.Fetch_Text(path, defaultEncoding);
-                item.OrginalNote = item.InvoiceNote;
+                invoice.InvoicePath = path;
+                invoice.InvoiceNote = SysFun.Fetch_Text(path, defaultEncoding);
+                invoice.OrginalNote = invoice.InvoiceNote;
                 defaultEncoding = Encoding.Default;
-                item.DefaultEncoding = defaultEncoding;
-                item.InvoiceType = "TXT";
+                invoice.DefaultEncoding = defaultEncoding;
+                invoice.InvoiceType = "TXT";
                 // Training mode does not check the rule, so the layout of any text file can be
                 // adjusted.
-                if (!IsTrain && !SysFun.IsInvoice(ref SysParam.gRecRule, item.InvoiceNote, ref fmu))
+                if (!IsTrain && !SysFun.IsInvoice(ref SysParam.gRecRule, invoice.InvoiceNote, ref fmu))
                 {
                     SysFun.Save_Log(Path.GetFileName(path) + " isn't a vaild invoice.", "Error", this.myDataGridView);
-                    item.InvoicePath = null;
-                    item.InvoiceNote = null;
-                    item.InvoiceType = null;
-                    item.NewInvoiceNote = null;
+                    invoice.InvoicePath = null;
+                    invoice.InvoiceNote = null;
+                    invoice.InvoiceType = null;
+                    invoice.NewInvoiceNote = null;
                 }
                 else
                 {
-                    return item;
+                    return invoice;
                 }
             }
-            return item;
+            return invoice;
         }
 
         /// <summary>
