@@ -182,8 +182,7 @@ namespace LorvaTia
                 string str = this.ModeListBox.Items[this.ModeListBox.SelectedIndex].ToString();
                 if (File.Exists(Application.StartupPath + @"\" + str + ".mod"))
                 {
-                    Invoice invoice;
-                    invoice = new Invoice {
+                    Invoice invoice = new Invoice {
                         InvoicePath = Application.StartupPath + @"\" + str + ".mod"
                     };
                     Encoding defaultEncoding = SysFun.GetDefaultEncoding(invoice.InvoicePath);
@@ -747,8 +746,7 @@ namespace LorvaTia
         /// </summary>
         private Invoice Fetch_InvoiceFile(string sPath, bool IsTrain, bool bCopy, string sCopyFileName, Dictionary<string, string> sHasChanelFileName, ref FmuDriver fmu)
         {
-            Invoice invoice;
-            invoice = new Invoice {
+            Invoice invoice = new Invoice {
                 InvoicePath = null,
                 InvoiceNote = null,
                 InvoiceType = null,
@@ -758,7 +756,6 @@ namespace LorvaTia
             {
                 Directory.CreateDirectory(sPath);
             }
-            List<Invoice> list = new List<Invoice>();
             string[] files = Directory.GetFiles(sPath);
             // Outside training, when copies are being printed, only the named copy file is
             // considered.
