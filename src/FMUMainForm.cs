@@ -179,11 +179,11 @@ namespace LorvaTia
             }
             else
             {
-                string str = this.ModeListBox.Items[this.ModeListBox.SelectedIndex].ToString();
-                if (File.Exists(Application.StartupPath + @"\" + str + ".mod"))
+                string modelName = this.ModeListBox.Items[this.ModeListBox.SelectedIndex].ToString();
+                if (File.Exists(Application.StartupPath + @"\" + modelName + ".mod"))
                 {
                     Invoice invoice = new Invoice {
-                        InvoicePath = Application.StartupPath + @"\" + str + ".mod"
+                        InvoicePath = Application.StartupPath + @"\" + modelName + ".mod"
                     };
                     Encoding defaultEncoding = SysFun.GetDefaultEncoding(invoice.InvoicePath);
                     invoice.InvoiceNote = SysFun.Fetch_Text(invoice.InvoicePath, defaultEncoding);
@@ -274,10 +274,10 @@ namespace LorvaTia
                 }
                 else
                 {
-                    string str = this.ModeListBox.Items[this.ModeListBox.SelectedIndex].ToString();
-                    File.Delete(Application.StartupPath + @"\" + str + ".mod");
-                    File.Delete(Application.StartupPath + @"\F" + str + ".xml");
-                    File.Delete(Application.StartupPath + @"\R" + str + ".xml");
+                    string modelName = this.ModeListBox.Items[this.ModeListBox.SelectedIndex].ToString();
+                    File.Delete(Application.StartupPath + @"\" + modelName + ".mod");
+                    File.Delete(Application.StartupPath + @"\F" + modelName + ".xml");
+                    File.Delete(Application.StartupPath + @"\R" + modelName + ".xml");
                     this.Load_ListBox();
                 }
             }
@@ -1867,10 +1867,10 @@ namespace LorvaTia
         private void Load_ListBox()
         {
             this.ModeListBox.Items.Clear();
-            foreach (string str in Directory.GetFiles(SysFun.getAppCurr(), "*.mod"))
+            foreach (string modelFile in Directory.GetFiles(SysFun.getAppCurr(), "*.mod"))
             {
-                string[] strArray = str.Split(new char[] { '\\', Path.DirectorySeparatorChar });
-                string item = strArray[strArray.Length - 1].Split(new char[] { '.' })[0];
+                string[] pathParts = modelFile.Split(new char[] { '\\', Path.DirectorySeparatorChar });
+                string item = pathParts[pathParts.Length - 1].Split(new char[] { '.' })[0];
                 this.ModeListBox.Items.Add(item);
             }
         }
