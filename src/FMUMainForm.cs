@@ -695,13 +695,13 @@ namespace LorvaTia
         /// </summary>
         private string Fetch_RefeedStatus(string sMachine)
         {
-            string str = null;
+            string status = null;
             if (SysParam.gRefeedFmu.ContainsKey(sMachine))
             {
-                str = "000 004 000";
+                status = "000 004 000";
                 SysParam.gRefeedFmu.Remove(sMachine);
             }
-            return str;
+            return status;
         }
 
         /// <summary>
