@@ -818,11 +818,11 @@ namespace LorvaTia
             {
                 if ((SysParam.SerialList != null) && (SysParam.SerialList.Count > 0))
                 {
-                    foreach (string str in SysParam.SerialList.Keys)
+                    foreach (string printerAddress in SysParam.SerialList.Keys)
                     {
-                        if (SysParam.SerialList[str].Opened)
+                        if (SysParam.SerialList[printerAddress].Opened)
                         {
-                            SysParam.SerialList[str].Close();
+                            SysParam.SerialList[printerAddress].Close();
                         }
                     }
                 }
