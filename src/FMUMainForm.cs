@@ -1953,22 +1953,22 @@ namespace LorvaTia
             this.demoToolStripMenuItem.Checked = false;
             ((ToolStripMenuItem) sender).Checked = true;
             LorvaTia.SysProfile.Profile profile = new LorvaTia.SysProfile.Xml(Application.StartupPath + @"\SysConfig.xml");
-            string str = ((ToolStripMenuItem) sender).Tag.ToString();
-            if (str != null)
+            string modeCode = ((ToolStripMenuItem) sender).Tag.ToString();
+            if (modeCode != null)
             {
-                if (!(str == "0"))
+                if (!(modeCode == "0"))
                 {
-                    if (str == "1")
+                    if (modeCode == "1")
                     {
                         profile.SetValue("SysConfig", "mode", "Normal");
                         SysParam.SysMode = Mode.Normal;
                     }
-                    else if (str == "2")
+                    else if (modeCode == "2")
                     {
                         profile.SetValue("SysConfig", "mode", "Training");
                         SysParam.SysMode = Mode.Training;
                     }
-                    else if (str == "3")
+                    else if (modeCode == "3")
                     {
                         profile.SetValue("SysConfig", "mode", "Demo");
                         SysParam.SysMode = Mode.Demo;
