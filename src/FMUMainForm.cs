@@ -897,24 +897,24 @@ namespace LorvaTia
             this.myWorkTimer.Interval = sysProfile.GetValue("SysConfig", "Fmu1_Interval", 1) * 0x3e8;
             // ToUpper never returns null here, so the null test always passes. An unknown mode
             // leaves SysMode and the work timer as they were.
-            string str3 = sysProfile.GetValue("SysConfig", "mode", "Disabled").ToUpper();
-            if (str3 != null)
+            string mode = sysProfile.GetValue("SysConfig", "mode", "Disabled").ToUpper();
+            if (mode != null)
             {
-                if (!(str3 == "DISABLED"))
+                if (!(mode == "DISABLED"))
                 {
-                    if (str3 == "TRAINING")
+                    if (mode == "TRAINING")
                     {
                         SysParam.SysMode = Mode.Training;
                         this.trainToolStripMenuItem.Checked = true;
                         this.myWorkTimer.Enabled = true;
                     }
-                    else if (str3 == "NORMAL")
+                    else if (mode == "NORMAL")
                     {
                         SysParam.SysMode = Mode.Normal;
                         this.normalToolStripMenuItem.Checked = true;
                         this.myWorkTimer.Enabled = true;
                     }
-                    else if (str3 == "DEMO")
+                    else if (mode == "DEMO")
                     {
                         SysParam.SysMode = Mode.Demo;
                         this.demoToolStripMenuItem.Checked = true;
@@ -948,13 +948,13 @@ namespace LorvaTia
             this.Load_ListBox();
             if (SysParam.SignaturePrinter != null)
             {
-                for (int num2 = 0; num2 < SysParam.SignaturePrinter.Count; num2++)
+                for (int i = 0; i < SysParam.SignaturePrinter.Count; i++)
                 {
                     FmuPrinter printer = new FmuPrinter();
-                    object obj2 = null;
+                    object result = null;
                     // At start-up a refeed ("M") is sent to every known device. The results are
                     // ignored.
-                    string str2 = printer.ReceiveFlag(SysParam.SignaturePrinter[num2], "M", ref obj2, false);
+                    string message = printer.ReceiveFlag(SysParam.SignaturePrinter[i], "M", ref result, false);
                 }
             }
         }
