@@ -894,7 +894,7 @@ namespace LorvaTia
             this.myWorkTimer.Enabled = false;
             // The setting is in seconds and the interval in milliseconds. Example: the default of
             // 1 gives 1000 ms.
-            this.myWorkTimer.Interval = sysProfile.GetValue("SysConfig", "Fmu1_Interval", 1) * 0x3e8;
+            this.myWorkTimer.Interval = sysProfile.GetValue("SysConfig", "Fmu1_Interval", 1) * 1000;
             // ToUpper never returns null here, so the null test always passes. An unknown mode
             // leaves SysMode and the work timer as they were.
             string mode = sysProfile.GetValue("SysConfig", "mode", "Disabled").ToUpper();
