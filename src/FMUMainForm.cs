@@ -717,19 +717,19 @@ namespace LorvaTia
                 NewInvoiceNote = null
             };
             string oldPath = fmu.InvoicePath;
-            string text = null;
+            string invoiceText = null;
             Encoding encoding = Encoding.Default;
             if (File.Exists(sInvoiceFileName))
             {
                 encoding = SysFun.GetDefaultEncoding(sInvoiceFileName);
-                text = SysFun.Fetch_Text(sInvoiceFileName, encoding);
+                invoiceText = SysFun.Fetch_Text(sInvoiceFileName, encoding);
             }
             // fmu is passed by ref and its InvoicePath is replaced by the invoice file itself. The
             // callers later delete fmuDriver2.InvoicePath, which is how the signed invoice file
             // gets removed.
             fmu.InvoicePath = sInvoiceFileName;
             invoice.InvoicePath = sInvoiceFileName;
-            invoice.InvoiceNote = text;
+            invoice.InvoiceNote = invoiceText;
             invoice.InvoiceType = "TXT";
             // The text is read with its detected encoding, but the invoice is marked with the
             // system default encoding for later writing.
