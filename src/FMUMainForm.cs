@@ -1009,14 +1009,14 @@ namespace LorvaTia
             {
                 foreach (string file in Directory.GetFiles(dayFolder, sFmuNo + "*0001_b.txt"))
                 {
-                    string text = SysFun.Fetch_Txt(file);
-                    string[] parts = text.Split(new char[] { ' ' });
+                    string slipText = SysFun.Fetch_Txt(file);
+                    string[] parts = slipText.Split(new char[] { ' ' });
                     // Example: a first-slip line "x y 120 ..." compared with a wanted number of
                     // 130 moves on to the next day. A wanted number of 110 stops the search, and
                     // the previous day is searched.
                     if (int.Parse(parts[2]) == int.Parse(sNo))
                     {
-                        MessageBox.Show(text, "Info", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBox.Show(slipText, "Info", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return;
                     }
                     if (!(int.Parse(sNo) > int.Parse(parts[2])))
@@ -1039,11 +1039,11 @@ namespace LorvaTia
             {
                 foreach (string file in Directory.GetFiles(lastFolder, sFmuNo + "*_b.txt"))
                 {
-                    string text = SysFun.Fetch_Txt(file);
-                    string[] parts = text.Split(new char[] { ' ' });
+                    string slipText = SysFun.Fetch_Txt(file);
+                    string[] parts = slipText.Split(new char[] { ' ' });
                     if (int.Parse(parts[2]) == int.Parse(sNo))
                     {
-                        MessageBox.Show(text, "Info", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBox.Show(slipText, "Info", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return;
                     }
                 }
