@@ -252,7 +252,7 @@ namespace LorvaTia
         /// </summary>
         public string ConvertTo16Str(byte b)
         {
-            string s = Microsoft.VisualBasic.Conversion.Hex(b).ToString();
+            string s = Microsoft.VisualBasic.Conversion.Hex(b);
             if (s.Trim().Length == 1)
             {
                 s = "0" + s;
@@ -335,7 +335,7 @@ namespace LorvaTia
                 this.FmuList = new List<FmuDriver>();
                 for (int i = 1; i <= 10; i++)
                 {
-                    if (sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_InvoiceDirectory", "").ToString().Trim().Length > 0)
+                    if (sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_InvoiceDirectory", "").Trim().Length > 0)
                     {
                         FmuDriver item = new FmuDriver {
                             InvoicePath = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_InvoiceDirectory", "")
@@ -420,7 +420,7 @@ namespace LorvaTia
                         fontStyle |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterUnderLine1", false) ? FontStyle.Underline : FontStyle.Regular;
                         item.InvoiceFont1 = new Font(name, (size <= 0f) ? 10f : size, fontStyle);
                         name = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontName2", "Arial");
-                        fontSize = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontSize2", "10").ToString();
+                        fontSize = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontSize2", "10");
                         size = float.Parse(fontSize);
                         fontStyle = FontStyle.Regular;
                         fontStyle |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontBold2", false) ? FontStyle.Bold : FontStyle.Regular;
