@@ -337,7 +337,7 @@ namespace LorvaTia
                 {
                     if (sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_InvoiceDirectory", "").Trim().Length > 0)
                     {
-                        FmuDriver item = new FmuDriver {
+                        FmuDriver fmu = new FmuDriver {
                             InvoicePath = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_InvoiceDirectory", "")
                         };
                         POS printer1 = new POS {
@@ -377,7 +377,7 @@ namespace LorvaTia
                         }
                         printer1.PrintToFile = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrintToFile1", false);
                         printer1.PrintToFileFolder = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrintToFileFolder1", "");
-                        item.Printer1 = printer1;
+                        fmu.Printer1 = printer1;
                         POS printer2 = new POS {
                             PrinterName = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_Printer2", ""),
                             PrinterType = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_Printer2", "")
@@ -407,7 +407,7 @@ namespace LorvaTia
                         }
                         printer2.PrintToFile = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrintToFile2", false);
                         printer2.PrintToFileFolder = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrintToFileFolder2", "");
-                        item.Printer2 = printer2;
+                        fmu.Printer2 = printer2;
                         string name = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontName1", "Arial");
                         string fontSize = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontSize1", "10");
                         // float.Parse throws on text that is not a number for the current culture.
@@ -418,7 +418,7 @@ namespace LorvaTia
                         fontStyle |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontItalic1", false) ? FontStyle.Italic : FontStyle.Regular;
                         fontStyle |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontStrikeout1", false) ? FontStyle.Strikeout : FontStyle.Regular;
                         fontStyle |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterUnderLine1", false) ? FontStyle.Underline : FontStyle.Regular;
-                        item.InvoiceFont1 = new Font(name, (size <= 0f) ? 10f : size, fontStyle);
+                        fmu.InvoiceFont1 = new Font(name, (size <= 0f) ? 10f : size, fontStyle);
                         name = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontName2", "Arial");
                         fontSize = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontSize2", "10");
                         size = float.Parse(fontSize);
@@ -427,8 +427,8 @@ namespace LorvaTia
                         fontStyle |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontItalic2", false) ? FontStyle.Italic : FontStyle.Regular;
                         fontStyle |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontStrikeout2", false) ? FontStyle.Strikeout : FontStyle.Regular;
                         fontStyle |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterUnderLine2", false) ? FontStyle.Underline : FontStyle.Regular;
-                        item.InvoiceFont2 = new Font(name, (size <= 0f) ? 10f : size, fontStyle);
-                        item.Mode = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_Mode", "");
+                        fmu.InvoiceFont2 = new Font(name, (size <= 0f) ? 10f : size, fontStyle);
+                        fmu.Mode = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_Mode", "");
                         bool copiesEnabled = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_LorvaTiaChecked", false);
                         // Copies are active only when both the checkbox is set and the count is
                         // above zero. A count of 0 clears the flag even when the box is checked.
@@ -455,24 +455,24 @@ namespace LorvaTia
                                 copyNumber++;
                             }
                         }
-                        item.EnableCopies = copiesEnabled;
-                        item.CopiesNum = copyCount;
-                        item.CopiesPrinterList = list;
-                        SysParam.gRecRule = SysFun.Fetch_RegRule(item.Mode);
+                        fmu.EnableCopies = copiesEnabled;
+                        fmu.CopiesNum = copyCount;
+                        fmu.CopiesPrinterList = list;
+                        SysParam.gRecRule = SysFun.Fetch_RegRule(fmu.Mode);
                         SysParam.gDefaultRecRule = SysParam.gRecRule;
-                        SysParam.gDefaultMode = item.Mode;
+                        SysParam.gDefaultMode = fmu.Mode;
                         if (SysParam.gbCreateEText)
                         {
-                            SysParam.gDefaultEtext = SysFun.Fetch_EText(item.Mode);
+                            SysParam.gDefaultEtext = SysFun.Fetch_EText(fmu.Mode);
                             SysParam.gNoramlDefaultEtext = SysParam.gDefaultEtext;
                         }
-                        item.InvoiceHeaderInfo = SysFun.Fetch_Txt(SysFun.getAppCurr() + @"\Header\Header_" + i.ToString() + ".txt");
-                        item.RequestPath = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_RequestDirectory", "");
-                        item.RequestNote = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_Request", "");
-                        item.AnswerPath = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_AnswerDirectory", "");
-                        item.AnswerNote = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_Answer", "");
-                        item.InvoiceNote = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_InvoiceName", "invoice");
-                        this.FmuList.Add(item);
+                        fmu.InvoiceHeaderInfo = SysFun.Fetch_Txt(SysFun.getAppCurr() + @"\Header\Header_" + i.ToString() + ".txt");
+                        fmu.RequestPath = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_RequestDirectory", "");
+                        fmu.RequestNote = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_Request", "");
+                        fmu.AnswerPath = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_AnswerDirectory", "");
+                        fmu.AnswerNote = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_Answer", "");
+                        fmu.InvoiceNote = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_InvoiceName", "invoice");
+                        this.FmuList.Add(fmu);
                     }
                 }
                 if (this.FmuList.Count == 0)
