@@ -179,12 +179,11 @@ namespace LorvaTia
             }
             else
             {
-                string str = this.ModeListBox.Items[this.ModeListBox.SelectedIndex].ToString();
-                if (File.Exists(Application.StartupPath + @"\" + str + ".mod"))
+                string modelName = this.ModeListBox.Items[this.ModeListBox.SelectedIndex].ToString();
+                if (File.Exists(Application.StartupPath + @"\" + modelName + ".mod"))
                 {
-                    Invoice invoice;
-                    invoice = new Invoice {
-                        InvoicePath = Application.StartupPath + @"\" + str + ".mod"
+                    Invoice invoice = new Invoice {
+                        InvoicePath = Application.StartupPath + @"\" + modelName + ".mod"
                     };
                     Encoding defaultEncoding = SysFun.GetDefaultEncoding(invoice.InvoicePath);
                     invoice.InvoiceNote = SysFun.Fetch_Text(invoice.InvoicePath, defaultEncoding);
@@ -253,7 +252,7 @@ namespace LorvaTia
         /// </summary>
         public string ConvertTo16Str(byte b)
         {
-            string s = Microsoft.VisualBasic.Conversion.Hex(b).ToString();
+            string s = Microsoft.VisualBasic.Conversion.Hex(b);
             if (s.Trim().Length == 1)
             {
                 s = "0" + s;
@@ -275,10 +274,10 @@ namespace LorvaTia
                 }
                 else
                 {
-                    string str = this.ModeListBox.Items[this.ModeListBox.SelectedIndex].ToString();
-                    File.Delete(Application.StartupPath + @"\" + str + ".mod");
-                    File.Delete(Application.StartupPath + @"\F" + str + ".xml");
-                    File.Delete(Application.StartupPath + @"\R" + str + ".xml");
+                    string modelName = this.ModeListBox.Items[this.ModeListBox.SelectedIndex].ToString();
+                    File.Delete(Application.StartupPath + @"\" + modelName + ".mod");
+                    File.Delete(Application.StartupPath + @"\F" + modelName + ".xml");
+                    File.Delete(Application.StartupPath + @"\R" + modelName + ".xml");
                     this.Load_ListBox();
                 }
             }
@@ -336,144 +335,144 @@ namespace LorvaTia
                 this.FmuList = new List<FmuDriver>();
                 for (int i = 1; i <= 10; i++)
                 {
-                    if (sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_InvoiceDirectory", "").ToString().Trim().Length > 0)
+                    if (sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_InvoiceDirectory", "").Trim().Length > 0)
                     {
-                        FmuDriver item = new FmuDriver {
+                        FmuDriver fmu = new FmuDriver {
                             InvoicePath = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_InvoiceDirectory", "")
                         };
-                        POS pos = new POS {
+                        POS printer1 = new POS {
                             PrinterName = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_Printer1", ""),
                             PrinterType = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_Printer1", "")
                         };
                         // SysParam.PrinterName, the watermark flag, the copies flag passed back in
                         // bECopies and the rule globals set below are overwritten for each device
                         // slot. After the loop they hold the values of the last configured slot.
-                        SysParam.PrinterName = pos.PrinterName;
-                        int num2 = 0;
+                        SysParam.PrinterName = printer1.PrinterName;
+                        int printFormat = 0;
                         // PrintFormat: 2 when the four flag is set, 1 for two, 0 otherwise. Four
                         // wins when both flags are set.
                         if (sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrintFour1", false))
                         {
-                            num2 = 2;
+                            printFormat = 2;
                         }
                         else if (sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrintTwo1", false))
                         {
-                            num2 = 1;
+                            printFormat = 1;
                         }
-                        pos.PrintFormat = num2;
-                        string printerName = pos.PrinterName;
+                        printer1.PrintFormat = printFormat;
+                        string printerName = printer1.PrinterName;
                         if (printerName == "COM")
                         {
-                            pos.PrinterPort = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterComPort1", "");
-                            pos.PrinterBaute = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterComRate1", "");
-                            pos.CutPaper = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterComCut1", false);
+                            printer1.PrinterPort = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterComPort1", "");
+                            printer1.PrinterBaute = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterComRate1", "");
+                            printer1.CutPaper = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterComCut1", false);
                         }
                         else if (printerName == "NETWORK")
                         {
-                            pos.PrinterPort = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterIP1", "");
+                            printer1.PrinterPort = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterIP1", "");
                             // Network printers always use port 9100. Only the address is read from
                             // the settings.
-                            pos.PrinterBaute = "9100";
-                            pos.CutPaper = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterNetCut1", false);
+                            printer1.PrinterBaute = "9100";
+                            printer1.CutPaper = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterNetCut1", false);
                         }
-                        pos.PrintToFile = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrintToFile1", false);
-                        pos.PrintToFileFolder = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrintToFileFolder1", "");
-                        item.Printer1 = pos;
-                        POS pos2 = new POS {
+                        printer1.PrintToFile = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrintToFile1", false);
+                        printer1.PrintToFileFolder = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrintToFileFolder1", "");
+                        fmu.Printer1 = printer1;
+                        POS printer2 = new POS {
                             PrinterName = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_Printer2", ""),
                             PrinterType = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_Printer2", "")
                         };
-                        num2 = 0;
+                        printFormat = 0;
                         if (sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrintFour2", false))
                         {
-                            num2 = 2;
+                            printFormat = 2;
                         }
                         else if (sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrintTwo2", false))
                         {
-                            num2 = 1;
+                            printFormat = 1;
                         }
-                        pos2.PrintFormat = num2;
-                        printerName = pos2.PrinterName;
+                        printer2.PrintFormat = printFormat;
+                        printerName = printer2.PrinterName;
                         if (printerName == "COM")
                         {
-                            pos2.PrinterPort = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterComPort2", "");
-                            pos2.PrinterBaute = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterComRate2", "");
-                            pos2.CutPaper = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterComCut2", false);
+                            printer2.PrinterPort = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterComPort2", "");
+                            printer2.PrinterBaute = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterComRate2", "");
+                            printer2.CutPaper = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterComCut2", false);
                         }
                         else if (printerName == "NETWORK")
                         {
-                            pos2.PrinterPort = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterIP2", "");
-                            pos2.PrinterBaute = "9100";
-                            pos2.CutPaper = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterNetCut2", false);
+                            printer2.PrinterPort = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterIP2", "");
+                            printer2.PrinterBaute = "9100";
+                            printer2.CutPaper = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterNetCut2", false);
                         }
-                        pos2.PrintToFile = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrintToFile2", false);
-                        pos2.PrintToFileFolder = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrintToFileFolder2", "");
-                        item.Printer2 = pos2;
+                        printer2.PrintToFile = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrintToFile2", false);
+                        printer2.PrintToFileFolder = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrintToFileFolder2", "");
+                        fmu.Printer2 = printer2;
                         string name = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontName1", "Arial");
-                        string str3 = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontSize1", "10");
+                        string fontSize = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontSize1", "10");
                         // float.Parse throws on text that is not a number for the current culture.
                         // A size of zero or less falls back to 10.
-                        float size = float.Parse(str3);
-                        FontStyle regular = FontStyle.Regular;
-                        regular |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontBold1", false) ? FontStyle.Bold : FontStyle.Regular;
-                        regular |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontItalic1", false) ? FontStyle.Italic : FontStyle.Regular;
-                        regular |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontStrikeout1", false) ? FontStyle.Strikeout : FontStyle.Regular;
-                        regular |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterUnderLine1", false) ? FontStyle.Underline : FontStyle.Regular;
-                        item.InvoiceFont1 = new Font(name, (size <= 0f) ? 10f : size, regular);
+                        float size = float.Parse(fontSize);
+                        FontStyle fontStyle = FontStyle.Regular;
+                        fontStyle |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontBold1", false) ? FontStyle.Bold : FontStyle.Regular;
+                        fontStyle |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontItalic1", false) ? FontStyle.Italic : FontStyle.Regular;
+                        fontStyle |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontStrikeout1", false) ? FontStyle.Strikeout : FontStyle.Regular;
+                        fontStyle |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterUnderLine1", false) ? FontStyle.Underline : FontStyle.Regular;
+                        fmu.InvoiceFont1 = new Font(name, (size <= 0f) ? 10f : size, fontStyle);
                         name = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontName2", "Arial");
-                        str3 = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontSize2", "10").ToString();
-                        size = float.Parse(str3);
-                        regular = FontStyle.Regular;
-                        regular |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontBold2", false) ? FontStyle.Bold : FontStyle.Regular;
-                        regular |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontItalic2", false) ? FontStyle.Italic : FontStyle.Regular;
-                        regular |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontStrikeout2", false) ? FontStyle.Strikeout : FontStyle.Regular;
-                        regular |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterUnderLine2", false) ? FontStyle.Underline : FontStyle.Regular;
-                        item.InvoiceFont2 = new Font(name, (size <= 0f) ? 10f : size, regular);
-                        item.Mode = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_Mode", "");
-                        bool flag = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_LorvaTiaChecked", false);
+                        fontSize = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontSize2", "10");
+                        size = float.Parse(fontSize);
+                        fontStyle = FontStyle.Regular;
+                        fontStyle |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontBold2", false) ? FontStyle.Bold : FontStyle.Regular;
+                        fontStyle |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontItalic2", false) ? FontStyle.Italic : FontStyle.Regular;
+                        fontStyle |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterFontStrikeout2", false) ? FontStyle.Strikeout : FontStyle.Regular;
+                        fontStyle |= sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrinterUnderLine2", false) ? FontStyle.Underline : FontStyle.Regular;
+                        fmu.InvoiceFont2 = new Font(name, (size <= 0f) ? 10f : size, fontStyle);
+                        fmu.Mode = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_Mode", "");
+                        bool copiesEnabled = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_LorvaTiaChecked", false);
                         // Copies are active only when both the checkbox is set and the count is
                         // above zero. A count of 0 clears the flag even when the box is checked.
-                        int num3 = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_NumCopies", 0);
+                        int copyCount = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_NumCopies", 0);
                         SysParam.gbPrintWaterMark = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_PrintWaterMark", false);
-                        if (num3 == 0)
+                        if (copyCount == 0)
                         {
-                            flag = false;
+                            copiesEnabled = false;
                         }
-                        bECopies = flag;
+                        bECopies = copiesEnabled;
                         List<CopiesPrinter> list = new List<CopiesPrinter>();
-                        if (flag && (num3 > 0))
+                        if (copiesEnabled && (copyCount > 0))
                         {
-                            int num4 = 1;
-                            while (num4 <= num3)
+                            int copyNumber = 1;
+                            while (copyNumber <= copyCount)
                             {
                                 CopiesPrinter printer = new CopiesPrinter();
                                 // Each copy gets a note made of the localized "COPY" word and its
                                 // own configured note, and its own printer. Copies are numbered
                                 // from 1 up to the count.
-                                printer.CopyNote = mylanguage.GetString("COPY") + " " + sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_" + num4.ToString() + "_Note", "");
-                                printer.CopyPrinter = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_" + num4.ToString() + "_Printer", "");
+                                printer.CopyNote = mylanguage.GetString("COPY") + " " + sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_" + copyNumber.ToString() + "_Note", "");
+                                printer.CopyPrinter = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_" + copyNumber.ToString() + "_Printer", "");
                                 list.Add(printer);
-                                num4++;
+                                copyNumber++;
                             }
                         }
-                        item.EnableCopies = flag;
-                        item.CopiesNum = num3;
-                        item.CopiesPrinterList = list;
-                        SysParam.gRecRule = SysFun.Fetch_RegRule(item.Mode);
+                        fmu.EnableCopies = copiesEnabled;
+                        fmu.CopiesNum = copyCount;
+                        fmu.CopiesPrinterList = list;
+                        SysParam.gRecRule = SysFun.Fetch_RegRule(fmu.Mode);
                         SysParam.gDefaultRecRule = SysParam.gRecRule;
-                        SysParam.gDefaultMode = item.Mode;
+                        SysParam.gDefaultMode = fmu.Mode;
                         if (SysParam.gbCreateEText)
                         {
-                            SysParam.gDefaultEtext = SysFun.Fetch_EText(item.Mode);
+                            SysParam.gDefaultEtext = SysFun.Fetch_EText(fmu.Mode);
                             SysParam.gNoramlDefaultEtext = SysParam.gDefaultEtext;
                         }
-                        item.InvoiceHeaderInfo = SysFun.Fetch_Txt(SysFun.getAppCurr() + @"\Header\Header_" + i.ToString() + ".txt");
-                        item.RequestPath = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_RequestDirectory", "");
-                        item.RequestNote = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_Request", "");
-                        item.AnswerPath = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_AnswerDirectory", "");
-                        item.AnswerNote = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_Answer", "");
-                        item.InvoiceNote = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_InvoiceName", "invoice");
-                        this.FmuList.Add(item);
+                        fmu.InvoiceHeaderInfo = SysFun.Fetch_Txt(SysFun.getAppCurr() + @"\Header\Header_" + i.ToString() + ".txt");
+                        fmu.RequestPath = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_RequestDirectory", "");
+                        fmu.RequestNote = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_Request", "");
+                        fmu.AnswerPath = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_AnswerDirectory", "");
+                        fmu.AnswerNote = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_Answer", "");
+                        fmu.InvoiceNote = sysProfile.GetValue("SysConfig", "Fmu" + i.ToString() + "_InvoiceName", "invoice");
+                        this.FmuList.Add(fmu);
                     }
                 }
                 if (this.FmuList.Count == 0)
@@ -546,16 +545,16 @@ namespace LorvaTia
         private Dictionary<string, DriverBAnswer> Fetch_FMUDriverBRequest(FmuDriver fmu)
         {
             Dictionary<string, DriverBAnswer> dictionary = new Dictionary<string, DriverBAnswer>();
-            foreach (string str in Directory.GetFiles(fmu.RequestPath))
+            foreach (string requestFile in Directory.GetFiles(fmu.RequestPath))
             {
-                string str2 = Path.GetFileNameWithoutExtension(str);
-                string str3 = "";
+                string requestName = Path.GetFileNameWithoutExtension(requestFile);
+                string suffix = "";
                 try
                 {
                     // The part of the file name after the request prefix. If the name is shorter
                     // than the prefix, Substring throws and the file is skipped. Example: prefix
                     // "req" and file "req123.txt" give "123".
-                    str3 = str2.Substring(fmu.RequestNote.Length, str2.Length - fmu.RequestNote.Length);
+                    suffix = requestName.Substring(fmu.RequestNote.Length, requestName.Length - fmu.RequestNote.Length);
                 }
                 catch
                 {
@@ -566,11 +565,11 @@ namespace LorvaTia
                 // to the answer name, for example "ans123.txt". A three-character suffix that is
                 // not a number skips the file. Suffixes of any other length are not treated as
                 // numbered, and the check below then needs the name to equal the prefix exactly.
-                if (str3.Length == 3)
+                if (suffix.Length == 3)
                 {
                     try
                     {
-                        int.Parse(str3);
+                        int.Parse(suffix);
                         exentedYear = true;
                     }
                     catch
@@ -580,17 +579,17 @@ namespace LorvaTia
                 }
                 // A plain request must be named exactly as the prefix. A numbered one must start
                 // with it. A file such as "reqX.txt" matches neither and is ignored.
-                if ((!exentedYear && (str2 == fmu.RequestNote)) || (exentedYear && (str2.Substring(0, fmu.RequestNote.Length) == fmu.RequestNote)))
+                if ((!exentedYear && (requestName == fmu.RequestNote)) || (exentedYear && (requestName.Substring(0, fmu.RequestNote.Length) == fmu.RequestNote)))
                 {
-                    string str4 = fmu.AnswerNote;
+                    string answerName = fmu.AnswerNote;
                     if (exentedYear)
                     {
-                        str4 = str4 + str3;
+                        answerName = answerName + suffix;
                     }
                     // The answer file keeps the request's extension. Example: answer folder
                     // "D:\ans", answer prefix "ans", suffix "123" and ".txt" give
                     // "D:\ans\ans123.txt".
-                    string path = fmu.AnswerPath + @"\" + str4 + Path.GetExtension(str);
+                    string path = fmu.AnswerPath + @"\" + answerName + Path.GetExtension(requestFile);
                     if (File.Exists(path))
                     {
                         continue;
@@ -599,68 +598,68 @@ namespace LorvaTia
                     // "ans.txt.Status1" or "ans.txt.Z2". The "?" wildcard stands for the one-digit
                     // device index. If any of these exists, the request has already been handled.
                     // An index of 10 or more would not match the single "?".
-                    if (Directory.GetFiles(fmu.AnswerPath, str4 + Path.GetExtension(str) + ".Status?").Length > 0)
+                    if (Directory.GetFiles(fmu.AnswerPath, answerName + Path.GetExtension(requestFile) + ".Status?").Length > 0)
                     {
                         continue;
                     }
-                    if (Directory.GetFiles(fmu.AnswerPath, str4 + Path.GetExtension(str) + ".Z?").Length > 0)
+                    if (Directory.GetFiles(fmu.AnswerPath, answerName + Path.GetExtension(requestFile) + ".Z?").Length > 0)
                     {
                         continue;
                     }
-                    if (Directory.GetFiles(fmu.AnswerPath, str4 + Path.GetExtension(str) + ".X?").Length > 0)
+                    if (Directory.GetFiles(fmu.AnswerPath, answerName + Path.GetExtension(requestFile) + ".X?").Length > 0)
                     {
                         continue;
                     }
-                    if (Directory.GetFiles(fmu.AnswerPath, str4 + Path.GetExtension(str) + ".I?").Length > 0)
+                    if (Directory.GetFiles(fmu.AnswerPath, answerName + Path.GetExtension(requestFile) + ".I?").Length > 0)
                     {
                         continue;
                     }
                     // The first line of the request file is the command. Only "?" (status), "I"
                     // (sign an invoice), "Z" and "X" are accepted. Any other first line leaves the
                     // file untouched.
-                    string str7 = SysFun.Fetch_LineText(str, true).Trim();
-                    if ((str7 == "?") || (str7 == "I") || (str7 == "Z") || (str7 == "X"))
+                    string command = SysFun.Fetch_LineText(requestFile, true).Trim();
+                    if ((command == "?") || (command == "I") || (command == "Z") || (command == "X"))
                     {
-                        string str6 = "";
-                        if (str7 == "I")
+                        string invoiceFileName = "";
+                        if (command == "I")
                         {
-                            str6 = SysFun.Fetch_LineText(str, false).Trim();
+                            invoiceFileName = SysFun.Fetch_LineText(requestFile, false).Trim();
                             // An empty second line means the invoice uses the default invoice name
                             // plus the same numeric suffix and extension as the request. Example:
                             // "invoice" + "123" + ".txt" in the invoice folder.
-                            if (str6.Length == 0)
+                            if (invoiceFileName.Length == 0)
                             {
-                                str6 = fmu.InvoiceNote;
+                                invoiceFileName = fmu.InvoiceNote;
                                 if (exentedYear)
                                 {
-                                    str6 = str6 + str3;
+                                    invoiceFileName = invoiceFileName + suffix;
                                 }
-                                str6 = fmu.InvoicePath + @"\" + str6 + Path.GetExtension(str);
+                                invoiceFileName = fmu.InvoicePath + @"\" + invoiceFileName + Path.GetExtension(requestFile);
                             }
                             else
                             {
-                                str6 = SysFun.Fetch_LineText(str, false).Trim();
-                                str6 = fmu.InvoicePath + @"\" + str6;
+                                invoiceFileName = SysFun.Fetch_LineText(requestFile, false).Trim();
+                                invoiceFileName = fmu.InvoicePath + @"\" + invoiceFileName;
                                 // The second line of the request file is joined to the invoice
                                 // folder. A name that resolves outside that folder, such as one
                                 // containing "..\", is skipped, so the request gets no answer and
                                 // stays in place.
-                                if (!IsInsideFolder(fmu.InvoicePath, str6))
+                                if (!IsInsideFolder(fmu.InvoicePath, invoiceFileName))
                                 {
                                     continue;
                                 }
                             }
                         }
                         DriverBAnswer answer = new DriverBAnswer {
-                            Request = str7,
+                            Request = command,
                             AnswerFileName = path,
                             Exented = exentedYear,
-                            RequestFileName = str,
-                            InvoiceFileName = str6
+                            RequestFileName = requestFile,
+                            InvoiceFileName = invoiceFileName
                         };
                         // Add throws on a duplicate key. The keys come from the folder listing,
                         // which has no duplicates.
-                        dictionary.Add(str, answer);
+                        dictionary.Add(requestFile, answer);
                     }
                 }
             }
@@ -696,13 +695,13 @@ namespace LorvaTia
         /// </summary>
         private string Fetch_RefeedStatus(string sMachine)
         {
-            string str = null;
+            string status = null;
             if (SysParam.gRefeedFmu.ContainsKey(sMachine))
             {
-                str = "000 004 000";
+                status = "000 004 000";
                 SysParam.gRefeedFmu.Remove(sMachine);
             }
-            return str;
+            return status;
         }
 
         /// <summary>
@@ -718,19 +717,19 @@ namespace LorvaTia
                 NewInvoiceNote = null
             };
             string oldPath = fmu.InvoicePath;
-            string text = null;
+            string invoiceText = null;
             Encoding encoding = Encoding.Default;
             if (File.Exists(sInvoiceFileName))
             {
                 encoding = SysFun.GetDefaultEncoding(sInvoiceFileName);
-                text = SysFun.Fetch_Text(sInvoiceFileName, encoding);
+                invoiceText = SysFun.Fetch_Text(sInvoiceFileName, encoding);
             }
             // fmu is passed by ref and its InvoicePath is replaced by the invoice file itself. The
             // callers later delete fmuDriver2.InvoicePath, which is how the signed invoice file
             // gets removed.
             fmu.InvoicePath = sInvoiceFileName;
             invoice.InvoicePath = sInvoiceFileName;
-            invoice.InvoiceNote = text;
+            invoice.InvoiceNote = invoiceText;
             invoice.InvoiceType = "TXT";
             // The text is read with its detected encoding, but the invoice is marked with the
             // system default encoding for later writing.
@@ -747,8 +746,7 @@ namespace LorvaTia
         /// </summary>
         private Invoice Fetch_InvoiceFile(string sPath, bool IsTrain, bool bCopy, string sCopyFileName, Dictionary<string, string> sHasChanelFileName, ref FmuDriver fmu)
         {
-            Invoice item;
-            item = new Invoice {
+            Invoice invoice = new Invoice {
                 InvoicePath = null,
                 InvoiceNote = null,
                 InvoiceType = null,
@@ -758,7 +756,6 @@ namespace LorvaTia
             {
                 Directory.CreateDirectory(sPath);
             }
-            List<Invoice> list = new List<Invoice>();
             string[] files = Directory.GetFiles(sPath);
             // Outside training, when copies are being printed, only the named copy file is
             // considered.
@@ -785,28 +782,28 @@ namespace LorvaTia
                     continue;
                 }
                 Encoding defaultEncoding = SysFun.GetDefaultEncoding(path);
-                item.InvoicePath = path;
-                item.InvoiceNote = SysFun.Fetch_Text(path, defaultEncoding);
-                item.OrginalNote = item.InvoiceNote;
+                invoice.InvoicePath = path;
+                invoice.InvoiceNote = SysFun.Fetch_Text(path, defaultEncoding);
+                invoice.OrginalNote = invoice.InvoiceNote;
                 defaultEncoding = Encoding.Default;
-                item.DefaultEncoding = defaultEncoding;
-                item.InvoiceType = "TXT";
+                invoice.DefaultEncoding = defaultEncoding;
+                invoice.InvoiceType = "TXT";
                 // Training mode does not check the rule, so the layout of any text file can be
                 // adjusted.
-                if (!IsTrain && !SysFun.IsInvoice(ref SysParam.gRecRule, item.InvoiceNote, ref fmu))
+                if (!IsTrain && !SysFun.IsInvoice(ref SysParam.gRecRule, invoice.InvoiceNote, ref fmu))
                 {
                     SysFun.Save_Log(Path.GetFileName(path) + " isn't a vaild invoice.", "Error", this.myDataGridView);
-                    item.InvoicePath = null;
-                    item.InvoiceNote = null;
-                    item.InvoiceType = null;
-                    item.NewInvoiceNote = null;
+                    invoice.InvoicePath = null;
+                    invoice.InvoiceNote = null;
+                    invoice.InvoiceType = null;
+                    invoice.NewInvoiceNote = null;
                 }
                 else
                 {
-                    return item;
+                    return invoice;
                 }
             }
-            return item;
+            return invoice;
         }
 
         /// <summary>
@@ -821,11 +818,11 @@ namespace LorvaTia
             {
                 if ((SysParam.SerialList != null) && (SysParam.SerialList.Count > 0))
                 {
-                    foreach (string str in SysParam.SerialList.Keys)
+                    foreach (string printerAddress in SysParam.SerialList.Keys)
                     {
-                        if (SysParam.SerialList[str].Opened)
+                        if (SysParam.SerialList[printerAddress].Opened)
                         {
-                            SysParam.SerialList[str].Close();
+                            SysParam.SerialList[printerAddress].Close();
                         }
                     }
                 }
@@ -897,27 +894,27 @@ namespace LorvaTia
             this.myWorkTimer.Enabled = false;
             // The setting is in seconds and the interval in milliseconds. Example: the default of
             // 1 gives 1000 ms.
-            this.myWorkTimer.Interval = sysProfile.GetValue("SysConfig", "Fmu1_Interval", 1) * 0x3e8;
+            this.myWorkTimer.Interval = sysProfile.GetValue("SysConfig", "Fmu1_Interval", 1) * 1000;
             // ToUpper never returns null here, so the null test always passes. An unknown mode
             // leaves SysMode and the work timer as they were.
-            string str3 = sysProfile.GetValue("SysConfig", "mode", "Disabled").ToUpper();
-            if (str3 != null)
+            string mode = sysProfile.GetValue("SysConfig", "mode", "Disabled").ToUpper();
+            if (mode != null)
             {
-                if (!(str3 == "DISABLED"))
+                if (!(mode == "DISABLED"))
                 {
-                    if (str3 == "TRAINING")
+                    if (mode == "TRAINING")
                     {
                         SysParam.SysMode = Mode.Training;
                         this.trainToolStripMenuItem.Checked = true;
                         this.myWorkTimer.Enabled = true;
                     }
-                    else if (str3 == "NORMAL")
+                    else if (mode == "NORMAL")
                     {
                         SysParam.SysMode = Mode.Normal;
                         this.normalToolStripMenuItem.Checked = true;
                         this.myWorkTimer.Enabled = true;
                     }
-                    else if (str3 == "DEMO")
+                    else if (mode == "DEMO")
                     {
                         SysParam.SysMode = Mode.Demo;
                         this.demoToolStripMenuItem.Checked = true;
@@ -951,13 +948,13 @@ namespace LorvaTia
             this.Load_ListBox();
             if (SysParam.SignaturePrinter != null)
             {
-                for (int num2 = 0; num2 < SysParam.SignaturePrinter.Count; num2++)
+                for (int i = 0; i < SysParam.SignaturePrinter.Count; i++)
                 {
                     FmuPrinter printer = new FmuPrinter();
-                    object obj2 = null;
+                    object result = null;
                     // At start-up a refeed ("M") is sent to every known device. The results are
                     // ignored.
-                    string str2 = printer.ReceiveFlag(SysParam.SignaturePrinter[num2], "M", ref obj2, false);
+                    string message = printer.ReceiveFlag(SysParam.SignaturePrinter[i], "M", ref result, false);
                 }
             }
         }
@@ -1012,14 +1009,14 @@ namespace LorvaTia
             {
                 foreach (string file in Directory.GetFiles(dayFolder, sFmuNo + "*0001_b.txt"))
                 {
-                    string text = SysFun.Fetch_Txt(file);
-                    string[] parts = text.Split(new char[] { ' ' });
+                    string slipText = SysFun.Fetch_Txt(file);
+                    string[] parts = slipText.Split(new char[] { ' ' });
                     // Example: a first-slip line "x y 120 ..." compared with a wanted number of
                     // 130 moves on to the next day. A wanted number of 110 stops the search, and
                     // the previous day is searched.
                     if (int.Parse(parts[2]) == int.Parse(sNo))
                     {
-                        MessageBox.Show(text, "Info", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBox.Show(slipText, "Info", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return;
                     }
                     if (!(int.Parse(sNo) > int.Parse(parts[2])))
@@ -1042,11 +1039,11 @@ namespace LorvaTia
             {
                 foreach (string file in Directory.GetFiles(lastFolder, sFmuNo + "*_b.txt"))
                 {
-                    string text = SysFun.Fetch_Txt(file);
-                    string[] parts = text.Split(new char[] { ' ' });
+                    string slipText = SysFun.Fetch_Txt(file);
+                    string[] parts = slipText.Split(new char[] { ' ' });
                     if (int.Parse(parts[2]) == int.Parse(sNo))
                     {
-                        MessageBox.Show(text, "Info", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBox.Show(slipText, "Info", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return;
                     }
                 }
@@ -1870,10 +1867,10 @@ namespace LorvaTia
         private void Load_ListBox()
         {
             this.ModeListBox.Items.Clear();
-            foreach (string str in Directory.GetFiles(SysFun.getAppCurr(), "*.mod"))
+            foreach (string modelFile in Directory.GetFiles(SysFun.getAppCurr(), "*.mod"))
             {
-                string[] strArray = str.Split(new char[] { '\\', Path.DirectorySeparatorChar });
-                string item = strArray[strArray.Length - 1].Split(new char[] { '.' })[0];
+                string[] pathParts = modelFile.Split(new char[] { '\\', Path.DirectorySeparatorChar });
+                string item = pathParts[pathParts.Length - 1].Split(new char[] { '.' })[0];
                 this.ModeListBox.Items.Add(item);
             }
         }
@@ -1956,22 +1953,22 @@ namespace LorvaTia
             this.demoToolStripMenuItem.Checked = false;
             ((ToolStripMenuItem) sender).Checked = true;
             LorvaTia.SysProfile.Profile profile = new LorvaTia.SysProfile.Xml(Application.StartupPath + @"\SysConfig.xml");
-            string str = ((ToolStripMenuItem) sender).Tag.ToString();
-            if (str != null)
+            string modeCode = ((ToolStripMenuItem) sender).Tag.ToString();
+            if (modeCode != null)
             {
-                if (!(str == "0"))
+                if (!(modeCode == "0"))
                 {
-                    if (str == "1")
+                    if (modeCode == "1")
                     {
                         profile.SetValue("SysConfig", "mode", "Normal");
                         SysParam.SysMode = Mode.Normal;
                     }
-                    else if (str == "2")
+                    else if (modeCode == "2")
                     {
                         profile.SetValue("SysConfig", "mode", "Training");
                         SysParam.SysMode = Mode.Training;
                     }
-                    else if (str == "3")
+                    else if (modeCode == "3")
                     {
                         profile.SetValue("SysConfig", "mode", "Demo");
                         SysParam.SysMode = Mode.Demo;
