@@ -3161,13 +3161,13 @@ namespace LorvaTia
                         case 1:
                         {
                             FmuPrinter printer = new FmuPrinter();
-                            object obj3 = null;
-                            string str = printer.ReceiveFlag(returnValue, "X", ref obj3, true);
-                            if (obj3 != null)
+                            object reply = null;
+                            string result = printer.ReceiveFlag(returnValue, "X", ref reply, true);
+                            if (reply != null)
                             {
-                                if (str.Trim().Length != 0)
+                                if (result.Trim().Length != 0)
                                 {
-                                    SysFun.Save_Log(mylanguage.GetString("PrintXReport:") + str, "Error", this.myDataGridView);
+                                    SysFun.Save_Log(mylanguage.GetString("PrintXReport:") + result, "Error", this.myDataGridView);
                                 }
                             }
                             return;
@@ -3175,25 +3175,25 @@ namespace LorvaTia
                         case 2:
                         {
                             FmuPrinter printer = new FmuPrinter();
-                            object obj3 = null;
-                            string str = printer.ReceiveFlag(returnValue, "STATUS", ref obj3, true);
-                            if (obj3 != null)
+                            object reply = null;
+                            string result = printer.ReceiveFlag(returnValue, "STATUS", ref reply, true);
+                            if (reply != null)
                             {
-                                if (str.Trim().Length == 0)
+                                if (result.Trim().Length == 0)
                                 {
-                                    string str2 = obj3.ToString();
-                                    obj3 = null;
-                                    str = null;
+                                    string statusReply = reply.ToString();
+                                    reply = null;
+                                    result = null;
                                     // The version is read only after a clean status reply. Both
                                     // are shown together in one dialog.
-                                    str = printer.ReceiveFlag(returnValue, "VERSION", ref obj3, true);
-                                    if (obj3 != null)
+                                    result = printer.ReceiveFlag(returnValue, "VERSION", ref reply, true);
+                                    if (reply != null)
                                     {
-                                        if (str.Trim().Length == 0)
+                                        if (result.Trim().Length == 0)
                                         {
                                             LorvaTiaStatus status = new LorvaTiaStatus();
-                                            status.Status = SysFun.Fetch_Status(str2);
-                                            status.Version = obj3.ToString();
+                                            status.Status = SysFun.Fetch_Status(statusReply);
+                                            status.Version = reply.ToString();
                                             status.Socket = returnValue;
                                             status.ShowDialog();
                                             status.Dispose();
@@ -3201,48 +3201,48 @@ namespace LorvaTia
                                         }
                                         else
                                         {
-                                            SysFun.Save_Log(str, "Error", this.myDataGridView);
+                                            SysFun.Save_Log(result, "Error", this.myDataGridView);
                                         }
                                     }
                                 }
                                 else
                                 {
-                                    SysFun.Save_Log(str, "Error", this.myDataGridView);
+                                    SysFun.Save_Log(result, "Error", this.myDataGridView);
                                 }
                             }
                             return;
                         }
                         case 5:
                         {
-                            DateTimeSetForm form3 = new DateTimeSetForm();
-                            form3.Socket = returnValue;
-                            form3.ShowDialog();
-                            form3.Dispose();
-                            form3 = null;
+                            DateTimeSetForm dateTimeForm = new DateTimeSetForm();
+                            dateTimeForm.Socket = returnValue;
+                            dateTimeForm.ShowDialog();
+                            dateTimeForm.Dispose();
+                            dateTimeForm = null;
                             return;
                         }
                         case 6:
                         {
                             FmuPrinter printer = new FmuPrinter();
-                            object obj3 = null;
-                            string str = printer.ReceiveFlag(returnValue, "GETH", ref obj3, true);
-                            if (obj3 != null)
+                            object reply = null;
+                            string result = printer.ReceiveFlag(returnValue, "GETH", ref reply, true);
+                            if (reply != null)
                             {
-                                if (str.Trim().Length == 0)
+                                if (result.Trim().Length == 0)
                                 {
                                     // The cast throws if GETH returns anything other than a
                                     // HeaderInfo.
-                                    HeaderInfo fmuHeader = (HeaderInfo) obj3;
-                                    SetHeaderForm form4 = new SetHeaderForm();
-                                    form4.Socket = returnValue;
-                                    form4.FmuHeader = fmuHeader;
-                                    form4.ShowDialog();
-                                    form4.Dispose();
-                                    form4 = null;
+                                    HeaderInfo fmuHeader = (HeaderInfo) reply;
+                                    SetHeaderForm headerForm = new SetHeaderForm();
+                                    headerForm.Socket = returnValue;
+                                    headerForm.FmuHeader = fmuHeader;
+                                    headerForm.ShowDialog();
+                                    headerForm.Dispose();
+                                    headerForm = null;
                                 }
                                 else
                                 {
-                                    SysFun.Save_Log(str, "Error", this.myDataGridView);
+                                    SysFun.Save_Log(result, "Error", this.myDataGridView);
                                 }
                             }
                             return;
@@ -3250,62 +3250,62 @@ namespace LorvaTia
                         case 7:
                         {
                             FmuPrinter printer = new FmuPrinter();
-                            object obj3 = null;
-                            string str = printer.ReceiveFlag(returnValue, "M", ref obj3, true);
-                            if (obj3 != null)
+                            object reply = null;
+                            string result = printer.ReceiveFlag(returnValue, "M", ref reply, true);
+                            if (reply != null)
                             {
-                                if (str.Trim().Length != 0)
+                                if (result.Trim().Length != 0)
                                 {
-                                    SysFun.Save_Log(str, "Error", this.myDataGridView);
+                                    SysFun.Save_Log(result, "Error", this.myDataGridView);
                                 }
                             }
                             return;
                         }
                         case 8:
                         {
-                            GetSignatureRequestForm form5 = new GetSignatureRequestForm();
-                            form5.Text = "Get Slip Signatures";
-                            form5.BSign = true;
-                            form5.ShowDialog();
-                            if (form5.Result == DialogResult.OK)
+                            GetSignatureRequestForm requestForm = new GetSignatureRequestForm();
+                            requestForm.Text = "Get Slip Signatures";
+                            requestForm.BSign = true;
+                            requestForm.ShowDialog();
+                            if (requestForm.Result == DialogResult.OK)
                             {
-                                string sNo = form5.ReturnValue;
+                                string sNo = requestForm.ReturnValue;
                                 this.Get_SlipSignature(fmuDevNo, sNo);
                             }
-                            form5.Dispose();
-                            form5 = null;
+                            requestForm.Dispose();
+                            requestForm = null;
                             return;
                         }
                         case 9:
                         {
-                            GetSignatureRequestForm form5 = new GetSignatureRequestForm();
-                            form5.Text = "Get Z Signatures";
-                            form5.ShowDialog();
-                            if (form5.Result == DialogResult.OK)
+                            GetSignatureRequestForm requestForm = new GetSignatureRequestForm();
+                            requestForm.Text = "Get Z Signatures";
+                            requestForm.ShowDialog();
+                            if (requestForm.Result == DialogResult.OK)
                             {
-                                string str3 = form5.ReturnValue;
+                                string zNumber = requestForm.ReturnValue;
                                 FmuPrinter printer = new FmuPrinter();
-                                object obj3 = str3;
-                                // The requested Z number goes to the device in obj. On success obj
+                                object reply = zNumber;
+                                // The requested Z number goes to the device in reply. On success reply
                                 // returns as a Signature.
-                                string str = printer.ReceiveFlag(returnValue, "ZR", ref obj3, true);
-                                if (obj3 == null)
+                                string result = printer.ReceiveFlag(returnValue, "ZR", ref reply, true);
+                                if (reply == null)
                                 {
-                                    form5.Dispose();
+                                    requestForm.Dispose();
                                     return;
                                 }
-                                if (str.Trim().Length == 0)
+                                if (result.Trim().Length == 0)
                                 {
-                                    Signature signature = (Signature) obj3;
+                                    Signature signature = (Signature) reply;
                                     MessageBox.Show(signature.Sign);
                                 }
                                 else
                                 {
-                                    MessageBox.Show(str);
+                                    MessageBox.Show(result);
                                 }
                             }
-                            form5.Dispose();
-                            form5 = null;
+                            requestForm.Dispose();
+                            requestForm = null;
                             return;
                         }
                         case 10:
@@ -3337,21 +3337,21 @@ namespace LorvaTia
                             return;
                         case 15:
                         {
-                            ZToZForm form6 = new ZToZForm();
-                            form6.Socket = returnValue;
-                            form6.ShowDialog();
-                            form6.Dispose();
-                            form6 = null;
+                            ZToZForm zToZForm = new ZToZForm();
+                            zToZForm.Socket = returnValue;
+                            zToZForm.ShowDialog();
+                            zToZForm.Dispose();
+                            zToZForm = null;
                             return;
                         }
                         case 0x12:
                         {
-                            ZToZForm form6 = new ZToZForm();
-                            form6.Socket = returnValue;
-                            form6.bReadFiscalReport = true;
-                            form6.ShowDialog();
-                            form6.Dispose();
-                            form6 = null;
+                            ZToZForm zToZForm = new ZToZForm();
+                            zToZForm.Socket = returnValue;
+                            zToZForm.bReadFiscalReport = true;
+                            zToZForm.ShowDialog();
+                            zToZForm.Dispose();
+                            zToZForm = null;
                             return;
                         }
                         default:
