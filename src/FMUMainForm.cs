@@ -2003,29 +2003,29 @@ namespace LorvaTia
             }
             try
             {
-                string str = "";
+                string demoSignText = "";
                 if (!bNormal)
                 {
                     // Demo signatures are 40 'X' characters with fixed counters, so a demo receipt
                     // can never look like a real signature.
-                    str = str.PadRight(40, 'X');
+                    demoSignText = demoSignText.PadRight(40, 'X');
                     for (int i = 0; i < this.FmuList.Count; i++)
                     {
                         FmuDriver fmuDriver = this.FmuList[i];
                         DateTime now = DateTime.Now;
                         Signature signature = new Signature();
                         signature.DailySignNumber = "DEMO";
-                        signature.Sign = str;
+                        signature.Sign = demoSignText;
                         signature.SignDate = now.ToString("ddMMyy");
                         signature.SignTime = now.ToString("HHmm");
                         signature.DeviceSerialNumber = "ABC12345678";
                         signature.LastZClosureNumber = "0001";
                         SysParam.myModeFile = fmuDriver.Mode;
-                        List<string> list = new List<string>();
+                        List<string> copyFiles = new List<string>();
                         bool firstCopies = true;
                         // One loop turn signs one invoice file. When copies are enabled, the first
-                        // turn writes the copy files and records them in list. Each later turn
-                        // drops one entry, and the loop ends when list is empty, so each copy file
+                        // turn writes the copy files and records them in copyFiles. Each later turn
+                        // drops one entry, and the loop ends when copyFiles is empty, so each copy file
                         // is picked up by Fetch_InvoiceFile in turn.
                         while (true)
                         {
@@ -2040,12 +2040,12 @@ namespace LorvaTia
                                 CopiesPrinter? copy = SysFun.Get_CopiesPrinter(invoicePath, fmuDriver.CopiesPrinterList, fmuDriver.EnableCopies);
                                 if (firstCopies)
                                 {
-                                    SysFun.Copy_CopiesFile(invoicePath, fmuDriver.CopiesPrinterList, fmuDriver.EnableCopies, ref list);
+                                    SysFun.Copy_CopiesFile(invoicePath, fmuDriver.CopiesPrinterList, fmuDriver.EnableCopies, ref copyFiles);
                                     firstCopies = false;
                                 }
-                                else if (list.Count > 0)
+                                else if (copyFiles.Count > 0)
                                 {
-                                    list.RemoveAt(0);
+                                    copyFiles.RemoveAt(0);
                                 }
                                 // A copy gets its own note and printer and is marked as not the
                                 // fiscal original. In Greek, the note is also put on the first
@@ -2077,7 +2077,7 @@ namespace LorvaTia
                                     }
                                 }
                                 SysFun.SignPrinter(signature, fmuDriver.Mode, gInvoice, fmuDriver, this.myDataGridView, false, false, bNormal);
-                                if (list.Count > 0)
+                                if (copyFiles.Count > 0)
                                 {
                                     continue;
                                 }
@@ -2124,14 +2124,14 @@ namespace LorvaTia
                     }
                     for (int j = 0; j < this.FmuList.Count; j++)
                     {
-                        FmuDriver fmuDriver2 = this.FmuList[j];
-                        SysParam.myModeFile = fmuDriver2.Mode;
-                        List<Invoice> list3 = new List<Invoice>();
-                        // list3 is empty at this point, so this branch runs whenever at least one
+                        FmuDriver fmuDriver = this.FmuList[j];
+                        SysParam.myModeFile = fmuDriver.Mode;
+                        List<Invoice> queuedInvoices = new List<Invoice>();
+                        // queuedInvoices is empty at this point, so this branch runs whenever at least one
                         // signature device is known. Because of that, the block at the end of the
                         // loop always takes the path that turns the work timer back on, after the
                         // last device.
-                        if (list3.Count < SysParam.SignaturePrinter.Count)
+                        if (queuedInvoices.Count < SysParam.SignaturePrinter.Count)
                         {
                             // Requests are served only while both backup folders exist. Otherwise
                             // a message box is shown each time this device is visited.
@@ -2141,10 +2141,10 @@ namespace LorvaTia
                             }
                             else
                             {
-                                Dictionary<string, DriverBAnswer> dictionary = this.Fetch_FMUDriverBRequest(fmuDriver2);
-                                foreach (string requestFile in dictionary.Keys)
+                                Dictionary<string, DriverBAnswer> requests = this.Fetch_FMUDriverBRequest(fmuDriver);
+                                foreach (string requestFile in requests.Keys)
                                 {
-                                    DriverBAnswer answer = dictionary[requestFile];
+                                    DriverBAnswer answer = requests[requestFile];
                                     // DriverB demo mode answers every request with fixed data and
                                     // a zero status, and no device is contacted. The request file
                                     // is deleted once its answer is written.
@@ -2153,7 +2153,7 @@ namespace LorvaTia
                                         if (answer.Request == "I")
                                         {
                                             string demoAnswerFile = answer.AnswerFileName;
-                                            Invoice demoInvoice = this.Fetch_InvoiceText(ref fmuDriver2, requestFile, answer.InvoiceFileName);
+                                            Invoice demoInvoice = this.Fetch_InvoiceText(ref fmuDriver, requestFile, answer.InvoiceFileName);
                                             if (demoInvoice.InvoiceNote == null)
                                             {
                                                 continue;
@@ -2174,11 +2174,11 @@ namespace LorvaTia
                                             // status note. Example: "0\r\n000 000 000\r\n"
                                             // followed by the data.
                                             demoText = "0\r\n000 000 000\r\n" + demoText;
-                                            SysFun.SignPrinter(demoSign, "", demoInvoice, fmuDriver2, this.myDataGridView, false, false, false);
+                                            SysFun.SignPrinter(demoSign, "", demoInvoice, fmuDriver, this.myDataGridView, false, false, false);
                                             this.Channel_DriverBText(demoAnswerFile, requestFile, demoText);
-                                            if (File.Exists(fmuDriver2.InvoicePath))
+                                            if (File.Exists(fmuDriver.InvoicePath))
                                             {
-                                                File.Delete(fmuDriver2.InvoicePath);
+                                                File.Delete(fmuDriver.InvoicePath);
                                             }
                                         }
                                         else if ((answer.Request == "?") || (answer.Request == "Z") || (answer.Request == "X"))
@@ -2255,7 +2255,7 @@ namespace LorvaTia
                                                 string answerText = "";
                                                 if (result.Trim().Length == 0)
                                                 {
-                                                    string[] strArray = obj.ToString().Split(new char[] { '/' });
+                                                    string[] statusFields = obj.ToString().Split(new char[] { '/' });
                                                     try
                                                     {
                                                         // The DriverBStatus reply is split on '/' and fields
@@ -2264,11 +2264,11 @@ namespace LorvaTia
                                                         // are zero-padded to 4 digits, field 10 to 8 and
                                                         // field 11 to 2. A reply with fewer than 12 fields
                                                         // throws and skips the answer.
-                                                        answerText = SysFun.Fetch_FormatLeft(strArray[3], '0', 4) + "\r\n" + SysFun.Fetch_FormatLeft(strArray[4], '0', 4) + "\r\n" + SysFun.Format_FMUDate(strArray[5]) + strArray[6].Substring(0, 4) + "\r\n" + strArray[7] + "\r\n" + strArray[8] + "\r\nM\r\n" + SysFun.Fetch_FormatLeft(strArray[10], '0', 8) + "\r\n" + SysFun.Fetch_FormatLeft(strArray[11], '0', 2);
+                                                        answerText = SysFun.Fetch_FormatLeft(statusFields[3], '0', 4) + "\r\n" + SysFun.Fetch_FormatLeft(statusFields[4], '0', 4) + "\r\n" + SysFun.Format_FMUDate(statusFields[5]) + statusFields[6].Substring(0, 4) + "\r\n" + statusFields[7] + "\r\n" + statusFields[8] + "\r\nM\r\n" + SysFun.Fetch_FormatLeft(statusFields[10], '0', 8) + "\r\n" + SysFun.Fetch_FormatLeft(statusFields[11], '0', 2);
                                                         // If a refeed was requested for this serial, the
                                                         // answer reports "000 004 000" once, in place of the
                                                         // device status.
-                                                        string refeed = this.Fetch_RefeedStatus(strArray[7]);
+                                                        string refeed = this.Fetch_RefeedStatus(statusFields[7]);
                                                         if (refeed != null)
                                                         {
                                                             info.DriverBNote = refeed;
@@ -2292,7 +2292,7 @@ namespace LorvaTia
                                             DriverBFlag = 2,
                                             DriverBNote = "000 000 008"
                                         };
-                                        Invoice invoice = this.Fetch_InvoiceText(ref fmuDriver2, requestFile, answer.InvoiceFileName);
+                                        Invoice invoice = this.Fetch_InvoiceText(ref fmuDriver, requestFile, answer.InvoiceFileName);
                                         if (invoice.InvoiceNote == null)
                                         {
                                             SysParam.bExecuteCommand = false;
@@ -2356,15 +2356,15 @@ namespace LorvaTia
                                                     info.DriverBNote = refeed;
                                                 }
                                                 answerText = info.DriverBFlag + "\r\n" + info.DriverBNote + "\r\n" + answerText;
-                                                SysFun.SignPrinter(sign, "", invoice, fmuDriver2, this.myDataGridView, false, false, true);
+                                                SysFun.SignPrinter(sign, "", invoice, fmuDriver, this.myDataGridView, false, false, true);
                                                 // The answer is written before the invoice is
                                                 // deleted. If writing fails, the request file also
                                                 // remains, and the invoice is sent again on a later
                                                 // tick.
                                                 this.Channel_DriverBText(answerFile, requestFile, answerText);
-                                                if (File.Exists(fmuDriver2.InvoicePath))
+                                                if (File.Exists(fmuDriver.InvoicePath))
                                                 {
-                                                    File.Delete(fmuDriver2.InvoicePath);
+                                                    File.Delete(fmuDriver.InvoicePath);
                                                 }
                                                 SysParam.bExecuteCommand = false;
                                                 continue;
@@ -2383,9 +2383,9 @@ namespace LorvaTia
                                             {
                                                 info.DriverBFlag = 1;
                                                 this.Channel_DriverBText(answerFile, requestFile, info.DriverBFlag + "\r\n" + info.DriverBNote + "\r\n");
-                                                if (File.Exists(fmuDriver2.InvoicePath))
+                                                if (File.Exists(fmuDriver.InvoicePath))
                                                 {
-                                                    File.Delete(fmuDriver2.InvoicePath);
+                                                    File.Delete(fmuDriver.InvoicePath);
                                                 }
                                                 SysParam.bExecuteCommand = false;
                                                 continue;
@@ -2396,9 +2396,9 @@ namespace LorvaTia
                                             if (SysParam.SignaturePrinter.Count == 1)
                                             {
                                                 this.Channel_DriverBText(answerFile, requestFile, info.DriverBFlag + "\r\n" + info.DriverBNote + "\r\n");
-                                                if (File.Exists(fmuDriver2.InvoicePath))
+                                                if (File.Exists(fmuDriver.InvoicePath))
                                                 {
-                                                    File.Delete(fmuDriver2.InvoicePath);
+                                                    File.Delete(fmuDriver.InvoicePath);
                                                 }
                                                 SysParam.bExecuteCommand = false;
                                                 continue;
@@ -2459,11 +2459,11 @@ namespace LorvaTia
                                                         info.DriverBNote = refeed;
                                                     }
                                                     answerText = info.DriverBFlag + "\r\n" + info.DriverBNote + "\r\n" + answerText;
-                                                    SysFun.SignPrinter(sign, "", invoice, fmuDriver2, this.myDataGridView, false, false, true);
+                                                    SysFun.SignPrinter(sign, "", invoice, fmuDriver, this.myDataGridView, false, false, true);
                                                     this.Channel_DriverBText(answerFile, requestFile, answerText);
-                                                    if (File.Exists(fmuDriver2.InvoicePath))
+                                                    if (File.Exists(fmuDriver.InvoicePath))
                                                     {
-                                                        File.Delete(fmuDriver2.InvoicePath);
+                                                        File.Delete(fmuDriver.InvoicePath);
                                                     }
                                                     break;
                                                 }
@@ -2475,9 +2475,9 @@ namespace LorvaTia
                                                 {
                                                     info.DriverBFlag = 1;
                                                     this.Channel_DriverBText(answerFile, requestFile, info.DriverBFlag + "\r\n" + info.DriverBNote + "\r\n");
-                                                    if (File.Exists(fmuDriver2.InvoicePath))
+                                                    if (File.Exists(fmuDriver.InvoicePath))
                                                     {
-                                                        File.Delete(fmuDriver2.InvoicePath);
+                                                        File.Delete(fmuDriver.InvoicePath);
                                                     }
                                                 }
                                             }
@@ -2486,9 +2486,9 @@ namespace LorvaTia
                                                 if (index == SysParam.SignaturePrinter.Count)
                                                 {
                                                     this.Channel_DriverBText(answerFile, requestFile, info.DriverBFlag + "\r\n" + info.DriverBNote + "\r\n");
-                                                    if (File.Exists(fmuDriver2.InvoicePath))
+                                                    if (File.Exists(fmuDriver.InvoicePath))
                                                     {
-                                                        File.Delete(fmuDriver2.InvoicePath);
+                                                        File.Delete(fmuDriver.InvoicePath);
                                                     }
                                                 }
                                             }
@@ -2570,9 +2570,9 @@ namespace LorvaTia
                                                     {
                                                         try
                                                         {
-                                                            Signature sign2 = (Signature) obj;
-                                                            answerText = sign2.Sign + "\r\n" + SysFun.Fetch_FormatLeft(sign2.NextZNumber, '0', 4) + "\r\n" + SysFun.Format_FMUDate(sign2.SignDate) + sign2.SignTime.Substring(0, 4) + "\r\n" + sign2.DeviceSerialNumber + "\r\n" + SysFun.Fetch_FormatLeft(sign2.DailySignNumber, '0', 4) + "\r\n" + SysFun.Fetch_FormatLeft(sign2.ProgressiveNumber, '0', 8);
-                                                            string refeed = this.Fetch_RefeedStatus(sign2.DeviceSerialNumber);
+                                                            Signature zSignature = (Signature) obj;
+                                                            answerText = zSignature.Sign + "\r\n" + SysFun.Fetch_FormatLeft(zSignature.NextZNumber, '0', 4) + "\r\n" + SysFun.Format_FMUDate(zSignature.SignDate) + zSignature.SignTime.Substring(0, 4) + "\r\n" + zSignature.DeviceSerialNumber + "\r\n" + SysFun.Fetch_FormatLeft(zSignature.DailySignNumber, '0', 4) + "\r\n" + SysFun.Fetch_FormatLeft(zSignature.ProgressiveNumber, '0', 8);
+                                                            string refeed = this.Fetch_RefeedStatus(zSignature.DeviceSerialNumber);
                                                             if (refeed != null)
                                                             {
                                                                 info.DriverBNote = refeed;
@@ -2650,17 +2650,17 @@ namespace LorvaTia
                         }
                         // Stores the queued invoices for the signing state. Each entry of gOKList
                         // starts at "1", one per device.
-                        if (list3.Count > 0)
+                        if (queuedInvoices.Count > 0)
                         {
-                            this.gList = list3;
+                            this.gList = queuedInvoices;
                             this.giSignCount = 0;
-                            this.gFmu = fmuDriver2;
+                            this.gFmu = fmuDriver;
                             this.gOKList = new Dictionary<string, string>();
                             for (int k = 0; k < SysParam.SignaturePrinter.Count; k++)
                             {
                                 this.gOKList.Add(SysParam.SignaturePrinter[k], "1");
                             }
-                            for (int k = 0; k < list3.Count; k++)
+                            for (int k = 0; k < queuedInvoices.Count; k++)
                             {
                                 this.giSignCount = k;
                             }
