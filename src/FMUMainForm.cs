@@ -2770,10 +2770,10 @@ namespace LorvaTia
             this.myWorkTimer.Enabled = false;
             try
             {
-                int num2 = 0;
-                while (num2 < this.FmuList.Count)
+                int index = 0;
+                while (index < this.FmuList.Count)
                 {
-                    FmuDriver driver = this.FmuList[num2];
+                    FmuDriver driver = this.FmuList[index];
                     Invoice invoice = this.Fetch_InvoiceFile(driver.InvoicePath, true, false, "", null, ref driver);
                     if (invoice.InvoicePath != null)
                     {
@@ -2802,7 +2802,7 @@ namespace LorvaTia
                             SysFun.Save_Log(exception.Message, "Error", this.myDataGridView);
                         }
                     }
-                    num2++;
+                    index++;
                 }
             }
             catch
@@ -2825,8 +2825,8 @@ namespace LorvaTia
                 FmuPrinter printer = new FmuPrinter();
                 foreach (string socket in SysParam.SignaturePrinter)
                 {
-                    object obj2 = null;
-                    printer.ReceiveFlag(socket, "VERSION", ref obj2, false);
+                    object reply = null;
+                    printer.ReceiveFlag(socket, "VERSION", ref reply, false);
                 }
             }
         }
