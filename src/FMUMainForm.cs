@@ -3061,15 +3061,15 @@ namespace LorvaTia
             if (returnValue != null)
             {
                 FmuPrinter printer = new FmuPrinter();
-                object obj = null;
-                string str = printer.ReceiveFlag(returnValue, "X", ref obj, true);
-                if (obj == null)
+                object reply = null;
+                string result = printer.ReceiveFlag(returnValue, "X", ref reply, true);
+                if (reply == null)
                 {
                     return;
                 }
-                if (str.Trim().Length != 0)
+                if (result.Trim().Length != 0)
                 {
-                    SysFun.Save_Log(mylanguage.GetString("PrintXReport:") + str, "Error", this.myDataGridView);
+                    SysFun.Save_Log(mylanguage.GetString("PrintXReport:") + result, "Error", this.myDataGridView);
                 }
             }
         }
