@@ -3092,7 +3092,7 @@ namespace LorvaTia
         /// </summary>
         private void ServiceMenu_Click(object sender, EventArgs e)
         {
-            if (Convert.ToInt32(((ToolStripMenuItem) sender).Tag) == 0x10)
+            if (Convert.ToInt32(((ToolStripMenuItem) sender).Tag) == 16)
             {
                 HardWareTest test = new HardWareTest();
                 test.ShowDialog();
@@ -3344,7 +3344,7 @@ namespace LorvaTia
                             zToZForm = null;
                             return;
                         }
-                        case 0x12:
+                        case 18:
                         {
                             ZToZForm zToZForm = new ZToZForm();
                             zToZForm.Socket = returnValue;
