@@ -2777,7 +2777,6 @@ namespace LorvaTia
                     Invoice invoice = this.Fetch_InvoiceFile(driver.InvoicePath, true, false, "", null, ref driver);
                     if (invoice.InvoicePath != null)
                     {
-                        string path = invoice.InvoicePath;
                         try
                         {
                             SysFun.ShowMainForm();
@@ -3269,8 +3268,7 @@ namespace LorvaTia
                             requestForm.ShowDialog();
                             if (requestForm.Result == DialogResult.OK)
                             {
-                                string sNo = requestForm.ReturnValue;
-                                this.Get_SlipSignature(fmuDevNo, sNo);
+                                this.Get_SlipSignature(fmuDevNo, requestForm.ReturnValue);
                             }
                             requestForm.Dispose();
                             requestForm = null;
