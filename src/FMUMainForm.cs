@@ -2218,9 +2218,9 @@ namespace LorvaTia
                                                 DriverBFlag = 2,
                                                 DriverBNote = "000 000 008"
                                             };
-                                            object obj = null;
+                                            object reply = null;
                                             FmuPrinter printer = new FmuPrinter();
-                                            string result = printer.ReceiveFlag(socket, "STATUS", ref obj, false);
+                                            string result = printer.ReceiveFlag(socket, "STATUS", ref reply, false);
                                             string answerFile = answer.AnswerFileName;
                                             if (suffix.Length != 0)
                                             {
@@ -2231,14 +2231,14 @@ namespace LorvaTia
                                             // devices are not queried, no answer is written, and
                                             // the request file stays, so it is tried again on a
                                             // later tick.
-                                            if ((obj == null) && (result != mylanguage.GetString("Printerconnectfailure")))
+                                            if ((reply == null) && (result != mylanguage.GetString("Printerconnectfailure")))
                                             {
                                                 break;
                                             }
                                             if (result.Trim().Length == 0)
                                             {
                                                 info.DriverBFlag = 0;
-                                                info.DriverBNote = SysFun.Fetch_DriverBStatus(obj.ToString());
+                                                info.DriverBNote = SysFun.Fetch_DriverBStatus(reply.ToString());
                                             }
                                             if (info.DriverBFlag == 2)
                                             {
@@ -2246,16 +2246,16 @@ namespace LorvaTia
                                             }
                                             else
                                             {
-                                                obj = null;
-                                                result = printer.ReceiveFlag(socket, "DriverBStatus", ref obj, false);
-                                                if ((obj == null) && (result != mylanguage.GetString("Printerconnectfailure")))
+                                                reply = null;
+                                                result = printer.ReceiveFlag(socket, "DriverBStatus", ref reply, false);
+                                                if ((reply == null) && (result != mylanguage.GetString("Printerconnectfailure")))
                                                 {
                                                     break;
                                                 }
                                                 string answerText = "";
                                                 if (result.Trim().Length == 0)
                                                 {
-                                                    string[] statusFields = obj.ToString().Split(new char[] { '/' });
+                                                    string[] statusFields = reply.ToString().Split(new char[] { '/' });
                                                     try
                                                     {
                                                         // The DriverBStatus reply is split on '/' and fields
@@ -2309,17 +2309,17 @@ namespace LorvaTia
                                         // The same object carries the invoice text into the STATUS
                                         // call. Afterwards it holds either the status reply or
                                         // null.
-                                        object obj = invoice.InvoiceNote;
+                                        object reply = invoice.InvoiceNote;
                                         int index = 0;
                                         string suffix = (SysParam.SignaturePrinter.Count == 1) ? "" : "I";
                                         FmuPrinter printer = new FmuPrinter();
-                                        string result = printer.ReceiveFlag(SysParam.SignaturePrinter[this.gIndex - 1], "STATUS", ref obj, false);
+                                        string result = printer.ReceiveFlag(SysParam.SignaturePrinter[this.gIndex - 1], "STATUS", ref reply, false);
                                         string answerFile = answer.AnswerFileName;
                                         if (suffix.Length != 0)
                                         {
                                             answerFile = answerFile + "." + suffix + this.gIndex;
                                         }
-                                        if ((obj == null) && (result != mylanguage.GetString("Printerconnectfailure")))
+                                        if ((reply == null) && (result != mylanguage.GetString("Printerconnectfailure")))
                                         {
                                             SysParam.bExecuteCommand = false;
                                             continue;
@@ -2327,18 +2327,18 @@ namespace LorvaTia
                                         if (result.Trim().Length == 0)
                                         {
                                             info.DriverBFlag = 0;
-                                            info.DriverBNote = SysFun.Fetch_DriverBStatus(obj.ToString());
+                                            info.DriverBNote = SysFun.Fetch_DriverBStatus(reply.ToString());
                                             // "S" sends the invoice text for signing. On success
                                             // the object comes back as a Signature. A failed cast
                                             // leaves the request in place for a later tick.
-                                            obj = invoice.InvoiceNote;
-                                            result = printer.ReceiveFlag(SysParam.SignaturePrinter[this.gIndex - 1], "S", ref obj, true);
-                                            if ((result.Trim().Length == 0) && (obj != null))
+                                            reply = invoice.InvoiceNote;
+                                            result = printer.ReceiveFlag(SysParam.SignaturePrinter[this.gIndex - 1], "S", ref reply, true);
+                                            if ((result.Trim().Length == 0) && (reply != null))
                                             {
                                                 Signature sign;
                                                 try
                                                 {
-                                                    sign = (Signature) obj;
+                                                    sign = (Signature) reply;
                                                 }
                                                 catch
                                                 {
@@ -2422,31 +2422,31 @@ namespace LorvaTia
                                                 continue;
                                             }
                                             printer = new FmuPrinter();
-                                            // obj still holds whatever the previous call left in
+                                            // reply still holds whatever the previous call left in
                                             // it. It is not reset here, unlike in the other
                                             // requests.
-                                            result = printer.ReceiveFlag(socket, "STATUS", ref obj, false);
+                                            result = printer.ReceiveFlag(socket, "STATUS", ref reply, false);
                                             answerFile = answer.AnswerFileName;
                                             if (suffix.Length != 0)
                                             {
                                                 answerFile = answerFile + "." + suffix + index;
                                             }
-                                            if ((obj == null) && (result != mylanguage.GetString("Printerconnectfailure")))
+                                            if ((reply == null) && (result != mylanguage.GetString("Printerconnectfailure")))
                                             {
                                                 continue;
                                             }
                                             if (result.Trim().Length == 0)
                                             {
                                                 info.DriverBFlag = 0;
-                                                info.DriverBNote = SysFun.Fetch_DriverBStatus(obj.ToString());
-                                                obj = invoice.InvoiceNote;
-                                                result = printer.ReceiveFlag(socket, "S", ref obj, true);
-                                                if ((result.Trim().Length == 0) && (obj != null))
+                                                info.DriverBNote = SysFun.Fetch_DriverBStatus(reply.ToString());
+                                                reply = invoice.InvoiceNote;
+                                                result = printer.ReceiveFlag(socket, "S", ref reply, true);
+                                                if ((result.Trim().Length == 0) && (reply != null))
                                                 {
                                                     Signature sign;
                                                     try
                                                     {
-                                                        sign = (Signature) obj;
+                                                        sign = (Signature) reply;
                                                     }
                                                     catch
                                                     {
@@ -2508,22 +2508,22 @@ namespace LorvaTia
                                                 DriverBFlag = 2,
                                                 DriverBNote = "000 000 008"
                                             };
-                                            object obj = null;
+                                            object reply = null;
                                             FmuPrinter printer = new FmuPrinter();
-                                            string result = printer.ReceiveFlag(socket, "STATUS", ref obj, false);
+                                            string result = printer.ReceiveFlag(socket, "STATUS", ref reply, false);
                                             string answerFile = answer.AnswerFileName;
                                             if (suffix.Length != 0)
                                             {
                                                 answerFile = answerFile + "." + suffix + index;
                                             }
-                                            if ((obj == null) && (result != mylanguage.GetString("Printerconnectfailure")))
+                                            if ((reply == null) && (result != mylanguage.GetString("Printerconnectfailure")))
                                             {
                                                 break;
                                             }
                                             if (result.Trim().Length == 0)
                                             {
                                                 info.DriverBFlag = 0;
-                                                info.DriverBNote = SysFun.Fetch_DriverBStatus(obj.ToString());
+                                                info.DriverBNote = SysFun.Fetch_DriverBStatus(reply.ToString());
                                             }
                                             if (info.DriverBFlag == 2)
                                             {
@@ -2556,13 +2556,13 @@ namespace LorvaTia
                                                 }
                                                 else if (info.DriverBFlag == 0)
                                                 {
-                                                    obj = null;
+                                                    reply = null;
                                                     // GETR reads the signature of the Z report just
                                                     // printed. Its line order differs from the invoice
                                                     // answer: the next Z number comes second and the
                                                     // daily and progressive numbers come last.
-                                                    result = printer.ReceiveFlag(socket, "GETR", ref obj, false);
-                                                    if (obj == null)
+                                                    result = printer.ReceiveFlag(socket, "GETR", ref reply, false);
+                                                    if (reply == null)
                                                     {
                                                         break;
                                                     }
@@ -2570,7 +2570,7 @@ namespace LorvaTia
                                                     {
                                                         try
                                                         {
-                                                            Signature zSignature = (Signature) obj;
+                                                            Signature zSignature = (Signature) reply;
                                                             answerText = zSignature.Sign + "\r\n" + SysFun.Fetch_FormatLeft(zSignature.NextZNumber, '0', 4) + "\r\n" + SysFun.Format_FMUDate(zSignature.SignDate) + zSignature.SignTime.Substring(0, 4) + "\r\n" + zSignature.DeviceSerialNumber + "\r\n" + SysFun.Fetch_FormatLeft(zSignature.DailySignNumber, '0', 4) + "\r\n" + SysFun.Fetch_FormatLeft(zSignature.ProgressiveNumber, '0', 8);
                                                             string refeed = this.Fetch_RefeedStatus(zSignature.DeviceSerialNumber);
                                                             if (refeed != null)
@@ -2603,22 +2603,22 @@ namespace LorvaTia
                                                 DriverBFlag = 2,
                                                 DriverBNote = "000 000 008"
                                             };
-                                            object obj = null;
+                                            object reply = null;
                                             FmuPrinter printer = new FmuPrinter();
-                                            string result = printer.ReceiveFlag(socket, "STATUS", ref obj, false);
+                                            string result = printer.ReceiveFlag(socket, "STATUS", ref reply, false);
                                             string answerFile = answer.AnswerFileName;
                                             if (suffix.Length != 0)
                                             {
                                                 answerFile = answerFile + "." + suffix + index;
                                             }
-                                            if ((obj == null) && (result != mylanguage.GetString("Printerconnectfailure")))
+                                            if ((reply == null) && (result != mylanguage.GetString("Printerconnectfailure")))
                                             {
                                                 break;
                                             }
                                             if (result.Trim().Length == 0)
                                             {
                                                 info.DriverBFlag = 0;
-                                                info.DriverBNote = SysFun.Fetch_DriverBStatus(obj.ToString());
+                                                info.DriverBNote = SysFun.Fetch_DriverBStatus(reply.ToString());
                                                 answerText = info.DriverBFlag + "\r\n" + info.DriverBNote + "\r\n";
                                             }
                                             if (info.DriverBFlag == 2)
