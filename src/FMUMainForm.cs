@@ -2000,29 +2000,29 @@ namespace LorvaTia
             }
             try
             {
-                string str = "";
+                string demoSignText = "";
                 if (!bNormal)
                 {
                     // Demo signatures are 40 'X' characters with fixed counters, so a demo receipt
                     // can never look like a real signature.
-                    str = str.PadRight(40, 'X');
+                    demoSignText = demoSignText.PadRight(40, 'X');
                     for (int i = 0; i < this.FmuList.Count; i++)
                     {
                         FmuDriver fmuDriver = this.FmuList[i];
                         DateTime now = DateTime.Now;
                         Signature signature = new Signature();
                         signature.DailySignNumber = "DEMO";
-                        signature.Sign = str;
+                        signature.Sign = demoSignText;
                         signature.SignDate = now.ToString("ddMMyy");
                         signature.SignTime = now.ToString("HHmm");
                         signature.DeviceSerialNumber = "ABC12345678";
                         signature.LastZClosureNumber = "0001";
                         SysParam.myModeFile = fmuDriver.Mode;
-                        List<string> list = new List<string>();
+                        List<string> copyFiles = new List<string>();
                         bool firstCopies = true;
                         // One loop turn signs one invoice file. When copies are enabled, the first
-                        // turn writes the copy files and records them in list. Each later turn
-                        // drops one entry, and the loop ends when list is empty, so each copy file
+                        // turn writes the copy files and records them in copyFiles. Each later turn
+                        // drops one entry, and the loop ends when copyFiles is empty, so each copy file
                         // is picked up by Fetch_InvoiceFile in turn.
                         while (true)
                         {
@@ -2037,12 +2037,12 @@ namespace LorvaTia
                                 CopiesPrinter? copy = SysFun.Get_CopiesPrinter(invoicePath, fmuDriver.CopiesPrinterList, fmuDriver.EnableCopies);
                                 if (firstCopies)
                                 {
-                                    SysFun.Copy_CopiesFile(invoicePath, fmuDriver.CopiesPrinterList, fmuDriver.EnableCopies, ref list);
+                                    SysFun.Copy_CopiesFile(invoicePath, fmuDriver.CopiesPrinterList, fmuDriver.EnableCopies, ref copyFiles);
                                     firstCopies = false;
                                 }
-                                else if (list.Count > 0)
+                                else if (copyFiles.Count > 0)
                                 {
-                                    list.RemoveAt(0);
+                                    copyFiles.RemoveAt(0);
                                 }
                                 // A copy gets its own note and printer and is marked as not the
                                 // fiscal original. In Greek, the note is also put on the first
@@ -2074,7 +2074,7 @@ namespace LorvaTia
                                     }
                                 }
                                 SysFun.SignPrinter(signature, fmuDriver.Mode, gInvoice, fmuDriver, this.myDataGridView, false, false, bNormal);
-                                if (list.Count > 0)
+                                if (copyFiles.Count > 0)
                                 {
                                     continue;
                                 }
@@ -2121,14 +2121,14 @@ namespace LorvaTia
                     }
                     for (int j = 0; j < this.FmuList.Count; j++)
                     {
-                        FmuDriver fmuDriver2 = this.FmuList[j];
-                        SysParam.myModeFile = fmuDriver2.Mode;
-                        List<Invoice> list3 = new List<Invoice>();
-                        // list3 is empty at this point, so this branch runs whenever at least one
+                        FmuDriver fmuDriver = this.FmuList[j];
+                        SysParam.myModeFile = fmuDriver.Mode;
+                        List<Invoice> queuedInvoices = new List<Invoice>();
+                        // queuedInvoices is empty at this point, so this branch runs whenever at least one
                         // signature device is known. Because of that, the block at the end of the
                         // loop always takes the path that turns the work timer back on, after the
                         // last device.
-                        if (list3.Count < SysParam.SignaturePrinter.Count)
+                        if (queuedInvoices.Count < SysParam.SignaturePrinter.Count)
                         {
                             // Requests are served only while both backup folders exist. Otherwise
                             // a message box is shown each time this device is visited.
@@ -2138,10 +2138,10 @@ namespace LorvaTia
                             }
                             else
                             {
-                                Dictionary<string, DriverBAnswer> dictionary = this.Fetch_FMUDriverBRequest(fmuDriver2);
-                                foreach (string requestFile in dictionary.Keys)
+                                Dictionary<string, DriverBAnswer> requests = this.Fetch_FMUDriverBRequest(fmuDriver);
+                                foreach (string requestFile in requests.Keys)
                                 {
-                                    DriverBAnswer answer = dictionary[requestFile];
+                                    DriverBAnswer answer = requests[requestFile];
                                     // DriverB demo mode answers every request with fixed data and
                                     // a zero status, and no device is contacted. The request file
                                     // is deleted once its answer is written.
@@ -2150,7 +2150,7 @@ namespace LorvaTia
                                         if (answer.Request == "I")
                                         {
                                             string demoAnswerFile = answer.AnswerFileName;
-                                            Invoice demoInvoice = this.Fetch_InvoiceText(ref fmuDriver2, requestFile, answer.InvoiceFileName);
+                                            Invoice demoInvoice = this.Fetch_InvoiceText(ref fmuDriver, requestFile, answer.InvoiceFileName);
                                             if (demoInvoice.InvoiceNote == null)
                                             {
                                                 continue;
@@ -2171,11 +2171,11 @@ namespace LorvaTia
                                             // status note. Example: "0\r\n000 000 000\r\n"
                                             // followed by the data.
                                             demoText = "0\r\n000 000 000\r\n" + demoText;
-                                            SysFun.SignPrinter(demoSign, "", demoInvoice, fmuDriver2, this.myDataGridView, false, false, false);
+                                            SysFun.SignPrinter(demoSign, "", demoInvoice, fmuDriver, this.myDataGridView, false, false, false);
                                             this.Channel_DriverBText(demoAnswerFile, requestFile, demoText);
-                                            if (File.Exists(fmuDriver2.InvoicePath))
+                                            if (File.Exists(fmuDriver.InvoicePath))
                                             {
-                                                File.Delete(fmuDriver2.InvoicePath);
+                                                File.Delete(fmuDriver.InvoicePath);
                                             }
                                         }
                                         else if ((answer.Request == "?") || (answer.Request == "Z") || (answer.Request == "X"))
@@ -2215,9 +2215,9 @@ namespace LorvaTia
                                                 DriverBFlag = 2,
                                                 DriverBNote = "000 000 008"
                                             };
-                                            object obj = null;
+                                            object reply = null;
                                             FmuPrinter printer = new FmuPrinter();
-                                            string result = printer.ReceiveFlag(socket, "STATUS", ref obj, false);
+                                            string result = printer.ReceiveFlag(socket, "STATUS", ref reply, false);
                                             string answerFile = answer.AnswerFileName;
                                             if (suffix.Length != 0)
                                             {
@@ -2228,14 +2228,14 @@ namespace LorvaTia
                                             // devices are not queried, no answer is written, and
                                             // the request file stays, so it is tried again on a
                                             // later tick.
-                                            if ((obj == null) && (result != mylanguage.GetString("Printerconnectfailure")))
+                                            if ((reply == null) && (result != mylanguage.GetString("Printerconnectfailure")))
                                             {
                                                 break;
                                             }
                                             if (result.Trim().Length == 0)
                                             {
                                                 info.DriverBFlag = 0;
-                                                info.DriverBNote = SysFun.Fetch_DriverBStatus(obj.ToString());
+                                                info.DriverBNote = SysFun.Fetch_DriverBStatus(reply.ToString());
                                             }
                                             if (info.DriverBFlag == 2)
                                             {
@@ -2243,16 +2243,16 @@ namespace LorvaTia
                                             }
                                             else
                                             {
-                                                obj = null;
-                                                result = printer.ReceiveFlag(socket, "DriverBStatus", ref obj, false);
-                                                if ((obj == null) && (result != mylanguage.GetString("Printerconnectfailure")))
+                                                reply = null;
+                                                result = printer.ReceiveFlag(socket, "DriverBStatus", ref reply, false);
+                                                if ((reply == null) && (result != mylanguage.GetString("Printerconnectfailure")))
                                                 {
                                                     break;
                                                 }
                                                 string answerText = "";
                                                 if (result.Trim().Length == 0)
                                                 {
-                                                    string[] strArray = obj.ToString().Split(new char[] { '/' });
+                                                    string[] statusFields = reply.ToString().Split(new char[] { '/' });
                                                     try
                                                     {
                                                         // The DriverBStatus reply is split on '/' and fields
@@ -2261,11 +2261,11 @@ namespace LorvaTia
                                                         // are zero-padded to 4 digits, field 10 to 8 and
                                                         // field 11 to 2. A reply with fewer than 12 fields
                                                         // throws and skips the answer.
-                                                        answerText = SysFun.Fetch_FormatLeft(strArray[3], '0', 4) + "\r\n" + SysFun.Fetch_FormatLeft(strArray[4], '0', 4) + "\r\n" + SysFun.Format_FMUDate(strArray[5]) + strArray[6].Substring(0, 4) + "\r\n" + strArray[7] + "\r\n" + strArray[8] + "\r\nM\r\n" + SysFun.Fetch_FormatLeft(strArray[10], '0', 8) + "\r\n" + SysFun.Fetch_FormatLeft(strArray[11], '0', 2);
+                                                        answerText = SysFun.Fetch_FormatLeft(statusFields[3], '0', 4) + "\r\n" + SysFun.Fetch_FormatLeft(statusFields[4], '0', 4) + "\r\n" + SysFun.Format_FMUDate(statusFields[5]) + statusFields[6].Substring(0, 4) + "\r\n" + statusFields[7] + "\r\n" + statusFields[8] + "\r\nM\r\n" + SysFun.Fetch_FormatLeft(statusFields[10], '0', 8) + "\r\n" + SysFun.Fetch_FormatLeft(statusFields[11], '0', 2);
                                                         // If a refeed was requested for this serial, the
                                                         // answer reports "000 004 000" once, in place of the
                                                         // device status.
-                                                        string refeed = this.Fetch_RefeedStatus(strArray[7]);
+                                                        string refeed = this.Fetch_RefeedStatus(statusFields[7]);
                                                         if (refeed != null)
                                                         {
                                                             info.DriverBNote = refeed;
@@ -2289,7 +2289,7 @@ namespace LorvaTia
                                             DriverBFlag = 2,
                                             DriverBNote = "000 000 008"
                                         };
-                                        Invoice invoice = this.Fetch_InvoiceText(ref fmuDriver2, requestFile, answer.InvoiceFileName);
+                                        Invoice invoice = this.Fetch_InvoiceText(ref fmuDriver, requestFile, answer.InvoiceFileName);
                                         if (invoice.InvoiceNote == null)
                                         {
                                             SysParam.bExecuteCommand = false;
@@ -2306,17 +2306,17 @@ namespace LorvaTia
                                         // The same object carries the invoice text into the STATUS
                                         // call. Afterwards it holds either the status reply or
                                         // null.
-                                        object obj = invoice.InvoiceNote;
+                                        object reply = invoice.InvoiceNote;
                                         int index = 0;
                                         string suffix = (SysParam.SignaturePrinter.Count == 1) ? "" : "I";
                                         FmuPrinter printer = new FmuPrinter();
-                                        string result = printer.ReceiveFlag(SysParam.SignaturePrinter[this.gIndex - 1], "STATUS", ref obj, false);
+                                        string result = printer.ReceiveFlag(SysParam.SignaturePrinter[this.gIndex - 1], "STATUS", ref reply, false);
                                         string answerFile = answer.AnswerFileName;
                                         if (suffix.Length != 0)
                                         {
                                             answerFile = answerFile + "." + suffix + this.gIndex;
                                         }
-                                        if ((obj == null) && (result != mylanguage.GetString("Printerconnectfailure")))
+                                        if ((reply == null) && (result != mylanguage.GetString("Printerconnectfailure")))
                                         {
                                             SysParam.bExecuteCommand = false;
                                             continue;
@@ -2324,18 +2324,18 @@ namespace LorvaTia
                                         if (result.Trim().Length == 0)
                                         {
                                             info.DriverBFlag = 0;
-                                            info.DriverBNote = SysFun.Fetch_DriverBStatus(obj.ToString());
+                                            info.DriverBNote = SysFun.Fetch_DriverBStatus(reply.ToString());
                                             // "S" sends the invoice text for signing. On success
                                             // the object comes back as a Signature. A failed cast
                                             // leaves the request in place for a later tick.
-                                            obj = invoice.InvoiceNote;
-                                            result = printer.ReceiveFlag(SysParam.SignaturePrinter[this.gIndex - 1], "S", ref obj, true);
-                                            if ((result.Trim().Length == 0) && (obj != null))
+                                            reply = invoice.InvoiceNote;
+                                            result = printer.ReceiveFlag(SysParam.SignaturePrinter[this.gIndex - 1], "S", ref reply, true);
+                                            if ((result.Trim().Length == 0) && (reply != null))
                                             {
                                                 Signature sign;
                                                 try
                                                 {
-                                                    sign = (Signature) obj;
+                                                    sign = (Signature) reply;
                                                 }
                                                 catch
                                                 {
@@ -2353,15 +2353,15 @@ namespace LorvaTia
                                                     info.DriverBNote = refeed;
                                                 }
                                                 answerText = info.DriverBFlag + "\r\n" + info.DriverBNote + "\r\n" + answerText;
-                                                SysFun.SignPrinter(sign, "", invoice, fmuDriver2, this.myDataGridView, false, false, true);
+                                                SysFun.SignPrinter(sign, "", invoice, fmuDriver, this.myDataGridView, false, false, true);
                                                 // The answer is written before the invoice is
                                                 // deleted. If writing fails, the request file also
                                                 // remains, and the invoice is sent again on a later
                                                 // tick.
                                                 this.Channel_DriverBText(answerFile, requestFile, answerText);
-                                                if (File.Exists(fmuDriver2.InvoicePath))
+                                                if (File.Exists(fmuDriver.InvoicePath))
                                                 {
-                                                    File.Delete(fmuDriver2.InvoicePath);
+                                                    File.Delete(fmuDriver.InvoicePath);
                                                 }
                                                 SysParam.bExecuteCommand = false;
                                                 continue;
@@ -2380,9 +2380,9 @@ namespace LorvaTia
                                             {
                                                 info.DriverBFlag = 1;
                                                 this.Channel_DriverBText(answerFile, requestFile, info.DriverBFlag + "\r\n" + info.DriverBNote + "\r\n");
-                                                if (File.Exists(fmuDriver2.InvoicePath))
+                                                if (File.Exists(fmuDriver.InvoicePath))
                                                 {
-                                                    File.Delete(fmuDriver2.InvoicePath);
+                                                    File.Delete(fmuDriver.InvoicePath);
                                                 }
                                                 SysParam.bExecuteCommand = false;
                                                 continue;
@@ -2393,9 +2393,9 @@ namespace LorvaTia
                                             if (SysParam.SignaturePrinter.Count == 1)
                                             {
                                                 this.Channel_DriverBText(answerFile, requestFile, info.DriverBFlag + "\r\n" + info.DriverBNote + "\r\n");
-                                                if (File.Exists(fmuDriver2.InvoicePath))
+                                                if (File.Exists(fmuDriver.InvoicePath))
                                                 {
-                                                    File.Delete(fmuDriver2.InvoicePath);
+                                                    File.Delete(fmuDriver.InvoicePath);
                                                 }
                                                 SysParam.bExecuteCommand = false;
                                                 continue;
@@ -2419,31 +2419,31 @@ namespace LorvaTia
                                                 continue;
                                             }
                                             printer = new FmuPrinter();
-                                            // obj still holds whatever the previous call left in
+                                            // reply still holds whatever the previous call left in
                                             // it. It is not reset here, unlike in the other
                                             // requests.
-                                            result = printer.ReceiveFlag(socket, "STATUS", ref obj, false);
+                                            result = printer.ReceiveFlag(socket, "STATUS", ref reply, false);
                                             answerFile = answer.AnswerFileName;
                                             if (suffix.Length != 0)
                                             {
                                                 answerFile = answerFile + "." + suffix + index;
                                             }
-                                            if ((obj == null) && (result != mylanguage.GetString("Printerconnectfailure")))
+                                            if ((reply == null) && (result != mylanguage.GetString("Printerconnectfailure")))
                                             {
                                                 continue;
                                             }
                                             if (result.Trim().Length == 0)
                                             {
                                                 info.DriverBFlag = 0;
-                                                info.DriverBNote = SysFun.Fetch_DriverBStatus(obj.ToString());
-                                                obj = invoice.InvoiceNote;
-                                                result = printer.ReceiveFlag(socket, "S", ref obj, true);
-                                                if ((result.Trim().Length == 0) && (obj != null))
+                                                info.DriverBNote = SysFun.Fetch_DriverBStatus(reply.ToString());
+                                                reply = invoice.InvoiceNote;
+                                                result = printer.ReceiveFlag(socket, "S", ref reply, true);
+                                                if ((result.Trim().Length == 0) && (reply != null))
                                                 {
                                                     Signature sign;
                                                     try
                                                     {
-                                                        sign = (Signature) obj;
+                                                        sign = (Signature) reply;
                                                     }
                                                     catch
                                                     {
@@ -2456,11 +2456,11 @@ namespace LorvaTia
                                                         info.DriverBNote = refeed;
                                                     }
                                                     answerText = info.DriverBFlag + "\r\n" + info.DriverBNote + "\r\n" + answerText;
-                                                    SysFun.SignPrinter(sign, "", invoice, fmuDriver2, this.myDataGridView, false, false, true);
+                                                    SysFun.SignPrinter(sign, "", invoice, fmuDriver, this.myDataGridView, false, false, true);
                                                     this.Channel_DriverBText(answerFile, requestFile, answerText);
-                                                    if (File.Exists(fmuDriver2.InvoicePath))
+                                                    if (File.Exists(fmuDriver.InvoicePath))
                                                     {
-                                                        File.Delete(fmuDriver2.InvoicePath);
+                                                        File.Delete(fmuDriver.InvoicePath);
                                                     }
                                                     break;
                                                 }
@@ -2472,9 +2472,9 @@ namespace LorvaTia
                                                 {
                                                     info.DriverBFlag = 1;
                                                     this.Channel_DriverBText(answerFile, requestFile, info.DriverBFlag + "\r\n" + info.DriverBNote + "\r\n");
-                                                    if (File.Exists(fmuDriver2.InvoicePath))
+                                                    if (File.Exists(fmuDriver.InvoicePath))
                                                     {
-                                                        File.Delete(fmuDriver2.InvoicePath);
+                                                        File.Delete(fmuDriver.InvoicePath);
                                                     }
                                                 }
                                             }
@@ -2483,9 +2483,9 @@ namespace LorvaTia
                                                 if (index == SysParam.SignaturePrinter.Count)
                                                 {
                                                     this.Channel_DriverBText(answerFile, requestFile, info.DriverBFlag + "\r\n" + info.DriverBNote + "\r\n");
-                                                    if (File.Exists(fmuDriver2.InvoicePath))
+                                                    if (File.Exists(fmuDriver.InvoicePath))
                                                     {
-                                                        File.Delete(fmuDriver2.InvoicePath);
+                                                        File.Delete(fmuDriver.InvoicePath);
                                                     }
                                                 }
                                             }
@@ -2505,22 +2505,22 @@ namespace LorvaTia
                                                 DriverBFlag = 2,
                                                 DriverBNote = "000 000 008"
                                             };
-                                            object obj = null;
+                                            object reply = null;
                                             FmuPrinter printer = new FmuPrinter();
-                                            string result = printer.ReceiveFlag(socket, "STATUS", ref obj, false);
+                                            string result = printer.ReceiveFlag(socket, "STATUS", ref reply, false);
                                             string answerFile = answer.AnswerFileName;
                                             if (suffix.Length != 0)
                                             {
                                                 answerFile = answerFile + "." + suffix + index;
                                             }
-                                            if ((obj == null) && (result != mylanguage.GetString("Printerconnectfailure")))
+                                            if ((reply == null) && (result != mylanguage.GetString("Printerconnectfailure")))
                                             {
                                                 break;
                                             }
                                             if (result.Trim().Length == 0)
                                             {
                                                 info.DriverBFlag = 0;
-                                                info.DriverBNote = SysFun.Fetch_DriverBStatus(obj.ToString());
+                                                info.DriverBNote = SysFun.Fetch_DriverBStatus(reply.ToString());
                                             }
                                             if (info.DriverBFlag == 2)
                                             {
@@ -2553,13 +2553,13 @@ namespace LorvaTia
                                                 }
                                                 else if (info.DriverBFlag == 0)
                                                 {
-                                                    obj = null;
+                                                    reply = null;
                                                     // GETR reads the signature of the Z report just
                                                     // printed. Its line order differs from the invoice
                                                     // answer: the next Z number comes second and the
                                                     // daily and progressive numbers come last.
-                                                    result = printer.ReceiveFlag(socket, "GETR", ref obj, false);
-                                                    if (obj == null)
+                                                    result = printer.ReceiveFlag(socket, "GETR", ref reply, false);
+                                                    if (reply == null)
                                                     {
                                                         break;
                                                     }
@@ -2567,9 +2567,9 @@ namespace LorvaTia
                                                     {
                                                         try
                                                         {
-                                                            Signature sign2 = (Signature) obj;
-                                                            answerText = sign2.Sign + "\r\n" + SysFun.Fetch_FormatLeft(sign2.NextZNumber, '0', 4) + "\r\n" + SysFun.Format_FMUDate(sign2.SignDate) + sign2.SignTime.Substring(0, 4) + "\r\n" + sign2.DeviceSerialNumber + "\r\n" + SysFun.Fetch_FormatLeft(sign2.DailySignNumber, '0', 4) + "\r\n" + SysFun.Fetch_FormatLeft(sign2.ProgressiveNumber, '0', 8);
-                                                            string refeed = this.Fetch_RefeedStatus(sign2.DeviceSerialNumber);
+                                                            Signature zSignature = (Signature) reply;
+                                                            answerText = zSignature.Sign + "\r\n" + SysFun.Fetch_FormatLeft(zSignature.NextZNumber, '0', 4) + "\r\n" + SysFun.Format_FMUDate(zSignature.SignDate) + zSignature.SignTime.Substring(0, 4) + "\r\n" + zSignature.DeviceSerialNumber + "\r\n" + SysFun.Fetch_FormatLeft(zSignature.DailySignNumber, '0', 4) + "\r\n" + SysFun.Fetch_FormatLeft(zSignature.ProgressiveNumber, '0', 8);
+                                                            string refeed = this.Fetch_RefeedStatus(zSignature.DeviceSerialNumber);
                                                             if (refeed != null)
                                                             {
                                                                 info.DriverBNote = refeed;
@@ -2600,22 +2600,22 @@ namespace LorvaTia
                                                 DriverBFlag = 2,
                                                 DriverBNote = "000 000 008"
                                             };
-                                            object obj = null;
+                                            object reply = null;
                                             FmuPrinter printer = new FmuPrinter();
-                                            string result = printer.ReceiveFlag(socket, "STATUS", ref obj, false);
+                                            string result = printer.ReceiveFlag(socket, "STATUS", ref reply, false);
                                             string answerFile = answer.AnswerFileName;
                                             if (suffix.Length != 0)
                                             {
                                                 answerFile = answerFile + "." + suffix + index;
                                             }
-                                            if ((obj == null) && (result != mylanguage.GetString("Printerconnectfailure")))
+                                            if ((reply == null) && (result != mylanguage.GetString("Printerconnectfailure")))
                                             {
                                                 break;
                                             }
                                             if (result.Trim().Length == 0)
                                             {
                                                 info.DriverBFlag = 0;
-                                                info.DriverBNote = SysFun.Fetch_DriverBStatus(obj.ToString());
+                                                info.DriverBNote = SysFun.Fetch_DriverBStatus(reply.ToString());
                                                 answerText = info.DriverBFlag + "\r\n" + info.DriverBNote + "\r\n";
                                             }
                                             if (info.DriverBFlag == 2)
@@ -2647,17 +2647,17 @@ namespace LorvaTia
                         }
                         // Stores the queued invoices for the signing state. Each entry of gOKList
                         // starts at "1", one per device.
-                        if (list3.Count > 0)
+                        if (queuedInvoices.Count > 0)
                         {
-                            this.gList = list3;
+                            this.gList = queuedInvoices;
                             this.giSignCount = 0;
-                            this.gFmu = fmuDriver2;
+                            this.gFmu = fmuDriver;
                             this.gOKList = new Dictionary<string, string>();
                             for (int k = 0; k < SysParam.SignaturePrinter.Count; k++)
                             {
                                 this.gOKList.Add(SysParam.SignaturePrinter[k], "1");
                             }
-                            for (int k = 0; k < list3.Count; k++)
+                            for (int k = 0; k < queuedInvoices.Count; k++)
                             {
                                 this.giSignCount = k;
                             }
@@ -2767,14 +2767,13 @@ namespace LorvaTia
             this.myWorkTimer.Enabled = false;
             try
             {
-                int num2 = 0;
-                while (num2 < this.FmuList.Count)
+                int index = 0;
+                while (index < this.FmuList.Count)
                 {
-                    FmuDriver driver = this.FmuList[num2];
+                    FmuDriver driver = this.FmuList[index];
                     Invoice invoice = this.Fetch_InvoiceFile(driver.InvoicePath, true, false, "", null, ref driver);
                     if (invoice.InvoicePath != null)
                     {
-                        string path = invoice.InvoicePath;
                         try
                         {
                             SysFun.ShowMainForm();
@@ -2799,7 +2798,7 @@ namespace LorvaTia
                             SysFun.Save_Log(exception.Message, "Error", this.myDataGridView);
                         }
                     }
-                    num2++;
+                    index++;
                 }
             }
             catch
@@ -2822,8 +2821,8 @@ namespace LorvaTia
                 FmuPrinter printer = new FmuPrinter();
                 foreach (string socket in SysParam.SignaturePrinter)
                 {
-                    object obj2 = null;
-                    printer.ReceiveFlag(socket, "VERSION", ref obj2, false);
+                    object reply = null;
+                    printer.ReceiveFlag(socket, "VERSION", ref reply, false);
                 }
             }
         }
@@ -3058,15 +3057,15 @@ namespace LorvaTia
             if (returnValue != null)
             {
                 FmuPrinter printer = new FmuPrinter();
-                object obj = null;
-                string str = printer.ReceiveFlag(returnValue, "X", ref obj, true);
-                if (obj == null)
+                object reply = null;
+                string result = printer.ReceiveFlag(returnValue, "X", ref reply, true);
+                if (reply == null)
                 {
                     return;
                 }
-                if (str.Trim().Length != 0)
+                if (result.Trim().Length != 0)
                 {
-                    SysFun.Save_Log(mylanguage.GetString("PrintXReport:") + str, "Error", this.myDataGridView);
+                    SysFun.Save_Log(mylanguage.GetString("PrintXReport:") + result, "Error", this.myDataGridView);
                 }
             }
         }
@@ -3089,7 +3088,7 @@ namespace LorvaTia
         /// </summary>
         private void ServiceMenu_Click(object sender, EventArgs e)
         {
-            if (Convert.ToInt32(((ToolStripMenuItem) sender).Tag) == 0x10)
+            if (Convert.ToInt32(((ToolStripMenuItem) sender).Tag) == 16)
             {
                 HardWareTest test = new HardWareTest();
                 test.ShowDialog();
@@ -3158,13 +3157,13 @@ namespace LorvaTia
                         case 1:
                         {
                             FmuPrinter printer = new FmuPrinter();
-                            object obj3 = null;
-                            string str = printer.ReceiveFlag(returnValue, "X", ref obj3, true);
-                            if (obj3 != null)
+                            object reply = null;
+                            string result = printer.ReceiveFlag(returnValue, "X", ref reply, true);
+                            if (reply != null)
                             {
-                                if (str.Trim().Length != 0)
+                                if (result.Trim().Length != 0)
                                 {
-                                    SysFun.Save_Log(mylanguage.GetString("PrintXReport:") + str, "Error", this.myDataGridView);
+                                    SysFun.Save_Log(mylanguage.GetString("PrintXReport:") + result, "Error", this.myDataGridView);
                                 }
                             }
                             return;
@@ -3172,25 +3171,25 @@ namespace LorvaTia
                         case 2:
                         {
                             FmuPrinter printer = new FmuPrinter();
-                            object obj3 = null;
-                            string str = printer.ReceiveFlag(returnValue, "STATUS", ref obj3, true);
-                            if (obj3 != null)
+                            object reply = null;
+                            string result = printer.ReceiveFlag(returnValue, "STATUS", ref reply, true);
+                            if (reply != null)
                             {
-                                if (str.Trim().Length == 0)
+                                if (result.Trim().Length == 0)
                                 {
-                                    string str2 = obj3.ToString();
-                                    obj3 = null;
-                                    str = null;
+                                    string statusReply = reply.ToString();
+                                    reply = null;
+                                    result = null;
                                     // The version is read only after a clean status reply. Both
                                     // are shown together in one dialog.
-                                    str = printer.ReceiveFlag(returnValue, "VERSION", ref obj3, true);
-                                    if (obj3 != null)
+                                    result = printer.ReceiveFlag(returnValue, "VERSION", ref reply, true);
+                                    if (reply != null)
                                     {
-                                        if (str.Trim().Length == 0)
+                                        if (result.Trim().Length == 0)
                                         {
                                             LorvaTiaStatus status = new LorvaTiaStatus();
-                                            status.Status = SysFun.Fetch_Status(str2);
-                                            status.Version = obj3.ToString();
+                                            status.Status = SysFun.Fetch_Status(statusReply);
+                                            status.Version = reply.ToString();
                                             status.Socket = returnValue;
                                             status.ShowDialog();
                                             status.Dispose();
@@ -3198,48 +3197,48 @@ namespace LorvaTia
                                         }
                                         else
                                         {
-                                            SysFun.Save_Log(str, "Error", this.myDataGridView);
+                                            SysFun.Save_Log(result, "Error", this.myDataGridView);
                                         }
                                     }
                                 }
                                 else
                                 {
-                                    SysFun.Save_Log(str, "Error", this.myDataGridView);
+                                    SysFun.Save_Log(result, "Error", this.myDataGridView);
                                 }
                             }
                             return;
                         }
                         case 5:
                         {
-                            DateTimeSetForm form3 = new DateTimeSetForm();
-                            form3.Socket = returnValue;
-                            form3.ShowDialog();
-                            form3.Dispose();
-                            form3 = null;
+                            DateTimeSetForm dateTimeForm = new DateTimeSetForm();
+                            dateTimeForm.Socket = returnValue;
+                            dateTimeForm.ShowDialog();
+                            dateTimeForm.Dispose();
+                            dateTimeForm = null;
                             return;
                         }
                         case 6:
                         {
                             FmuPrinter printer = new FmuPrinter();
-                            object obj3 = null;
-                            string str = printer.ReceiveFlag(returnValue, "GETH", ref obj3, true);
-                            if (obj3 != null)
+                            object reply = null;
+                            string result = printer.ReceiveFlag(returnValue, "GETH", ref reply, true);
+                            if (reply != null)
                             {
-                                if (str.Trim().Length == 0)
+                                if (result.Trim().Length == 0)
                                 {
                                     // The cast throws if GETH returns anything other than a
                                     // HeaderInfo.
-                                    HeaderInfo fmuHeader = (HeaderInfo) obj3;
-                                    SetHeaderForm form4 = new SetHeaderForm();
-                                    form4.Socket = returnValue;
-                                    form4.FmuHeader = fmuHeader;
-                                    form4.ShowDialog();
-                                    form4.Dispose();
-                                    form4 = null;
+                                    HeaderInfo fmuHeader = (HeaderInfo) reply;
+                                    SetHeaderForm headerForm = new SetHeaderForm();
+                                    headerForm.Socket = returnValue;
+                                    headerForm.FmuHeader = fmuHeader;
+                                    headerForm.ShowDialog();
+                                    headerForm.Dispose();
+                                    headerForm = null;
                                 }
                                 else
                                 {
-                                    SysFun.Save_Log(str, "Error", this.myDataGridView);
+                                    SysFun.Save_Log(result, "Error", this.myDataGridView);
                                 }
                             }
                             return;
@@ -3247,62 +3246,61 @@ namespace LorvaTia
                         case 7:
                         {
                             FmuPrinter printer = new FmuPrinter();
-                            object obj3 = null;
-                            string str = printer.ReceiveFlag(returnValue, "M", ref obj3, true);
-                            if (obj3 != null)
+                            object reply = null;
+                            string result = printer.ReceiveFlag(returnValue, "M", ref reply, true);
+                            if (reply != null)
                             {
-                                if (str.Trim().Length != 0)
+                                if (result.Trim().Length != 0)
                                 {
-                                    SysFun.Save_Log(str, "Error", this.myDataGridView);
+                                    SysFun.Save_Log(result, "Error", this.myDataGridView);
                                 }
                             }
                             return;
                         }
                         case 8:
                         {
-                            GetSignatureRequestForm form5 = new GetSignatureRequestForm();
-                            form5.Text = "Get Slip Signatures";
-                            form5.BSign = true;
-                            form5.ShowDialog();
-                            if (form5.Result == DialogResult.OK)
+                            GetSignatureRequestForm requestForm = new GetSignatureRequestForm();
+                            requestForm.Text = "Get Slip Signatures";
+                            requestForm.BSign = true;
+                            requestForm.ShowDialog();
+                            if (requestForm.Result == DialogResult.OK)
                             {
-                                string sNo = form5.ReturnValue;
-                                this.Get_SlipSignature(fmuDevNo, sNo);
+                                this.Get_SlipSignature(fmuDevNo, requestForm.ReturnValue);
                             }
-                            form5.Dispose();
-                            form5 = null;
+                            requestForm.Dispose();
+                            requestForm = null;
                             return;
                         }
                         case 9:
                         {
-                            GetSignatureRequestForm form5 = new GetSignatureRequestForm();
-                            form5.Text = "Get Z Signatures";
-                            form5.ShowDialog();
-                            if (form5.Result == DialogResult.OK)
+                            GetSignatureRequestForm requestForm = new GetSignatureRequestForm();
+                            requestForm.Text = "Get Z Signatures";
+                            requestForm.ShowDialog();
+                            if (requestForm.Result == DialogResult.OK)
                             {
-                                string str3 = form5.ReturnValue;
+                                string zNumber = requestForm.ReturnValue;
                                 FmuPrinter printer = new FmuPrinter();
-                                object obj3 = str3;
-                                // The requested Z number goes to the device in obj. On success obj
+                                object reply = zNumber;
+                                // The requested Z number goes to the device in reply. On success reply
                                 // returns as a Signature.
-                                string str = printer.ReceiveFlag(returnValue, "ZR", ref obj3, true);
-                                if (obj3 == null)
+                                string result = printer.ReceiveFlag(returnValue, "ZR", ref reply, true);
+                                if (reply == null)
                                 {
-                                    form5.Dispose();
+                                    requestForm.Dispose();
                                     return;
                                 }
-                                if (str.Trim().Length == 0)
+                                if (result.Trim().Length == 0)
                                 {
-                                    Signature signature = (Signature) obj3;
+                                    Signature signature = (Signature) reply;
                                     MessageBox.Show(signature.Sign);
                                 }
                                 else
                                 {
-                                    MessageBox.Show(str);
+                                    MessageBox.Show(result);
                                 }
                             }
-                            form5.Dispose();
-                            form5 = null;
+                            requestForm.Dispose();
+                            requestForm = null;
                             return;
                         }
                         case 10:
@@ -3334,21 +3332,21 @@ namespace LorvaTia
                             return;
                         case 15:
                         {
-                            ZToZForm form6 = new ZToZForm();
-                            form6.Socket = returnValue;
-                            form6.ShowDialog();
-                            form6.Dispose();
-                            form6 = null;
+                            ZToZForm zToZForm = new ZToZForm();
+                            zToZForm.Socket = returnValue;
+                            zToZForm.ShowDialog();
+                            zToZForm.Dispose();
+                            zToZForm = null;
                             return;
                         }
-                        case 0x12:
+                        case 18:
                         {
-                            ZToZForm form6 = new ZToZForm();
-                            form6.Socket = returnValue;
-                            form6.bReadFiscalReport = true;
-                            form6.ShowDialog();
-                            form6.Dispose();
-                            form6 = null;
+                            ZToZForm zToZForm = new ZToZForm();
+                            zToZForm.Socket = returnValue;
+                            zToZForm.bReadFiscalReport = true;
+                            zToZForm.ShowDialog();
+                            zToZForm.Dispose();
+                            zToZForm = null;
                             return;
                         }
                         default:
