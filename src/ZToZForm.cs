@@ -214,7 +214,7 @@ namespace LorvaTia
         }
 
         /// <summary>
-        /// By number: both values must be integers from 1 to 9999 (0x270f) with From &lt;= To, and
+        /// By number: both values must be integers from 1 to 9999 with From &lt;= To, and
         /// they are sent as "From/To", e.g. "12/15". By date: From must not be after To, and the
         /// dates are sent as ddMMyy, e.g. "010524/310524".
         /// </summary>
@@ -232,7 +232,7 @@ namespace LorvaTia
                     MessageBox.Show("From must be integer!");
                     this.Text_1.Focus();
                 }
-                else if ((int.Parse(this.Text_1.Text) < 1) || (int.Parse(this.Text_1.Text) > 0x270f))
+                else if ((int.Parse(this.Text_1.Text) < 1) || (int.Parse(this.Text_1.Text) > 9999))
                 {
                     MessageBox.Show("From must be between 1 and 9999!");
                     this.Text_1.Focus();
@@ -247,7 +247,7 @@ namespace LorvaTia
                     MessageBox.Show("To must be integer!");
                     this.Text_2.Focus();
                 }
-                else if ((int.Parse(this.Text_2.Text) < 1) || (int.Parse(this.Text_2.Text) > 0x270f))
+                else if ((int.Parse(this.Text_2.Text) < 1) || (int.Parse(this.Text_2.Text) > 9999))
                 {
                     MessageBox.Show("To must be between 1 and 9999!");
                     this.Text_2.Focus();
