@@ -260,24 +260,24 @@ namespace LorvaTia
                 else
                 {
                     FmuPrinter printer = new FmuPrinter();
-                    object o = this.Text_1.Text + "/" + this.Text_2.Text;
+                    object reply = this.Text_1.Text + "/" + this.Text_2.Text;
                     string err = null;
                     if (this.bReadFiscalReport)
                     {
-                        err = printer.ReceiveFlag(this.Socket, "ReadZ", ref o, true);
+                        err = printer.ReceiveFlag(this.Socket, "ReadZ", ref reply, true);
                     }
                     else
                     {
-                        err = printer.ReceiveFlag(this.Socket, "GETZ", ref o, true);
+                        err = printer.ReceiveFlag(this.Socket, "GETZ", ref reply, true);
                     }
                     // A null result ends the handler and leaves the form open; so does a non-empty
                     // error text below.
-                    if (o == null)
+                    if (reply == null)
                     {
                         return;
                     }
                     // err is trimmed without a null check, so this path depends on ReceiveFlag
-                    // returning a string whenever o is non-null.
+                    // returning a string whenever reply is non-null.
                     if (err.Trim().Length == 0)
                     {
                         if (this.bReadFiscalReport)
@@ -286,28 +286,28 @@ namespace LorvaTia
                             // way after every line.
                             Thread.Sleep(10);
                             string bodyTxt = "";
-                            object o2 = "0";
-                            string err2 = null;
+                            object lineReply = "0";
+                            string lineErr = null;
                             // The first "Q" call with "0" is expected to return two
                             // space-separated numbers, a first and a last line index. Each index
                             // is then requested in turn and its text appended with CRLF. Any other
                             // reply leaves the body empty.
-                            err2 = printer.ReceiveFlag(this.Socket, "Q", ref o2, true);
-                            if ((o2 != null) && (err2.Trim().Length == 0))
+                            lineErr = printer.ReceiveFlag(this.Socket, "Q", ref lineReply, true);
+                            if ((lineReply != null) && (lineErr.Trim().Length == 0))
                             {
-                                string[] _CMDS_SZone = o2.ToString().Split(new char[] { ' ' });
-                                if (_CMDS_SZone.Length == 2)
+                                string[] lineRange = lineReply.ToString().Split(new char[] { ' ' });
+                                if (lineRange.Length == 2)
                                 {
-                                    for (int i = int.Parse(_CMDS_SZone[0]); 
-                                        i <= int.Parse(_CMDS_SZone[1]); i++)
+                                    for (int i = int.Parse(lineRange[0]); 
+                                        i <= int.Parse(lineRange[1]); i++)
                                     {
-                                        o2 = i.ToString();
-                                        err2 = printer.ReceiveFlag(this.Socket, "Q", ref o2, true);
+                                        lineReply = i.ToString();
+                                        lineErr = printer.ReceiveFlag(this.Socket, "Q", ref lineReply, true);
                                         // A line that fails is skipped, so the body can have gaps
                                         // without any message.
-                                        if ((o2 != null) && (err2.Trim().Length == 0))
+                                        if ((lineReply != null) && (lineErr.Trim().Length == 0))
                                         {
-                                            bodyTxt = bodyTxt + o2.ToString() + "\r\n";
+                                            bodyTxt = bodyTxt + lineReply.ToString() + "\r\n";
                                         }
                                         Thread.Sleep(10);
                                     }
@@ -315,7 +315,7 @@ namespace LorvaTia
                             }
                             // The date path opens the viewer with the reply only, without a body
                             // text.
-                            FiscalReportForm form = new FiscalReportForm(o.ToString());
+                            FiscalReportForm form = new FiscalReportForm(reply.ToString());
                             form.sLogTxt = bodyTxt;
                             form.ShowDialog();
                             form.Dispose();
@@ -329,9 +329,9 @@ namespace LorvaTia
             }
             else
             {
-                DateTime dt = this.Date1.Value;
-                DateTime dt2 = this.Date2.Value;
-                if (DateTime.Compare(dt, dt2) > 0)
+                DateTime fromDate = this.Date1.Value;
+                DateTime toDate = this.Date2.Value;
+                if (DateTime.Compare(fromDate, toDate) > 0)
                 {
                     MessageBox.Show("To must be later than From!");
                     this.Date2.Focus();
@@ -339,17 +339,17 @@ namespace LorvaTia
                 else
                 {
                     FmuPrinter printer = new FmuPrinter();
-                    object o = dt.ToString("ddMMyy") + "/" + dt2.ToString("ddMMyy");
+                    object reply = fromDate.ToString("ddMMyy") + "/" + toDate.ToString("ddMMyy");
                     string err = null;
                     if (this.bReadFiscalReport)
                     {
-                        err = printer.ReceiveFlag(this.Socket, "ReadF", ref o, true);
+                        err = printer.ReceiveFlag(this.Socket, "ReadF", ref reply, true);
                     }
                     else
                     {
-                        err = printer.ReceiveFlag(this.Socket, "GETF", ref o, true);
+                        err = printer.ReceiveFlag(this.Socket, "GETF", ref reply, true);
                     }
-                    if (o == null)
+                    if (reply == null)
                     {
                         return;
                     }
@@ -357,7 +357,7 @@ namespace LorvaTia
                     {
                         if (this.bReadFiscalReport)
                         {
-                            FiscalReportForm form = new FiscalReportForm(o.ToString());
+                            FiscalReportForm form = new FiscalReportForm(reply.ToString());
                             form.ShowDialog();
                             form.Dispose();
                             form = null;
