@@ -287,12 +287,11 @@ namespace LorvaTia
                             Thread.Sleep(10);
                             string bodyTxt = "";
                             object lineReply = "0";
-                            string lineErr = null;
                             // The first "Q" call with "0" is expected to return two
                             // space-separated numbers, a first and a last line index. Each index
                             // is then requested in turn and its text appended with CRLF. Any other
                             // reply leaves the body empty.
-                            lineErr = printer.ReceiveFlag(this.Socket, "Q", ref lineReply, true);
+                            string lineErr = printer.ReceiveFlag(this.Socket, "Q", ref lineReply, true);
                             if ((lineReply != null) && (lineErr.Trim().Length == 0))
                             {
                                 string[] lineRange = lineReply.ToString().Split(new char[] { ' ' });
