@@ -388,12 +388,12 @@ namespace LorvaTia
         {
             FolderBrowserDialog dialog = new FolderBrowserDialog();
             string name = ((Button)sender).Name;
-            string s = name.Substring(name.Length - 1, 1);
+            string sNum = name.Substring(name.Length - 1, 1);
             // Opens the dialog on the current path, and SelectedPath is written back afterwards
             // whether the dialog was confirmed or cancelled.
-            dialog.SelectedPath = this.Controls["Text" + s].Text;
+            dialog.SelectedPath = this.Controls["Text" + sNum].Text;
             dialog.ShowDialog();
-            this.Controls["Text" + s].Text = dialog.SelectedPath;
+            this.Controls["Text" + sNum].Text = dialog.SelectedPath;
             dialog.Dispose();
             dialog = null;
         }
