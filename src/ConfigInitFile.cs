@@ -20,7 +20,7 @@ namespace LorvaTia
         private void ConfigInitFile_Load(object sender, EventArgs e)
         {
             SysProfile.Profile profXml = new SysProfile.Xml(Application.StartupPath + "\\SysConfig.xml");
-            this.Text0.Text = profXml.GetValue("SysConfig", "InvoiceDirectory", "c:\\Invoices").ToString();
+            this.Text0.Text = profXml.GetValue("SysConfig", "InvoiceDirectory", "c:\\Invoices");
             this.InteralText.Text = profXml.GetValue("SysConfig", "Interval", 3).ToString();
             this.Text1.Text = profXml.GetValue("SysConfig", "CommandDirectory", @"C:\Commands");
             this.Commandtext.Text = profXml.GetValue("SysConfig", "CommandName", "Command");
@@ -28,7 +28,7 @@ namespace LorvaTia
             this.Text2.Text = profXml.GetValue("SysConfig", "AnswerDirectory", @"C:\Answer");
             this.AnswerText.Text = profXml.GetValue("SysConfig", "AnswerName", @"Answer");
 
-            this.Text3.Text = profXml.GetValue("SysConfig", "PrnOutFolder", "c:\\Invoices").ToString();
+            this.Text3.Text = profXml.GetValue("SysConfig", "PrnOutFolder", "c:\\Invoices");
         
         }
 
@@ -190,7 +190,7 @@ namespace LorvaTia
             SysParam.PrinterName = prof.GetValue("SysConfig", "Printer", "");
             // Only InvoiceDirectory is copied into SysParam here. The other folders saved above
             // are not loaded by this method.
-            SysParam.InvoicePath = prof.GetValue("SysConfig", "InvoiceDirectory", @"c:\Invoices").ToString();
+            SysParam.InvoicePath = prof.GetValue("SysConfig", "InvoiceDirectory", @"c:\Invoices");
         }
 
     }
