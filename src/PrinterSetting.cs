@@ -34,7 +34,7 @@ namespace LorvaTia
         private void LoadConfig()
         {
             Profile Config = new Xml(Application.StartupPath + "\\SysConfig.xml");
-            String sParm = Config.GetValue("SysConfig", "Printer", "").ToString();
+            String sParm = Config.GetValue("SysConfig", "Printer", "");
 
             int idx = 0;
             for (; idx < PrinterListBox.Items.Count; idx++)
@@ -56,7 +56,7 @@ namespace LorvaTia
             // selection.
             if (EnableAltCheckBox.Checked)
             {
-                String sAlterParm = Config.GetValue("SysConfig", "altdstprinter", "").ToString();
+                String sAlterParm = Config.GetValue("SysConfig", "altdstprinter", "");
 
                 idx = 0;
                 for (; idx < AlternatePrinterListBox.Items.Count; idx++)
