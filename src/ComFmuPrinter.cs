@@ -860,8 +860,8 @@ namespace LorvaTia
             {
                 // Code "11" from the device is treated as success, and sObject keeps whatever it
                 // held before this call.
-                string str = "11";
-                if (string.Compare(ex.Message.ToString().Trim(), str) == 0)
+                string sSuccessCode = "11";
+                if (string.Compare(ex.Message.ToString().Trim(), sSuccessCode) == 0)
                     return true;
                 if (string.Compare(ex.Message.ToString().Trim(), "RR") == 0)
                     throw new Exception("RR");
@@ -1959,14 +1959,14 @@ namespace LorvaTia
                 // date is used to locate the backup folder.
                 if (iValue == 0)
                 {
-                    object obj1 = null;
-                    ComFmuPrinter.SDNP_REQUEST(myCom, "DateTime", ref obj1, true);
-                    if (obj1 != null)
+                    object oDateTime = null;
+                    ComFmuPrinter.SDNP_REQUEST(myCom, "DateTime", ref oDateTime, true);
+                    if (oDateTime != null)
                     {
                         // Only SignDate is filled in the blank Signature; later code reads nothing
                         // else from zDates.
                         zDates = default(Signature);
-                        zDates.SignDate = obj1.ToString();
+                        zDates.SignDate = oDateTime.ToString();
                     }
                     else
                     {
