@@ -79,7 +79,7 @@ namespace LorvaTia
                             // characters above 255 throw an OverflowException.
                             char[] datas = sCom.ToCharArray();
                             List<object> cValue = new List<object>();
-                            for (int i = 0; i < datas.Length; i++) cValue.Add((object)datas[i]);
+                            for (int i = 0; i < datas.Length; i++) cValue.Add(datas[i]);
                             object[] aValue = cValue.ToArray();
                             if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('$', aValue), ref ReplyDataPacket, ref oObject, '$') == false)
                             {
@@ -90,7 +90,7 @@ namespace LorvaTia
                         case "ZR":
                             datas = sCom.ToCharArray();
                             cValue = new List<object>();
-                            for (int i = 0; i < datas.Length; i++) cValue.Add((object)datas[i]);
+                            for (int i = 0; i < datas.Length; i++) cValue.Add(datas[i]);
                             aValue = cValue.ToArray();
                             if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('R', aValue), ref ReplyDataPacket, ref oObject, 'R') == false)
                             {
@@ -108,7 +108,7 @@ namespace LorvaTia
                         case "Q":
                             datas = sCom.ToCharArray();
                             cValue = new List<object>();
-                            for (int i = 0; i < datas.Length; i++) cValue.Add((object)datas[i]);
+                            for (int i = 0; i < datas.Length; i++) cValue.Add(datas[i]);
                             aValue = cValue.ToArray();
                             if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('Q', aValue), ref ReplyDataPacket, ref oObject, 'Q') == false)
                             {
@@ -125,7 +125,7 @@ namespace LorvaTia
                             break;
                         case "GETR":
                             // GETR passes the char '0', which Convert.ToByte turns into 0x30.
-                            if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('R', new object[] { (object)'0' }), ref ReplyDataPacket, ref oObject, 'R') == false)
+                            if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('R', new object[] { '0' }), ref ReplyDataPacket, ref oObject, 'R') == false)
                             {
                                 oObject = null;
                                 return;
@@ -238,7 +238,7 @@ namespace LorvaTia
                                 oObject = null;
                                 return;
                             }
-                            if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('{', new object[] { (object)"0" }), ref ReplyDataPacket, ref oObject, '{'))
+                            if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('{', new object[] { "0" }), ref ReplyDataPacket, ref oObject, '{'))
                             {
                             }
                             else
@@ -282,7 +282,7 @@ namespace LorvaTia
                             {
                                 Signature fmuSignInfo = (Signature)oObject;
                                 fmuSignInfo.LastZClosureNumber = summaryInfo.LastZClosureNumber;
-                                oObject = (object)fmuSignInfo;
+                                oObject = fmuSignInfo;
                             }
                             else
                             {
@@ -307,7 +307,7 @@ namespace LorvaTia
                             // Begin-block arguments are matched by reference against the "0"/"1"
                             // literals. This works because interned literals are passed; a built
                             // string would give a null frame.
-                            if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('{', new object[] { (object)"1" }), ref ReplyDataPacket, ref oObject, '{'))
+                            if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('{', new object[] { "1" }), ref ReplyDataPacket, ref oObject, '{'))
                             {
                             }
                             else
@@ -346,7 +346,7 @@ namespace LorvaTia
                             {
                                 Signature fmuSignInfo = (Signature)oObject;
                                 fmuSignInfo.LastZClosureNumber = summaryInfo.LastZClosureNumber;
-                                oObject = (object)fmuSignInfo;
+                                oObject = fmuSignInfo;
                             }
                             else
                             {
@@ -455,7 +455,7 @@ namespace LorvaTia
                             }
                             if (!bExecuteZ)
                             {
-                                if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('$', new object[] { (object)'0' }), ref ReplyDataPacket, ref oObject, '$'))
+                                if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('$', new object[] { '0' }), ref ReplyDataPacket, ref oObject, '$'))
                                 { }
                                 else
                                 {
@@ -465,7 +465,7 @@ namespace LorvaTia
                             }
                             // x/2/0 is the Z report and x/1/0 the X report. The 5 s pause gives
                             // the device time to print before it is queried again.
-                            if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('x', new object[] { (object)'2', (object)'/', (object)'0' }), ref ReplyDataPacket, ref oObject, 'x'))
+                            if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('x', new object[] { '2', '/', '0' }), ref ReplyDataPacket, ref oObject, 'x'))
                             { }
                             else
                             {
@@ -475,7 +475,7 @@ namespace LorvaTia
                             System.Threading.Thread.Sleep(5000);
                             // After the Z report closure "0" is read back; its Signature is the
                             // result of case "Z".
-                            if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('R', new object[] { (object)'0' }), ref ReplyDataPacket, ref oObject, 'R'))
+                            if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('R', new object[] { '0' }), ref ReplyDataPacket, ref oObject, 'R'))
                             { }
                             else
                             {
@@ -499,7 +499,7 @@ namespace LorvaTia
                                 oObject = null;
                                 return;
                             }
-                            if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('x', new object[] { (object)'1', (object)'/', (object)'0' }), ref ReplyDataPacket, ref oObject, 'x'))
+                            if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('x', new object[] { '1', '/', '0' }), ref ReplyDataPacket, ref oObject, 'x'))
                             { }
                             else
                             {
@@ -544,10 +544,10 @@ namespace LorvaTia
                                 return; }
                             // The 't' and 'v' replies overwrite oObject, so the saved header is
                             // put back as the result.
-                            oObject = (object)pstrHeaderInfo;
+                            oObject = pstrHeaderInfo;
                             break;
                         case "SETH":
-                            oObject = (object)info;
+                            oObject = info;
                             ReplyDataPacket = null;
                             if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('H', new object[] { oObject }), ref ReplyDataPacket, ref oObject, 'H'))
                             {
