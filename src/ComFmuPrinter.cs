@@ -565,7 +565,7 @@ namespace LorvaTia
             }
             catch (Exception ex)
             {
-                if (ex.Message.ToString().Trim() == "RR")
+                if (ex.Message.Trim() == "RR")
                 {
                     // "RR" ends a re-sign pass. After the pause a Z report is printed and
                     // FirstRefeed is set again so a later flag can start another pass. Nothing is
@@ -577,7 +577,7 @@ namespace LorvaTia
                 }
                 else
                 {
-                    if (ex.Message.ToString().Trim() == "VerfiyFailure")
+                    if (ex.Message.Trim() == "VerfiyFailure")
                     {
                         SysFun.ShowMainForm();
                         System.Windows.Forms.MessageBox.Show(mylanguage.GetString("VerifyFailure!"), "LorvaTia");
@@ -586,7 +586,7 @@ namespace LorvaTia
                     }
                     // These codes print a Z report with FirstRefeed cleared, then report
                     // "DateLimit" to the caller.
-                    if (ex.Message.ToString().Trim() == "14" || ex.Message.ToString().Trim() == "24" || ex.Message.ToString().Trim() == "18")
+                    if (ex.Message.Trim() == "14" || ex.Message.Trim() == "24" || ex.Message.Trim() == "18")
                     {
                         SysParam.FirstRefeed = false;
                         SysFun.PrintZReport("COM" + udpClient.PortNum);
@@ -594,7 +594,7 @@ namespace LorvaTia
                         throw new Exception("DateLimit");
                     }
                     // Framing and checksum faults return with a null result and show nothing.
-                    if (ex.Message.ToString().Trim() == "HeadEndInfoInvaild" || ex.Message.ToString().Trim() == "InvaildValueNotSame")
+                    if (ex.Message.Trim() == "HeadEndInfoInvaild" || ex.Message.Trim() == "InvaildValueNotSame")
                     {
                         oObject = null;
                     }
@@ -633,9 +633,9 @@ namespace LorvaTia
                         // shown, and index-out-of-range faults from short replies are never shown.
                         if (!(ex.Message == "PD" && (sCase == "STATUS" || sCase == "M" || sCase == "VERSION")))
                         {
-                            if (ex.Message.ToString() != "IndexOutOfRangeException" && ex.GetType() != typeof(IndexOutOfRangeException))
+                            if (ex.Message != "IndexOutOfRangeException" && ex.GetType() != typeof(IndexOutOfRangeException))
                             {
-                                if (ex.Message.ToString().Trim() != "索引超出了数组界限。" && ex.Message.ToString().Trim() != "Index was outside the bounds of the array.")
+                                if (ex.Message.Trim() != "索引超出了数组界限。" && ex.Message.Trim() != "Index was outside the bounds of the array.")
                                 {
                                     if (SysParam.bExecuteCommand)
                                     {
@@ -647,7 +647,7 @@ namespace LorvaTia
                                     }
                                     else
                                     {
-                                        string sErrorInfo = SysFun.GetErrorInfo(ex.Message.ToString());
+                                        string sErrorInfo = SysFun.GetErrorInfo(ex.Message);
                                         // With several devices the port's label is appended to the
                                         // message. A single device gets a modal box; otherwise one
                                         // non-modal InfoForm is centred on gFmuForm and reused
@@ -861,15 +861,15 @@ namespace LorvaTia
                 // Code "11" from the device is treated as success, and sObject keeps whatever it
                 // held before this call.
                 string sSuccessCode = "11";
-                if (string.Compare(ex.Message.ToString().Trim(), sSuccessCode) == 0)
+                if (string.Compare(ex.Message.Trim(), sSuccessCode) == 0)
                     return true;
-                if (string.Compare(ex.Message.ToString().Trim(), "RR") == 0)
+                if (string.Compare(ex.Message.Trim(), "RR") == 0)
                     throw new Exception("RR");
                 // While GbAllTheZ is set, codes 15 and 1F become a false return instead of an
                 // exception.
-                if (SysParam.GbAllTheZ && string.Compare(ex.Message.ToString().Trim(), "15") == 0)
+                if (SysParam.GbAllTheZ && string.Compare(ex.Message.Trim(), "15") == 0)
                     return false;
-                if (SysParam.GbAllTheZ && string.Compare(ex.Message.ToString().Trim(), "1F") == 0)
+                if (SysParam.GbAllTheZ && string.Compare(ex.Message.Trim(), "1F") == 0)
                     return false;
                 throw new Exception(ex.Message);
             }
@@ -891,7 +891,7 @@ namespace LorvaTia
                     sum += dataArray[iIndex];
                 }
             }
-            string returnValue = "0000" + Microsoft.VisualBasic.Conversion.Hex(sum).ToString();
+            string returnValue = "0000" + Microsoft.VisualBasic.Conversion.Hex(sum);
             returnValue = returnValue.Substring((returnValue.Length - 4), 4);
             string checkSumStr = returnValue.Substring(2, 2);
             int checkSumInt = Convert.ToInt32(checkSumStr, 16);
@@ -1047,14 +1047,14 @@ namespace LorvaTia
             cTemp.Add((byte)0x2f);
             string cString = aObject[0].ToString();
             string[] items = cString.Split('/');
-            string aString = items[0].ToString();
+            string aString = items[0];
             char[] aChar = aString.ToCharArray();
             for (int i = 0; i < aChar.Length; i++)
             {
                 cTemp.Add((byte)aChar[i]);
             }
             cTemp.Add((byte)0x2f);
-            aString = items[1].ToString();
+            aString = items[1];
             aChar = aString.ToCharArray();
             for (int i = 0; i < aChar.Length; i++)
             {

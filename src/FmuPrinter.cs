@@ -81,14 +81,14 @@ namespace LorvaTia
             {
                 // The connection-failure task form appears only for STATUS checks made while a
                 // command is running. Other paths show the message through the return value.
-                if (Ex.Message.ToString() == "PD" && (sCase == "STATUS")  && SysParam.bExecuteCommand)
+                if (Ex.Message == "PD" && (sCase == "STATUS")  && SysParam.bExecuteCommand)
                 {
                     SysFun.ShowTaskForm( mylanguage.GetString("Printerconnectfailure" )  );
                 }
                 // When connection fails, the cached serial entry is closed and removed, so the
                 // next call probes the port again. A signing request ("S") instead passes through
                 // its own exception message.
-                if (Ex.Message.ToString() == "PD" && sCase.ToUpper() != "S")
+                if (Ex.Message == "PD" && sCase.ToUpper() != "S")
                 {
                     Message = mylanguage.GetString("Printerconnectfailure");
                     if (SysParam.SerialList.ContainsKey(printerAddress))
@@ -897,14 +897,14 @@ namespace LorvaTia
                 // A refeed ("RR") is followed by a Z report after a 3-second pause. FirstRefeed is
                 // set again so the next refeed is handled as well. The request itself was not
                 // done, so it returns no result.
-                if (Ex.Message.ToString().Trim() == "RR")
+                if (Ex.Message.Trim() == "RR")
                 {
                     Thread.Sleep(3000);
                     SysFun.PrintZReport(udpClient.Client.RemoteEndPoint.ToString());
                     SysParam.FirstRefeed = true;
                     oObject = null;
                 }
-                else if (Ex.Message.ToString().Trim() == "VerfiyFailure")
+                else if (Ex.Message.Trim() == "VerfiyFailure")
                 {
                     SysFun.ShowMainForm();                  
                     MessageBox.Show(mylanguage.GetString ("VerifyFailure!"), "LorvaTia");
@@ -912,7 +912,7 @@ namespace LorvaTia
                     // "Unhandled" tells callers that the user has already been informed.
                     throw new Exception("Unhandled");
                 }               
-                else if (Ex.Message.ToString().Trim() == "14" || Ex.Message.ToString().Trim() == "24" || Ex.Message.ToString().Trim() == "18")
+                else if (Ex.Message.Trim() == "14" || Ex.Message.Trim() == "24" || Ex.Message.Trim() == "18")
                 {
                     SysParam.FirstRefeed = false;
                     SysFun.PrintZReport(udpClient.Client.RemoteEndPoint.ToString());
@@ -974,7 +974,7 @@ namespace LorvaTia
                             }
                             else
                             {
-                                string sMessage = SysFun.GetErrorInfo(Ex.Message.ToString());                                
+                                string sMessage = SysFun.GetErrorInfo(Ex.Message);                                
                                 // With several devices configured, the message is followed by the
                                 // configured name of the device that failed. The name is found by
                                 // the IP part of the remote endpoint.
@@ -1158,7 +1158,7 @@ namespace LorvaTia
                                             string strTempDataPacket = "";
                                             for (int j = 0; j < RecvBuffer.Length; j++)
                                             {
-                                                strTempDataPacket += SysFun.Get_XL(RecvBuffer[j]).ToString();
+                                                strTempDataPacket += SysFun.Get_XL(RecvBuffer[j]);
                                             }
                                             // The first 16 characters of each converted packet are
                                             // its header, and the rest is data. A packet whose
@@ -1222,13 +1222,13 @@ namespace LorvaTia
                             {
                                 // Device code "11" counts as success for this request.
                                 string strRRMessage = "11";
-                                if (String.Compare(Ex.Message.ToString().Trim(), strRRMessage) == 0)
+                                if (String.Compare(Ex.Message.Trim(), strRRMessage) == 0)
                                     return true;
-                                else if (String.Compare(Ex.Message.ToString().Trim(), "RR") == 0)
+                                else if (String.Compare(Ex.Message.Trim(), "RR") == 0)
                                     throw new Exception("RR");
-                                else if (SysParam.GbAllTheZ && String.Compare(Ex.Message.ToString().Trim(), "15") == 0)
+                                else if (SysParam.GbAllTheZ && String.Compare(Ex.Message.Trim(), "15") == 0)
                                     return false;
-                                else if (SysParam.GbAllTheZ && String.Compare(Ex.Message.ToString().Trim(), "1F") == 0)
+                                else if (SysParam.GbAllTheZ && String.Compare(Ex.Message.Trim(), "1F") == 0)
                                     return false;
                                 else
                                     throw new Exception(Ex.Message);
@@ -1251,7 +1251,7 @@ namespace LorvaTia
                     // After a sequence mismatch, the counter restarts at 100 and a sync is
                     // repeated until the device accepts it. The request is then resent on the next
                     // pass.
-                    if (Ex.Message.ToString() == "REST")
+                    if (Ex.Message == "REST")
                     {
                         SysFun.FSNNumber = 100;
                         while (true)
@@ -1291,7 +1291,7 @@ namespace LorvaTia
                 }
             }
             //转化为16进制字符串
-            string sHex = "0000" + Conversion.Hex(iSum).ToString();
+            string sHex = "0000" + Conversion.Hex(iSum);
             sHex = sHex.Substring(sHex.Length - 4, 4);
             //低位和高位转换
             string sBit1 = sHex.Substring(0, 2);
@@ -2105,7 +2105,7 @@ namespace LorvaTia
             string returnData = "";
             for (int i = 0; i < receiveData.Length; i++)
             {
-                returnData += SysFun.Get_XL(receiveData[i]).ToString();
+                returnData += SysFun.Get_XL(receiveData[i]);
             }
             #region
             string[] aString = returnData.Split(new char[] { '/' });
@@ -2142,12 +2142,12 @@ namespace LorvaTia
             }
             catch (Exception Ex)
             {
-                throw new Exception(Ex.Message.ToString());
+                throw new Exception(Ex.Message);
             }
             string returnData = "";
             for (int i = 0; i < receiveData.Length; i++)
             {
-                returnData += SysFun.Get_XL(receiveData[i]).ToString();
+                returnData += SysFun.Get_XL(receiveData[i]);
             }
             #region
             string[] aString = returnData.Split(new char[] { '/' });
@@ -2172,7 +2172,7 @@ namespace LorvaTia
             string returnData = "";
             for (int i = 0; i < receiveData.Length; i++)
             {
-                returnData += SysFun.Get_XL(receiveData[i]).ToString();
+                returnData += SysFun.Get_XL(receiveData[i]);
             }
             #region
             string[] aString = returnData.Split(new char[] { '/' });
@@ -2439,7 +2439,7 @@ namespace LorvaTia
             string returnData = "";
             for (int i = 0; i < receiveData.Length; i++)
             {
-                returnData += SysFun.Get_XL(receiveData[i]).ToString();
+                returnData += SysFun.Get_XL(receiveData[i]);
             }
             sNote = returnData;
             string[] aString = sNote.Split(new char[] { '/' });
@@ -2763,7 +2763,7 @@ namespace LorvaTia
         {
             // The sequence number goes out little-endian and only its low 16 bits are kept.
             // Example: 100 is 0x0064, which gives {0x64, 0x00}; 0x12345 gives {0x45, 0x23}.
-            string sHexFSN = "0000" + Conversion.Hex(iNumber).ToString();
+            string sHexFSN = "0000" + Conversion.Hex(iNumber);
             sHexFSN = sHexFSN.Substring(sHexFSN.Length - 4, 4);
             string sBytel = sHexFSN.Substring(0, 2);
             string sByteh = sHexFSN.Substring(2, 2);
@@ -2804,7 +2804,7 @@ namespace LorvaTia
             // The length field is little-endian, like the sequence number, and a null payload
             // counts as 0. Example: a 3-byte payload gives {0x03, 0x00}.
             int temp = dataArray == null ? 0 : dataArray.Length;
-            string sHexBytes = "0000" + Conversion.Hex(temp).ToString();
+            string sHexBytes = "0000" + Conversion.Hex(temp);
             sHexBytes = sHexBytes.Substring(sHexBytes.Length - 4, 4);
             string sBytel = sHexBytes.Substring(0, 2);
             string sByteh = sHexBytes.Substring(2, 2);
@@ -2829,7 +2829,7 @@ namespace LorvaTia
             }
             isum += Convert.ToInt32("0xAA55", 16);
             //转化为16进制字符串
-            string shex = "0000" + Conversion.Hex(isum).ToString();
+            string shex = "0000" + Conversion.Hex(isum);
             // Taking the last four hex digits drops any carry above 0xFFFF. For example, a sum of
             // 0x1AA60 becomes 0xAA60.
             shex = shex.Substring(shex.Length - 4, 4);
