@@ -415,8 +415,7 @@ namespace LorvaTia
                                         bExecuteZ = true;
                                     else
                                     {
-                                        System.Windows.Forms.DialogResult dialogResult;
-                                        dialogResult = System.Windows.Forms.MessageBox.Show(mylanguage.GetString("ZReportInfo"),"",
+                                        System.Windows.Forms.DialogResult dialogResult = System.Windows.Forms.MessageBox.Show(mylanguage.GetString("ZReportInfo"),"",
                                             System.Windows.Forms.MessageBoxButtons.OKCancel,
                                             System.Windows.Forms.MessageBoxIcon.Information,
                                             System.Windows.Forms.MessageBoxDefaultButton.Button2                                    
@@ -2029,24 +2028,21 @@ namespace LorvaTia
                     // re-signed; their _b partner receives the signature.
                     foreach (string item in System.IO.Directory.GetFiles(sBk, sEsd + @"*" + strvalue + "????_a.txt"))
                     {
-                        string strFileName = item;
-                        lAllFile.Add(strFileName);
+                        lAllFile.Add(item);
                     }
                 }
                 if (System.IO.Directory.Exists(sBk1))
                 {
                     foreach (string item in System.IO.Directory.GetFiles(sBk1, sEsd + @"*" + strvalue + "????_a.txt"))
                     {
-                        string strFileName = item;
-                        lAllFile.Add(strFileName);
+                        lAllFile.Add(item);
                     }
                 }
                 if (System.IO.Directory.Exists(sBk0))
                 {
                     foreach (string item in System.IO.Directory.GetFiles(sBk0, sEsd + @"*" + strvalue + "????_a.txt"))
                     {
-                        string strFileName = item;
-                        lAllFile.Add(strFileName);
+                        lAllFile.Add(item);
                     }
                 }
                 // Each file is signed as a full block through case "R". If the result is null the
@@ -2153,8 +2149,7 @@ namespace LorvaTia
         }
         private static string Fetch_CheckString(string sNote)
         {
-            string strtemp = "";
-            strtemp = sNote.Substring(0, sNote.Length - 2);            
+            string strtemp = sNote.Substring(0, sNote.Length - 2);            
             return strtemp;
         }
         private static byte[] Calculate_CheckSum(byte[] data_packet)

@@ -221,7 +221,6 @@ namespace LorvaTia
                                 List<object> oList = new List<object>();
                                 for (int i = 0; i < cChar.Length; i++)
                                     oList.Add(cChar[i]);
-                                var o = oList.ToArray();
                                 if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('$', oList.ToArray()), ref ReplyDataPacket, ref oObject, '$'))
                                 {
                                     this.Fetch_FSN();
@@ -242,7 +241,6 @@ namespace LorvaTia
                                 List<object> oList = new List<object>();
                                 for (int i = 0; i < cChar.Length; i++)
                                     oList.Add(cChar[i]);
-                                var o = oList.ToArray();
                                 if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('R', oList.ToArray()), ref ReplyDataPacket, ref oObject, 'R'))
                                 {
                                     this.Fetch_FSN();
@@ -278,7 +276,6 @@ namespace LorvaTia
                                 List<object> oList = new List<object>();
                                 for (int i = 0; i < cChar.Length; i++)
                                     oList.Add(cChar[i]);
-                                var o = oList.ToArray();
                                 if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('Q', oList.ToArray()), ref ReplyDataPacket, ref oObject, 'Q'))
                                 {
                                     this.Fetch_FSN();
@@ -2556,32 +2553,27 @@ namespace LorvaTia
                         // number followed by four more characters, ending in "_a.txt".
                         foreach (string file in Directory.GetFiles(strPosition1, sCurrentFmuNo + "*" + strLst1 + "????" + "_a.txt"))
                         {                          
-                            string strFile = file;
-                            lstFile.Add(strFile);
+                            lstFile.Add(file);
                         }
                     }
                     if (Directory.Exists(strPosition2))
                     {
                         foreach (string file in Directory.GetFiles(strPosition2, sCurrentFmuNo + "*" + strLst1 + "????" + "_a.txt"))
                         {                          
-                            string strFile = file;
-                            lstFile.Add(strFile);
+                            lstFile.Add(file);
                         }
                     }
                     if (Directory.Exists(strPosition3))
                     {
                         foreach (string file in Directory.GetFiles(strPosition3, sCurrentFmuNo + "*" + strLst1 + "????" + "_a.txt"))
                         {
-                            string strFile = file;
-                            lstFile.Add(strFile);
+                            lstFile.Add(file);
                         }
                     }
 
                     foreach (string file in lstFile)
                     {
-                        string strFile = file;
-                        object oTemp1 = null;
-                        oTemp1 = System.IO.File.ReadAllText(file, SysFun.getEncoding());
+                        object oTemp1 = System.IO.File.ReadAllText(file, SysFun.getEncoding());
                         // Each stored receipt text is signed again through the "R" flow. A null
                         // result means signing failed, and that file is skipped.
                         SDNP_REQUEST(udpClient, "R", ref oTemp1, true);
