@@ -2302,14 +2302,14 @@ namespace LorvaTia
                     // Fields 3-9 of the converted reply fill the Signature. If Check_Vaild returns
                     // false, an empty Signature is returned instead.
                     string[] aString = strVerify.Split(new char[] { '/' });
-                    string s1 = aString[3];
-                    string s2 = aString[4];
-                    string s3 = aString[5];
-                    string s4 = aString[6];
-                    string s5 = aString[7];
-                    string s6 = aString[8];
-                    string s7 = aString[9];
-                    return new Signature(s1, s2, s3, s4, s5, s6, s7,"");
+                    string sProgressive = aString[3];
+                    string sDaily = aString[4];
+                    string sSignDate = aString[5];
+                    string sSignTime = aString[6];
+                    string sSign = aString[7];
+                    string sSerialNumber = aString[8];
+                    string sNextZNumber = aString[9];
+                    return new Signature(sProgressive, sDaily, sSignDate, sSignTime, sSign, sSerialNumber, sNextZNumber,"");
                 }
                 return new Signature();
             }
@@ -2331,14 +2331,14 @@ namespace LorvaTia
                 if (Check_Vaild(ref udpClient, receiveData, ref strVerify))
                 {
                     string[] aString = strVerify.Split(new char[] { '/' });
-                    string s1 = aString[3];
-                    string s2 = aString[4];
-                    string s3 = aString[5];
-                    string s4 = aString[6];
-                    string s5 = aString[7];
-                    string s6 = aString[8];
-                    string s7 = aString[9];
-                    return new Signature(s1, s2, s3, s4, s5, s6, s7,"");
+                    string sProgressive = aString[3];
+                    string sDaily = aString[4];
+                    string sSignDate = aString[5];
+                    string sSignTime = aString[6];
+                    string sSign = aString[7];
+                    string sSerialNumber = aString[8];
+                    string sNextZNumber = aString[9];
+                    return new Signature(sProgressive, sDaily, sSignDate, sSignTime, sSign, sSerialNumber, sNextZNumber,"");
                 }
                 return new Signature();
             }
@@ -2355,14 +2355,14 @@ namespace LorvaTia
                 if (Check_Vaild(ref udpClient, receiveData, ref strVerify))
                 {
                     string[] aString = strVerify.Split(new char[] { '/' });
-                    string s1 = aString[3];
-                    string s2 = aString[4];
-                    string s3 = aString[5];
-                    string s4 = aString[6];
-                    string s5 = aString[7];
-                    string s6 = aString[8];
-                    string s7 = aString[9];
-                    return new Signature(s1, s2, s3, s4, s5, s6, s7,"");
+                    string sProgressive = aString[3];
+                    string sDaily = aString[4];
+                    string sSignDate = aString[5];
+                    string sSignTime = aString[6];
+                    string sSign = aString[7];
+                    string sSerialNumber = aString[8];
+                    string sNextZNumber = aString[9];
+                    return new Signature(sProgressive, sDaily, sSignDate, sSignTime, sSign, sSerialNumber, sNextZNumber,"");
                 }
                 return new Signature();
             }
@@ -2405,14 +2405,14 @@ namespace LorvaTia
                 if (Check_Vaild(ref udpClient, receiveData, ref strVerify))
                 {
                     string[] aString = strVerify.Split(new char[] { '/' });
-                    string s1 = aString[3];
-                    string s2 = aString[4];
-                    string s3 = aString[5];
-                    string s4 = aString[6];
-                    string s5 = aString[7];
-                    string s6 = aString[8];
-                    string s7 = aString[9];
-                    return new Signature(s1, s2, s3, s4, s5, s6, s7, "");
+                    string sProgressive = aString[3];
+                    string sDaily = aString[4];
+                    string sSignDate = aString[5];
+                    string sSignTime = aString[6];
+                    string sSign = aString[7];
+                    string sSerialNumber = aString[8];
+                    string sNextZNumber = aString[9];
+                    return new Signature(sProgressive, sDaily, sSignDate, sSignTime, sSign, sSerialNumber, sNextZNumber, "");
                 }
                 return new Signature();
             }
