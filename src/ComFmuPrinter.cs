@@ -79,7 +79,7 @@ namespace LorvaTia
                             // characters above 255 throw an OverflowException.
                             char[] datas = sCom.ToCharArray();
                             List<object> cValue = new List<object>();
-                            for (int i = 0; i < datas.Length; i++) cValue.Add((object)datas[i]);
+                            for (int i = 0; i < datas.Length; i++) cValue.Add(datas[i]);
                             object[] aValue = cValue.ToArray();
                             if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('$', aValue), ref ReplyDataPacket, ref oObject, '$') == false)
                             {
@@ -90,7 +90,7 @@ namespace LorvaTia
                         case "ZR":
                             datas = sCom.ToCharArray();
                             cValue = new List<object>();
-                            for (int i = 0; i < datas.Length; i++) cValue.Add((object)datas[i]);
+                            for (int i = 0; i < datas.Length; i++) cValue.Add(datas[i]);
                             aValue = cValue.ToArray();
                             if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('R', aValue), ref ReplyDataPacket, ref oObject, 'R') == false)
                             {
@@ -108,7 +108,7 @@ namespace LorvaTia
                         case "Q":
                             datas = sCom.ToCharArray();
                             cValue = new List<object>();
-                            for (int i = 0; i < datas.Length; i++) cValue.Add((object)datas[i]);
+                            for (int i = 0; i < datas.Length; i++) cValue.Add(datas[i]);
                             aValue = cValue.ToArray();
                             if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('Q', aValue), ref ReplyDataPacket, ref oObject, 'Q') == false)
                             {
@@ -125,7 +125,7 @@ namespace LorvaTia
                             break;
                         case "GETR":
                             // GETR passes the char '0', which Convert.ToByte turns into 0x30.
-                            if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('R', new object[] { (object)'0' }), ref ReplyDataPacket, ref oObject, 'R') == false)
+                            if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('R', new object[] { '0' }), ref ReplyDataPacket, ref oObject, 'R') == false)
                             {
                                 oObject = null;
                                 return;
@@ -238,7 +238,7 @@ namespace LorvaTia
                                 oObject = null;
                                 return;
                             }
-                            if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('{', new object[] { (object)"0" }), ref ReplyDataPacket, ref oObject, '{'))
+                            if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('{', new object[] { "0" }), ref ReplyDataPacket, ref oObject, '{'))
                             {
                             }
                             else
@@ -282,7 +282,7 @@ namespace LorvaTia
                             {
                                 Signature fmuSignInfo = (Signature)oObject;
                                 fmuSignInfo.LastZClosureNumber = summaryInfo.LastZClosureNumber;
-                                oObject = (object)fmuSignInfo;
+                                oObject = fmuSignInfo;
                             }
                             else
                             {
@@ -307,7 +307,7 @@ namespace LorvaTia
                             // Begin-block arguments are matched by reference against the "0"/"1"
                             // literals. This works because interned literals are passed; a built
                             // string would give a null frame.
-                            if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('{', new object[] { (object)"1" }), ref ReplyDataPacket, ref oObject, '{'))
+                            if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('{', new object[] { "1" }), ref ReplyDataPacket, ref oObject, '{'))
                             {
                             }
                             else
@@ -346,7 +346,7 @@ namespace LorvaTia
                             {
                                 Signature fmuSignInfo = (Signature)oObject;
                                 fmuSignInfo.LastZClosureNumber = summaryInfo.LastZClosureNumber;
-                                oObject = (object)fmuSignInfo;
+                                oObject = fmuSignInfo;
                             }
                             else
                             {
@@ -415,8 +415,7 @@ namespace LorvaTia
                                         bExecuteZ = true;
                                     else
                                     {
-                                        System.Windows.Forms.DialogResult dialogResult;
-                                        dialogResult = System.Windows.Forms.MessageBox.Show(mylanguage.GetString("ZReportInfo"),"",
+                                        System.Windows.Forms.DialogResult dialogResult = System.Windows.Forms.MessageBox.Show(mylanguage.GetString("ZReportInfo"),"",
                                             System.Windows.Forms.MessageBoxButtons.OKCancel,
                                             System.Windows.Forms.MessageBoxIcon.Information,
                                             System.Windows.Forms.MessageBoxDefaultButton.Button2                                    
@@ -455,7 +454,7 @@ namespace LorvaTia
                             }
                             if (!bExecuteZ)
                             {
-                                if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('$', new object[] { (object)'0' }), ref ReplyDataPacket, ref oObject, '$'))
+                                if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('$', new object[] { '0' }), ref ReplyDataPacket, ref oObject, '$'))
                                 { }
                                 else
                                 {
@@ -465,7 +464,7 @@ namespace LorvaTia
                             }
                             // x/2/0 is the Z report and x/1/0 the X report. The 5 s pause gives
                             // the device time to print before it is queried again.
-                            if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('x', new object[] { (object)'2', (object)'/', (object)'0' }), ref ReplyDataPacket, ref oObject, 'x'))
+                            if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('x', new object[] { '2', '/', '0' }), ref ReplyDataPacket, ref oObject, 'x'))
                             { }
                             else
                             {
@@ -475,7 +474,7 @@ namespace LorvaTia
                             System.Threading.Thread.Sleep(5000);
                             // After the Z report closure "0" is read back; its Signature is the
                             // result of case "Z".
-                            if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('R', new object[] { (object)'0' }), ref ReplyDataPacket, ref oObject, 'R'))
+                            if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('R', new object[] { '0' }), ref ReplyDataPacket, ref oObject, 'R'))
                             { }
                             else
                             {
@@ -499,7 +498,7 @@ namespace LorvaTia
                                 oObject = null;
                                 return;
                             }
-                            if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('x', new object[] { (object)'1', (object)'/', (object)'0' }), ref ReplyDataPacket, ref oObject, 'x'))
+                            if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('x', new object[] { '1', '/', '0' }), ref ReplyDataPacket, ref oObject, 'x'))
                             { }
                             else
                             {
@@ -544,10 +543,10 @@ namespace LorvaTia
                                 return; }
                             // The 't' and 'v' replies overwrite oObject, so the saved header is
                             // put back as the result.
-                            oObject = (object)pstrHeaderInfo;
+                            oObject = pstrHeaderInfo;
                             break;
                         case "SETH":
-                            oObject = (object)info;
+                            oObject = info;
                             ReplyDataPacket = null;
                             if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('H', new object[] { oObject }), ref ReplyDataPacket, ref oObject, 'H'))
                             {
@@ -565,7 +564,7 @@ namespace LorvaTia
             }
             catch (Exception ex)
             {
-                if (ex.Message.ToString().Trim() == "RR")
+                if (ex.Message.Trim() == "RR")
                 {
                     // "RR" ends a re-sign pass. After the pause a Z report is printed and
                     // FirstRefeed is set again so a later flag can start another pass. Nothing is
@@ -577,7 +576,7 @@ namespace LorvaTia
                 }
                 else
                 {
-                    if (ex.Message.ToString().Trim() == "VerfiyFailure")
+                    if (ex.Message.Trim() == "VerfiyFailure")
                     {
                         SysFun.ShowMainForm();
                         System.Windows.Forms.MessageBox.Show(mylanguage.GetString("VerifyFailure!"), "LorvaTia");
@@ -586,7 +585,7 @@ namespace LorvaTia
                     }
                     // These codes print a Z report with FirstRefeed cleared, then report
                     // "DateLimit" to the caller.
-                    if (ex.Message.ToString().Trim() == "14" || ex.Message.ToString().Trim() == "24" || ex.Message.ToString().Trim() == "18")
+                    if (ex.Message.Trim() == "14" || ex.Message.Trim() == "24" || ex.Message.Trim() == "18")
                     {
                         SysParam.FirstRefeed = false;
                         SysFun.PrintZReport("COM" + udpClient.PortNum);
@@ -594,7 +593,7 @@ namespace LorvaTia
                         throw new Exception("DateLimit");
                     }
                     // Framing and checksum faults return with a null result and show nothing.
-                    if (ex.Message.ToString().Trim() == "HeadEndInfoInvaild" || ex.Message.ToString().Trim() == "InvaildValueNotSame")
+                    if (ex.Message.Trim() == "HeadEndInfoInvaild" || ex.Message.Trim() == "InvaildValueNotSame")
                     {
                         oObject = null;
                     }
@@ -633,9 +632,9 @@ namespace LorvaTia
                         // shown, and index-out-of-range faults from short replies are never shown.
                         if (!(ex.Message == "PD" && (sCase == "STATUS" || sCase == "M" || sCase == "VERSION")))
                         {
-                            if (ex.Message.ToString() != "IndexOutOfRangeException" && ex.GetType() != typeof(IndexOutOfRangeException))
+                            if (ex.Message != "IndexOutOfRangeException" && ex.GetType() != typeof(IndexOutOfRangeException))
                             {
-                                if (ex.Message.ToString().Trim() != "索引超出了数组界限。" && ex.Message.ToString().Trim() != "Index was outside the bounds of the array.")
+                                if (ex.Message.Trim() != "索引超出了数组界限。" && ex.Message.Trim() != "Index was outside the bounds of the array.")
                                 {
                                     if (SysParam.bExecuteCommand)
                                     {
@@ -647,7 +646,7 @@ namespace LorvaTia
                                     }
                                     else
                                     {
-                                        string sErrorInfo = SysFun.GetErrorInfo(ex.Message.ToString());
+                                        string sErrorInfo = SysFun.GetErrorInfo(ex.Message);
                                         // With several devices the port's label is appended to the
                                         // message. A single device gets a modal box; otherwise one
                                         // non-modal InfoForm is centred on gFmuForm and reused
@@ -860,16 +859,16 @@ namespace LorvaTia
             {
                 // Code "11" from the device is treated as success, and sObject keeps whatever it
                 // held before this call.
-                string str = "11";
-                if (string.Compare(ex.Message.ToString().Trim(), str) == 0)
+                string sSuccessCode = "11";
+                if (string.Compare(ex.Message.Trim(), sSuccessCode) == 0)
                     return true;
-                if (string.Compare(ex.Message.ToString().Trim(), "RR") == 0)
+                if (string.Compare(ex.Message.Trim(), "RR") == 0)
                     throw new Exception("RR");
                 // While GbAllTheZ is set, codes 15 and 1F become a false return instead of an
                 // exception.
-                if (SysParam.GbAllTheZ && string.Compare(ex.Message.ToString().Trim(), "15") == 0)
+                if (SysParam.GbAllTheZ && string.Compare(ex.Message.Trim(), "15") == 0)
                     return false;
-                if (SysParam.GbAllTheZ && string.Compare(ex.Message.ToString().Trim(), "1F") == 0)
+                if (SysParam.GbAllTheZ && string.Compare(ex.Message.Trim(), "1F") == 0)
                     return false;
                 throw new Exception(ex.Message);
             }
@@ -891,7 +890,7 @@ namespace LorvaTia
                     sum += dataArray[iIndex];
                 }
             }
-            string returnValue = "0000" + Microsoft.VisualBasic.Conversion.Hex(sum).ToString();
+            string returnValue = "0000" + Microsoft.VisualBasic.Conversion.Hex(sum);
             returnValue = returnValue.Substring((returnValue.Length - 4), 4);
             string checkSumStr = returnValue.Substring(2, 2);
             int checkSumInt = Convert.ToInt32(checkSumStr, 16);
@@ -1047,14 +1046,14 @@ namespace LorvaTia
             cTemp.Add((byte)0x2f);
             string cString = aObject[0].ToString();
             string[] items = cString.Split('/');
-            string aString = items[0].ToString();
+            string aString = items[0];
             char[] aChar = aString.ToCharArray();
             for (int i = 0; i < aChar.Length; i++)
             {
                 cTemp.Add((byte)aChar[i]);
             }
             cTemp.Add((byte)0x2f);
-            aString = items[1].ToString();
+            aString = items[1];
             aChar = aString.ToCharArray();
             for (int i = 0; i < aChar.Length; i++)
             {
@@ -1959,14 +1958,14 @@ namespace LorvaTia
                 // date is used to locate the backup folder.
                 if (iValue == 0)
                 {
-                    object obj1 = null;
-                    ComFmuPrinter.SDNP_REQUEST(myCom, "DateTime", ref obj1, true);
-                    if (obj1 != null)
+                    object oDateTime = null;
+                    ComFmuPrinter.SDNP_REQUEST(myCom, "DateTime", ref oDateTime, true);
+                    if (oDateTime != null)
                     {
                         // Only SignDate is filled in the blank Signature; later code reads nothing
                         // else from zDates.
                         zDates = default(Signature);
-                        zDates.SignDate = obj1.ToString();
+                        zDates.SignDate = oDateTime.ToString();
                     }
                     else
                     {
@@ -2029,24 +2028,21 @@ namespace LorvaTia
                     // re-signed; their _b partner receives the signature.
                     foreach (string item in System.IO.Directory.GetFiles(sBk, sEsd + @"*" + strvalue + "????_a.txt"))
                     {
-                        string strFileName = item;
-                        lAllFile.Add(strFileName);
+                        lAllFile.Add(item);
                     }
                 }
                 if (System.IO.Directory.Exists(sBk1))
                 {
                     foreach (string item in System.IO.Directory.GetFiles(sBk1, sEsd + @"*" + strvalue + "????_a.txt"))
                     {
-                        string strFileName = item;
-                        lAllFile.Add(strFileName);
+                        lAllFile.Add(item);
                     }
                 }
                 if (System.IO.Directory.Exists(sBk0))
                 {
                     foreach (string item in System.IO.Directory.GetFiles(sBk0, sEsd + @"*" + strvalue + "????_a.txt"))
                     {
-                        string strFileName = item;
-                        lAllFile.Add(strFileName);
+                        lAllFile.Add(item);
                     }
                 }
                 // Each file is signed as a full block through case "R". If the result is null the
@@ -2153,8 +2149,7 @@ namespace LorvaTia
         }
         private static string Fetch_CheckString(string sNote)
         {
-            string strtemp = "";
-            strtemp = sNote.Substring(0, sNote.Length - 2);            
+            string strtemp = sNote.Substring(0, sNote.Length - 2);            
             return strtemp;
         }
         private static byte[] Calculate_CheckSum(byte[] data_packet)

@@ -81,14 +81,14 @@ namespace LorvaTia
             {
                 // The connection-failure task form appears only for STATUS checks made while a
                 // command is running. Other paths show the message through the return value.
-                if (Ex.Message.ToString() == "PD" && (sCase == "STATUS")  && SysParam.bExecuteCommand)
+                if (Ex.Message == "PD" && (sCase == "STATUS")  && SysParam.bExecuteCommand)
                 {
                     SysFun.ShowTaskForm( mylanguage.GetString("Printerconnectfailure" )  );
                 }
                 // When connection fails, the cached serial entry is closed and removed, so the
                 // next call probes the port again. A signing request ("S") instead passes through
                 // its own exception message.
-                if (Ex.Message.ToString() == "PD" && sCase.ToUpper() != "S")
+                if (Ex.Message == "PD" && sCase.ToUpper() != "S")
                 {
                     Message = mylanguage.GetString("Printerconnectfailure");
                     if (SysParam.SerialList.ContainsKey(printerAddress))
@@ -221,7 +221,6 @@ namespace LorvaTia
                                 List<object> oList = new List<object>();
                                 for (int i = 0; i < cChar.Length; i++)
                                     oList.Add(cChar[i]);
-                                var o = oList.ToArray();
                                 if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('$', oList.ToArray()), ref ReplyDataPacket, ref oObject, '$'))
                                 {
                                     this.Fetch_FSN();
@@ -242,7 +241,6 @@ namespace LorvaTia
                                 List<object> oList = new List<object>();
                                 for (int i = 0; i < cChar.Length; i++)
                                     oList.Add(cChar[i]);
-                                var o = oList.ToArray();
                                 if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('R', oList.ToArray()), ref ReplyDataPacket, ref oObject, 'R'))
                                 {
                                     this.Fetch_FSN();
@@ -278,7 +276,6 @@ namespace LorvaTia
                                 List<object> oList = new List<object>();
                                 for (int i = 0; i < cChar.Length; i++)
                                     oList.Add(cChar[i]);
-                                var o = oList.ToArray();
                                 if (SDNP_SEND_REQUEST(ref udpClient, SendCommand('Q', oList.ToArray()), ref ReplyDataPacket, ref oObject, 'Q'))
                                 {
                                     this.Fetch_FSN();
@@ -897,14 +894,14 @@ namespace LorvaTia
                 // A refeed ("RR") is followed by a Z report after a 3-second pause. FirstRefeed is
                 // set again so the next refeed is handled as well. The request itself was not
                 // done, so it returns no result.
-                if (Ex.Message.ToString().Trim() == "RR")
+                if (Ex.Message.Trim() == "RR")
                 {
                     Thread.Sleep(3000);
                     SysFun.PrintZReport(udpClient.Client.RemoteEndPoint.ToString());
                     SysParam.FirstRefeed = true;
                     oObject = null;
                 }
-                else if (Ex.Message.ToString().Trim() == "VerfiyFailure")
+                else if (Ex.Message.Trim() == "VerfiyFailure")
                 {
                     SysFun.ShowMainForm();                  
                     MessageBox.Show(mylanguage.GetString ("VerifyFailure!"), "LorvaTia");
@@ -912,7 +909,7 @@ namespace LorvaTia
                     // "Unhandled" tells callers that the user has already been informed.
                     throw new Exception("Unhandled");
                 }               
-                else if (Ex.Message.ToString().Trim() == "14" || Ex.Message.ToString().Trim() == "24" || Ex.Message.ToString().Trim() == "18")
+                else if (Ex.Message.Trim() == "14" || Ex.Message.Trim() == "24" || Ex.Message.Trim() == "18")
                 {
                     SysParam.FirstRefeed = false;
                     SysFun.PrintZReport(udpClient.Client.RemoteEndPoint.ToString());
@@ -974,7 +971,7 @@ namespace LorvaTia
                             }
                             else
                             {
-                                string sMessage = SysFun.GetErrorInfo(Ex.Message.ToString());                                
+                                string sMessage = SysFun.GetErrorInfo(Ex.Message);                                
                                 // With several devices configured, the message is followed by the
                                 // configured name of the device that failed. The name is found by
                                 // the IP part of the remote endpoint.
@@ -1158,7 +1155,7 @@ namespace LorvaTia
                                             string strTempDataPacket = "";
                                             for (int j = 0; j < RecvBuffer.Length; j++)
                                             {
-                                                strTempDataPacket += SysFun.Get_XL(RecvBuffer[j]).ToString();
+                                                strTempDataPacket += SysFun.Get_XL(RecvBuffer[j]);
                                             }
                                             // The first 16 characters of each converted packet are
                                             // its header, and the rest is data. A packet whose
@@ -1222,13 +1219,13 @@ namespace LorvaTia
                             {
                                 // Device code "11" counts as success for this request.
                                 string strRRMessage = "11";
-                                if (String.Compare(Ex.Message.ToString().Trim(), strRRMessage) == 0)
+                                if (String.Compare(Ex.Message.Trim(), strRRMessage) == 0)
                                     return true;
-                                else if (String.Compare(Ex.Message.ToString().Trim(), "RR") == 0)
+                                else if (String.Compare(Ex.Message.Trim(), "RR") == 0)
                                     throw new Exception("RR");
-                                else if (SysParam.GbAllTheZ && String.Compare(Ex.Message.ToString().Trim(), "15") == 0)
+                                else if (SysParam.GbAllTheZ && String.Compare(Ex.Message.Trim(), "15") == 0)
                                     return false;
-                                else if (SysParam.GbAllTheZ && String.Compare(Ex.Message.ToString().Trim(), "1F") == 0)
+                                else if (SysParam.GbAllTheZ && String.Compare(Ex.Message.Trim(), "1F") == 0)
                                     return false;
                                 else
                                     throw new Exception(Ex.Message);
@@ -1251,7 +1248,7 @@ namespace LorvaTia
                     // After a sequence mismatch, the counter restarts at 100 and a sync is
                     // repeated until the device accepts it. The request is then resent on the next
                     // pass.
-                    if (Ex.Message.ToString() == "REST")
+                    if (Ex.Message == "REST")
                     {
                         SysFun.FSNNumber = 100;
                         while (true)
@@ -1291,7 +1288,7 @@ namespace LorvaTia
                 }
             }
             //转化为16进制字符串
-            string sHex = "0000" + Conversion.Hex(iSum).ToString();
+            string sHex = "0000" + Conversion.Hex(iSum);
             sHex = sHex.Substring(sHex.Length - 4, 4);
             //低位和高位转换
             string sBit1 = sHex.Substring(0, 2);
@@ -2105,7 +2102,7 @@ namespace LorvaTia
             string returnData = "";
             for (int i = 0; i < receiveData.Length; i++)
             {
-                returnData += SysFun.Get_XL(receiveData[i]).ToString();
+                returnData += SysFun.Get_XL(receiveData[i]);
             }
             #region
             string[] aString = returnData.Split(new char[] { '/' });
@@ -2142,12 +2139,12 @@ namespace LorvaTia
             }
             catch (Exception Ex)
             {
-                throw new Exception(Ex.Message.ToString());
+                throw new Exception(Ex.Message);
             }
             string returnData = "";
             for (int i = 0; i < receiveData.Length; i++)
             {
-                returnData += SysFun.Get_XL(receiveData[i]).ToString();
+                returnData += SysFun.Get_XL(receiveData[i]);
             }
             #region
             string[] aString = returnData.Split(new char[] { '/' });
@@ -2172,7 +2169,7 @@ namespace LorvaTia
             string returnData = "";
             for (int i = 0; i < receiveData.Length; i++)
             {
-                returnData += SysFun.Get_XL(receiveData[i]).ToString();
+                returnData += SysFun.Get_XL(receiveData[i]);
             }
             #region
             string[] aString = returnData.Split(new char[] { '/' });
@@ -2305,14 +2302,14 @@ namespace LorvaTia
                     // Fields 3-9 of the converted reply fill the Signature. If Check_Vaild returns
                     // false, an empty Signature is returned instead.
                     string[] aString = strVerify.Split(new char[] { '/' });
-                    string s1 = aString[3];
-                    string s2 = aString[4];
-                    string s3 = aString[5];
-                    string s4 = aString[6];
-                    string s5 = aString[7];
-                    string s6 = aString[8];
-                    string s7 = aString[9];
-                    return new Signature(s1, s2, s3, s4, s5, s6, s7,"");
+                    string sProgressive = aString[3];
+                    string sDaily = aString[4];
+                    string sSignDate = aString[5];
+                    string sSignTime = aString[6];
+                    string sSign = aString[7];
+                    string sSerialNumber = aString[8];
+                    string sNextZNumber = aString[9];
+                    return new Signature(sProgressive, sDaily, sSignDate, sSignTime, sSign, sSerialNumber, sNextZNumber,"");
                 }
                 return new Signature();
             }
@@ -2334,14 +2331,14 @@ namespace LorvaTia
                 if (Check_Vaild(ref udpClient, receiveData, ref strVerify))
                 {
                     string[] aString = strVerify.Split(new char[] { '/' });
-                    string s1 = aString[3];
-                    string s2 = aString[4];
-                    string s3 = aString[5];
-                    string s4 = aString[6];
-                    string s5 = aString[7];
-                    string s6 = aString[8];
-                    string s7 = aString[9];
-                    return new Signature(s1, s2, s3, s4, s5, s6, s7,"");
+                    string sProgressive = aString[3];
+                    string sDaily = aString[4];
+                    string sSignDate = aString[5];
+                    string sSignTime = aString[6];
+                    string sSign = aString[7];
+                    string sSerialNumber = aString[8];
+                    string sNextZNumber = aString[9];
+                    return new Signature(sProgressive, sDaily, sSignDate, sSignTime, sSign, sSerialNumber, sNextZNumber,"");
                 }
                 return new Signature();
             }
@@ -2358,14 +2355,14 @@ namespace LorvaTia
                 if (Check_Vaild(ref udpClient, receiveData, ref strVerify))
                 {
                     string[] aString = strVerify.Split(new char[] { '/' });
-                    string s1 = aString[3];
-                    string s2 = aString[4];
-                    string s3 = aString[5];
-                    string s4 = aString[6];
-                    string s5 = aString[7];
-                    string s6 = aString[8];
-                    string s7 = aString[9];
-                    return new Signature(s1, s2, s3, s4, s5, s6, s7,"");
+                    string sProgressive = aString[3];
+                    string sDaily = aString[4];
+                    string sSignDate = aString[5];
+                    string sSignTime = aString[6];
+                    string sSign = aString[7];
+                    string sSerialNumber = aString[8];
+                    string sNextZNumber = aString[9];
+                    return new Signature(sProgressive, sDaily, sSignDate, sSignTime, sSign, sSerialNumber, sNextZNumber,"");
                 }
                 return new Signature();
             }
@@ -2408,14 +2405,14 @@ namespace LorvaTia
                 if (Check_Vaild(ref udpClient, receiveData, ref strVerify))
                 {
                     string[] aString = strVerify.Split(new char[] { '/' });
-                    string s1 = aString[3];
-                    string s2 = aString[4];
-                    string s3 = aString[5];
-                    string s4 = aString[6];
-                    string s5 = aString[7];
-                    string s6 = aString[8];
-                    string s7 = aString[9];
-                    return new Signature(s1, s2, s3, s4, s5, s6, s7, "");
+                    string sProgressive = aString[3];
+                    string sDaily = aString[4];
+                    string sSignDate = aString[5];
+                    string sSignTime = aString[6];
+                    string sSign = aString[7];
+                    string sSerialNumber = aString[8];
+                    string sNextZNumber = aString[9];
+                    return new Signature(sProgressive, sDaily, sSignDate, sSignTime, sSign, sSerialNumber, sNextZNumber, "");
                 }
                 return new Signature();
             }
@@ -2439,7 +2436,7 @@ namespace LorvaTia
             string returnData = "";
             for (int i = 0; i < receiveData.Length; i++)
             {
-                returnData += SysFun.Get_XL(receiveData[i]).ToString();
+                returnData += SysFun.Get_XL(receiveData[i]);
             }
             sNote = returnData;
             string[] aString = sNote.Split(new char[] { '/' });
@@ -2556,32 +2553,27 @@ namespace LorvaTia
                         // number followed by four more characters, ending in "_a.txt".
                         foreach (string file in Directory.GetFiles(strPosition1, sCurrentFmuNo + "*" + strLst1 + "????" + "_a.txt"))
                         {                          
-                            string strFile = file;
-                            lstFile.Add(strFile);
+                            lstFile.Add(file);
                         }
                     }
                     if (Directory.Exists(strPosition2))
                     {
                         foreach (string file in Directory.GetFiles(strPosition2, sCurrentFmuNo + "*" + strLst1 + "????" + "_a.txt"))
                         {                          
-                            string strFile = file;
-                            lstFile.Add(strFile);
+                            lstFile.Add(file);
                         }
                     }
                     if (Directory.Exists(strPosition3))
                     {
                         foreach (string file in Directory.GetFiles(strPosition3, sCurrentFmuNo + "*" + strLst1 + "????" + "_a.txt"))
                         {
-                            string strFile = file;
-                            lstFile.Add(strFile);
+                            lstFile.Add(file);
                         }
                     }
 
                     foreach (string file in lstFile)
                     {
-                        string strFile = file;
-                        object oTemp1 = null;
-                        oTemp1 = System.IO.File.ReadAllText(file, SysFun.getEncoding());
+                        object oTemp1 = System.IO.File.ReadAllText(file, SysFun.getEncoding());
                         // Each stored receipt text is signed again through the "R" flow. A null
                         // result means signing failed, and that file is skipped.
                         SDNP_REQUEST(udpClient, "R", ref oTemp1, true);
@@ -2763,7 +2755,7 @@ namespace LorvaTia
         {
             // The sequence number goes out little-endian and only its low 16 bits are kept.
             // Example: 100 is 0x0064, which gives {0x64, 0x00}; 0x12345 gives {0x45, 0x23}.
-            string sHexFSN = "0000" + Conversion.Hex(iNumber).ToString();
+            string sHexFSN = "0000" + Conversion.Hex(iNumber);
             sHexFSN = sHexFSN.Substring(sHexFSN.Length - 4, 4);
             string sBytel = sHexFSN.Substring(0, 2);
             string sByteh = sHexFSN.Substring(2, 2);
@@ -2804,7 +2796,7 @@ namespace LorvaTia
             // The length field is little-endian, like the sequence number, and a null payload
             // counts as 0. Example: a 3-byte payload gives {0x03, 0x00}.
             int temp = dataArray == null ? 0 : dataArray.Length;
-            string sHexBytes = "0000" + Conversion.Hex(temp).ToString();
+            string sHexBytes = "0000" + Conversion.Hex(temp);
             sHexBytes = sHexBytes.Substring(sHexBytes.Length - 4, 4);
             string sBytel = sHexBytes.Substring(0, 2);
             string sByteh = sHexBytes.Substring(2, 2);
@@ -2829,7 +2821,7 @@ namespace LorvaTia
             }
             isum += Convert.ToInt32("0xAA55", 16);
             //转化为16进制字符串
-            string shex = "0000" + Conversion.Hex(isum).ToString();
+            string shex = "0000" + Conversion.Hex(isum);
             // Taking the last four hex digits drops any carry above 0xFFFF. For example, a sum of
             // 0x1AA60 becomes 0xAA60.
             shex = shex.Substring(shex.Length - 4, 4);
