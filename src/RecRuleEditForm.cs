@@ -219,7 +219,7 @@ namespace LorvaTia
 			{
 				// Rows whose token is blank are skipped instead of being shown as empty checkbox
 				// items.
-				if(ini.GetValue("SYS", "Token_" + i,"").ToString().Trim().Length==0)
+				if(ini.GetValue("SYS", "Token_" + i,"").Trim().Length==0)
 					continue;
 				bool bChecked=false;
 				if(ssRule!=null)
@@ -236,7 +236,7 @@ namespace LorvaTia
 						}
 					}
 				}
-				ListViewItem lvi=new ListViewItem(ini.GetValue("SYS","Token_" + i,"").ToString());
+				ListViewItem lvi=new ListViewItem(ini.GetValue("SYS","Token_" + i,""));
 				
 				lvi.Checked =bChecked;
 				this.TokenListView.Items.Add(lvi);
@@ -253,7 +253,7 @@ namespace LorvaTia
 			int nRows=ini.GetValue("SYS", "TokenRows", 0);
 			for(int i=1;i<=nRows;i++)
 			{
-				if(ini.GetValue("SYS", "Token_" + i,"").ToString().Trim().Length==0)
+				if(ini.GetValue("SYS", "Token_" + i,"").Trim().Length==0)
 					continue;
 				bool bChecked=false;
 				if(ssRule!=null)
@@ -267,7 +267,7 @@ namespace LorvaTia
 						}
 					}
 				}
-				ListViewItem lvi=new ListViewItem(ini.GetValue("SYS","Token_" + i,"").ToString());
+				ListViewItem lvi=new ListViewItem(ini.GetValue("SYS","Token_" + i,""));
 				
 				lvi.Checked =bChecked;
 				this.FilterRulelistView.Items.Add(lvi);
