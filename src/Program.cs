@@ -50,7 +50,7 @@ namespace LorvaTia
             // 3.
             for (int i = 1; i <= 10; i++)
             {
-                if (myProfile.GetValue("SysConfig", "Fmu" + i + "_InvoiceDirectory", "").ToString().Trim().Length == 0) continue;
+                if (myProfile.GetValue("SysConfig", "Fmu" + i + "_InvoiceDirectory", "").Trim().Length == 0) continue;
                 if (myProfile.GetValue("SysConfig", "Fmu" + i + "_SignPrinterCount", 0) == 0) continue;
                 icount = icount + myProfile.GetValue("SysConfig", "Fmu" + i + "_SignPrinterCount", 0);
             }
@@ -63,7 +63,7 @@ namespace LorvaTia
 
                 for (int i = 1; i <= 10; i++)
                 {
-                    if (myProfile.GetValue("SysConfig", "Fmu" + i + "_InvoiceDirectory", "").ToString().Trim().Length == 0) continue;
+                    if (myProfile.GetValue("SysConfig", "Fmu" + i + "_InvoiceDirectory", "").Trim().Length == 0) continue;
                     if (myProfile.GetValue("SysConfig", "Fmu" + i + "_SignPrinterCount", 0) == 0) continue;
                     // The count is read again from the profile on every pass of the condition, not
                     // cached.
