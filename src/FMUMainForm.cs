@@ -725,7 +725,7 @@ namespace LorvaTia
                 invoiceText = SysFun.Fetch_Text(sInvoiceFileName, encoding);
             }
             // fmu is passed by ref and its InvoicePath is replaced by the invoice file itself. The
-            // callers later delete fmuDriver2.InvoicePath, which is how the signed invoice file
+            // callers later delete fmuDriver.InvoicePath, which is how the signed invoice file
             // gets removed.
             fmu.InvoicePath = sInvoiceFileName;
             invoice.InvoicePath = sInvoiceFileName;
