@@ -1,10 +1,10 @@
 namespace LorvaTia
 {
+    /// <summary>
+    /// Flag together with status and note text for one driver reply.
+    /// </summary>
     struct DriverBInfo
     {
-        /// <summary>
-        /// Flag together with status and note text for one driver reply.
-        /// </summary>
         public int DriverBFlag;
         public string RStatus;
         public string DriverBNote;

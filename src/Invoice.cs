@@ -8,6 +8,9 @@ namespace LorvaTia
     public struct Invoice
     {
         public string InvoicePath;
+        /// <summary>
+        /// InvoiceNote, NewInvoiceNote and OrginalNote hold separate texts and must not be swapped.
+        /// </summary>
         public string InvoiceNote;
         public string InvoiceType;
         public int SignType;
@@ -17,9 +20,6 @@ namespace LorvaTia
         /// Encoding used to read the invoice file.
         /// </summary>
         public Encoding DefaultEncoding;
-        /// <summary>
-        /// InvoiceNote, NewInvoiceNote and OrginalNote hold separate texts and must not be swapped.
-        /// </summary>
         public bool FactInvoice;
         public string CopyNote;
         public string CopyPrinter;

@@ -11,10 +11,10 @@ namespace LorvaTia
         public string PrinterBaute;
         public bool CutPaper;
         public bool PrintToFile;
-        public string PrintToFileFolder;
         /// <summary>
         /// PrintToFileFolder counts only when PrintToFile is true.
         /// </summary>
+        public string PrintToFileFolder;
         public int PrintFormat;
     }
 }

@@ -58,9 +58,9 @@ namespace LorvaTia
                 {
                     // Waits at most 1000 ms for the connection; on timeout the using block
                     // disposes the socket as the exception leaves.
-                    IAsyncResult s = sock.BeginConnect(ie, null, null);
-                    bool f = s.AsyncWaitHandle.WaitOne(1000, true);
-                    if (!f)
+                    IAsyncResult connectResult = sock.BeginConnect(ie, null, null);
+                    bool connected = connectResult.AsyncWaitHandle.WaitOne(1000, true);
+                    if (!connected)
                     {
                        throw new Exception( mylanguage.GetString("Networkconnectfailure"));
                        

@@ -61,12 +61,12 @@ namespace LorvaTia
                 int sCounter=iCounter;
                 // Truncates the line count to a whole number whatever the decimal separator is:
                 // 52.7 gives "52.7" or "52,7", and both give 52.
-                string f = fltLinesPerPage.ToString().Split('.')[0];
+                string sWholeRows = fltLinesPerPage.ToString().Split('.')[0];
 
-                int ff = Convert.ToInt32(f.Split(',')[0]);
+                int iWholeRows = Convert.ToInt32(sWholeRows.Split(',')[0]);
                 // Text that fills every whole row leaves no row for the signature: it goes on a
                 // page of its own.
-                if (ff <= sCounter)
+                if (iWholeRows <= sCounter)
                 {
                     e.HasMorePages = true;
                     return;
@@ -74,9 +74,9 @@ namespace LorvaTia
 
                 // Pads with blank rows so the signature lands on the last whole row: with 52 rows
                 // and 40 used, it writes 11 blanks and then the signature at row 51.
-                for (int i = 1; i <= ff - sCounter; i++)
+                for (int i = 1; i <= iWholeRows - sCounter; i++)
                 {
-                    if (i==(ff - sCounter))
+                    if (i==(iWholeRows - sCounter))
                     {
                         yPos = topMargin + (iCounter * printFont.GetHeight(e.Graphics));
                         e.Graphics.DrawString(SysParam.Sign, printFont, Brushes.Black, leftMargin, yPos, new StringFormat());
