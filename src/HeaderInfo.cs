@@ -1,5 +1,8 @@
 namespace LorvaTia
 {
+    /// <summary>
+    /// The six font and text pairs are numbered in step, so HeaderFontN goes with HeaderInfoN.
+    /// </summary>
     public struct HeaderInfo
     {
         public string HeaderFont1;
@@ -14,9 +17,6 @@ namespace LorvaTia
         public string HeaderInfo5;
         public string HeaderFont6;
         public string HeaderInfo6;
-        /// <summary>
-        /// The six font and text pairs are numbered in step, so HeaderFontN goes with HeaderInfoN.
-        /// </summary>
         public int HeaderWritenCount;
         public int HeaderRemainingCount;
     }
